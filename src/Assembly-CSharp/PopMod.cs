@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PopMod : FNode {
+
+	public float amount;
+	public string descriptor = "";
+	public Color color = Color.white;
+}

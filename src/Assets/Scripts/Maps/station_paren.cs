@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class station_paren : PlanetMap
+{
+    public station_paren()
+        : base()
+    {
+        this.backgroundstring = "title_stars1";
+        mapToGenerate = "station_paren.tmx";
+        musicString = "planet_soundscape3";
+        this.level = "paren";
+        setAtlasesToUse("Atlases/", "tileset_warehouse");
+        setAtlasesToUse("Atlases/", "titlegfx");
+        setAtlasesToUse("Atlases/", "images_planetItems");
+        setAtlasesToUse("Backgrounds/", "humanbackgrounds");
+        setAtlasesToUse("Backgrounds/", "humanparallax");
+        setAtlasesToUse("Atlases/", "images_stationsitems");
+        this.planetString = "planet_gas_starburst";
+        this.stationString = "starport7";
+        this.saveString = "station_paren";
+        this.usesFoW = false;
+        ParallaxNode p = new ParallaxNode("title_stars2", false, true, true, .05f, .9f, false, 0);
+        this.parallaxLayers.addNodeToManager(p);
+        ParallaxNode p2 = new ParallaxNode("title_stars3", false, true, true, .05f, .9f, false, 960);
+        this.parallaxLayers.addNodeToManager(p2);
+        p.followIndex = 1;
+        p2.followIndex = 0;
+        noSave = true;
+        lootList.Add("ammo");
+        lootList.Add("ammo");
+        lootList.Add("ammo");
+        lootList.Add("healthpack");
+        lootList.Add("healthpack");
+        lootList.Add("healthpack");
+        lootList.Add("ammo");
+        lootList.Add("ammo");
+        lootList.Add("ammo");
+        lootList.Add("healthpack");
+        lootList.Add("healthpack");
+        lootList.Add("healthpack");
+        lootList.Add("drop_standardarmor_head");
+        lootList.Add("drop_standardarmor_chest");
+        lootList.Add("drop_standardarmor_legs");
+        lootList.Add("drop_spacesuit_head");
+        lootList.Add("drop_spacesuit_chest");
+        lootList.Add("drop_spacesuit_legs");
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CRScene: FContainer
+{
+    public void deallocScene()
+    {
+        RemoveAllChildren();
+        RemoveListenForUpdate();
+        RemoveFromContainer();
+    }
+}
