@@ -1,0 +1,62 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+// Plays the game as a user does: the player (stubs/Player) in a fresh process, commands on its standard input,
+// in a working directory holding a copy of src/Assets, so that settings and saves written stay out of src/.
+public class GameRun : IDisposable
+{
+	public readonly string directory = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
+
+	public GameRun()
+	{
+		string src = Path.Combine(RepositoryRoot(), "src");
+		foreach (string file in Directory.GetFiles(Path.Combine(src, "Assets", "Resources"), "*", SearchOption.AllDirectories))
+		{
+			string target = Path.Combine(directory, Path.GetRelativePath(src, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(target));
+			File.Copy(file, target);
+		}
+	}
+
+	public static string RepositoryRoot()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "Assembly-CSharp.csproj")))
+		{
+			dir = Path.GetDirectoryName(dir);
+		}
+		return dir;
+	}
+
+	public string Resource(string path) => Path.Combine(directory, "Assets", "Resources", path);
+
+	// Runs the player on these commands; returns what it printed. Its standard error goes to `errors`.
+	public string Play(string commands)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"))
+		{
+			WorkingDirectory = directory,
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+		};
+		using Process process = Process.Start(start);
+		var errorTask = process.StandardError.ReadToEndAsync();
+		process.StandardInput.Write(commands);
+		process.StandardInput.Close();
+		string output = process.StandardOutput.ReadToEnd();
+		process.WaitForExit();
+		errors = errorTask.Result;
+		exitCode = process.ExitCode;
+		return output;
+	}
+
+	public string errors = "";
+	public int exitCode;
+
+	public void Dispose()
+	{
+		Directory.Delete(directory, true);
+	}
+}
