@@ -57,7 +57,7 @@ public class Intro_Stars : CRobject
 			skipLabel.x -= 4f;
 			AddChild(skipLabel);
 			skipLabel.sortZ = 10f;
-			textbox = new CRTextBox(5, 5, 60, 5f, FLabelAlignment.Center, isDoubleLined: false);
+			textbox = new CRTextBox(5, 5, 60, 5f, FLabelAlignment.Center, false);
 			textbox.top = Futile.screen.halfHeight - 10f;
 			AddChild(textbox);
 			textbox.sortZ = 5f;
@@ -67,7 +67,7 @@ public class Intro_Stars : CRobject
 			black.sortZ = 11f;
 			black.scale = 2f;
 			CRSoundManager.getInstance().update();
-			CRSoundManager.hardSwapMusic("intro", loop: false);
+			CRSoundManager.hardSwapMusic("intro", false);
 			return;
 		}
 		FPSlocker.Update();
@@ -81,7 +81,7 @@ public class Intro_Stars : CRobject
 				RemoveAllChildren();
 				RemoveFromContainer();
 				RemoveListenForUpdate();
-				SceneManager.switchToNewScene(new Intro_oldEmpire());
+				SceneManager.switchToNewScene(new Intro_Liberated());
 				return;
 			}
 		}

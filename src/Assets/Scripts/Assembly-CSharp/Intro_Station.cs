@@ -39,7 +39,7 @@ public class Intro_Station : CRobject
 				star.sortZ = -1f;
 			}
 		}
-		textbox = new CRTextBox(5, 5, 60, 5f, FLabelAlignment.Center, isDoubleLined: false);
+		textbox = new CRTextBox(5, 5, 60, 5f, FLabelAlignment.Center, false);
 		textbox.top = Futile.screen.halfHeight - 10f;
 		AddChild(textbox);
 		textbox.sortZ = 5f;

@@ -14,7 +14,7 @@ public class Intro_Tradeco : CRobject
 	{
 		stars = new List<BGStar>();
 		_ = Futile.screen.halfWidth;
-		textbox = new CRTextBox(5, 5, 60, 5f, FLabelAlignment.Center, isDoubleLined: false);
+		textbox = new CRTextBox(5, 5, 60, 5f, FLabelAlignment.Center, false);
 		textbox.top = 10f;
 		AddChild(textbox);
 		textbox.sortZ = 5f;
