@@ -1524,7 +1524,7 @@ public class PlanetEnemyManager : FNode
 
 				removes.Add(bot); 
 
-				DroppableItem[] itemee = bot.getForSureDrops();
+				DroppableItem[] itemee = bot.getForSureDrops().ToArray();
 
 				for (int ii=0;ii< itemee.Length; ii++)
 				{

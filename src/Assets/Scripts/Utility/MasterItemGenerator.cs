@@ -1512,7 +1512,7 @@ public class MasterItemGenerator : FNode
         items.Add("inventory_projectile_two");
         items.Add("inventory_ewar_one");
         items.Add("inventory_armor_piratecoat_chestpeice");
-        items.Add("inventory_gems");
+        items.Add("inventory_gem");
         items.Add("inventory_armor_hazmat_leggings");
         items.Add("inventory_armor_blueshorts_leggings");
 
