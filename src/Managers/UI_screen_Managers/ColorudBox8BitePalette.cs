@@ -1,0 +1,4 @@
+//the palette (HexToColor and the DB colours) under the name its callers use
+public class ColorudBox8BitePalette : RXColors
+{
+}
