@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //a status on a crewman or an enemy (poison, goo, slow ...): its icon shows over the actor's health bar, and it counts
-//its cooldown down and is complete when that runs out. What it does to the actor is read by CRactor.updateConditions.
+//its cooldown down and is complete (its icon gone) when that runs out. What it does to the actor is read by CRactor.updateConditions.
 public class StatusCondition : CRobject
 {
 	public string name;
@@ -35,6 +35,9 @@ public class StatusCondition : CRobject
 	{
 		if (complete) { return; }
 		cooldown -= 0.1f * SettingsManager.modspeed * Time.deltaTime;
-		if (cooldown <= 0) { complete = true; }
+		if (cooldown <= 0) {
+			complete = true;
+			RemoveFromContainer();
+		}
 	}
 }
