@@ -80,11 +80,11 @@ public class UI_Planets_Buttons : UIBox
     public void Update()
     {
         HandleMouseMovements();
-        savebtn.Update();
-        logbtn.Update();
-        crewbtn.Update();
-        inventorybtn.Update();
-        launchbtn.Update();
+        savebtn.Update(10);
+        logbtn.Update(10);
+        crewbtn.Update(10);
+        inventorybtn.Update(10);
+        launchbtn.Update(10);
 
         HoverInfoManager.checkIfHovering(savebtn, 10, this);
         HoverInfoManager.checkIfHovering(logbtn, 10, this);
