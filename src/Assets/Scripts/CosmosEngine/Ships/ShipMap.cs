@@ -1,0 +1,5 @@
+// Grid of the ship interiors
+public static class ShipMap {
+
+	public static int tileSize = 16;
+}
