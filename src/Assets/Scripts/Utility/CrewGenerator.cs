@@ -102,7 +102,7 @@ public class CrewGenerator {
 		Crewmen c = raceClass(str);
 		if(c != null)
 		{
-			setRandomGender(c);
+			// gender and body are set by the caller (a save holds them)
 			GiveNPCNameBYRace(c);
 			return c;
 		}
@@ -446,7 +446,6 @@ public class CrewGenerator {
 	{
 		into.CloneFromOtherComponent(s);
 		into.isVisible = s.isVisible;
-		into.scaleX = s.scaleX;
 		to.AddChild(into);
 		return into;
 	}
