@@ -403,7 +403,8 @@ public class CrewGenerator {
 			c.head.isHead = true;
 			c.AddChild(c.head);
 			c.head.sortZ = 1f;
-			if(c.hairColor != null && c.hairColor != "")
+			// "x" is "none" in the NPC data of the maps
+			if(c.hairColor != null && c.hairColor != "" && c.hairColor != "x")
 			{
 				createHair(c);
 				c.AddChild(c.hairOrAccessory);
