@@ -68,6 +68,7 @@ public class SpaceManager : FContainer{
 			NewGameStats();
 			TutorialManager.SetTutorialComplete();
 			StatsAndModiferManager.tutorialComplete = true;
+			UI_Space.LoadItemsFromSave();
 			List<Ship> fleet = new List<Ship>();
 			fleet.Add(ShipGenerator.generateShipByString("human_corvette_one"));
 			AddFleet(fleet);
@@ -99,6 +100,7 @@ public class SpaceManager : FContainer{
 			new TutorialManager();
 			NewGameStats();
 			AddFleet(SaveDataManager.getSavedShips());
+			UI_Space.LoadItemsFromSave();
 			TutorialManager.UpdateTutorialLevel(0);
 			loaded = true;
 			PlanetManager.landOnPlanet(ShipManager.getShipByIndex(0), MasterItemGenerator.generatePlanetLevelByString("tutorialLevel"));
@@ -109,6 +111,14 @@ public class SpaceManager : FContainer{
 			LoadStats();
 			AddFleet(SaveDataManager.getSavedShips());
 			CrewmenManager.loadCrewMen();
+			UI_Space.LoadItemsFromSave();
+			StarmapManager.currentMapPos = SaveDataManager.getCurrentShipStarmapPosition();
+			// a game saved on a planet resumes there
+			if(SaveDataManager.LoadPlanetPhase()){
+				loaded = true;
+				clear();
+				return;
+			}
 		}
 
 		stars = new List<BGStar>();
@@ -120,7 +130,6 @@ public class SpaceManager : FContainer{
 		FContainer suns = UI_Space.GetSunContainer();
 		AddChild(suns);
 		suns.sortZ = 1;
-		UI_Space.LoadItemsFromSave();
 
 		statics = new FSprite("Atlases/1080static");
 		AddChild(statics);
@@ -135,10 +144,6 @@ public class SpaceManager : FContainer{
 				ui.AddChild(UI_Combat.GetInstance());
 				UI_Combat.GetInstance().sortZ = 105;
 			}
-		}
-		if(SaveDataManager.LoadPlanetPhase()){
-			clear();
-			UI_Space.ClearAll();
 		}
 	}
 

@@ -85,7 +85,7 @@ public class CRSoundManager : FNode
         wait = clip.length;
         afterString = music;
     }
-    public static void playMusics(string sound, bool randomizeIt)
+    public static void playMusics(string sound, bool randomizeIt = false)
     {
         if (currentSongString != sound)
         {

@@ -1287,7 +1287,7 @@ public class UI_Space_Main_Map:UIBox
 			HideOrShowObjectByDistance (Stars () [i]);
 			if (Stars () [i].isVisible)
 			{
-				HoverInfoManager.checkIfHovering (Stars () [i]);
+				HoverInfoManager.checkIfHovering (Stars () [i], Stars () [i].hoverPriority);
 			}
 
 			if (Stars () [i].isVisible && Stars () [i].alpha < 1)
