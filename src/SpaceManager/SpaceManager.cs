@@ -249,15 +249,15 @@ public class SpaceManager : FContainer{
 				star.RemoveAllChildren();
 				star.RemoveFromContainer();
 				stars.Remove(star);
-				if(star.getSpriteString().StartsWith("stars_")){
-					BGStar s = new BGStar();
-					s.setupRandomStar();
-					while(s.getSpriteString() == "stars_asteroid"){
-						s.setupRandomStar();
-					}
-					AddStar(s);
-				}
 			}
+		}
+		while(stars.Count < Futile.screen.halfWidth / 4){
+			BGStar s = new BGStar();
+			s.setupRandomStar();
+			while(s.getSpriteString() == "stars_asteroid"){
+				s.setupRandomStar();
+			}
+			AddStar(s);
 		}
 	}
 
