@@ -16,7 +16,7 @@ public class CRTextBox : FContainer {
    private int currentEntry = 0;
    private bool isBlack;
 
-   public CRTextBox(int maxRetainedLines, int maximumLines, int maximumLetters, float fade, FLabelAlignment alignment, bool endInBlack) {
+   public CRTextBox(int maxRetainedLines, int maximumLines, int maximumLetters, float fade, FLabelAlignment alignment, bool endInBlack = false) {
       isBlack = endInBlack;
       
       if(isBlack){

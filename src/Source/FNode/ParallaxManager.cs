@@ -113,7 +113,7 @@ public class ParallaxNode : FContainer
 
     public ParallaxNode(string spriteElementTouse, bool movesWPlayer,
     bool scrollz, bool scrollsleft, float scrollspeed,
-    float layerAlpha, bool bottomSticks, float startingSpot)
+    float layerAlpha, bool bottomSticks, float startingSpot = 0f)
     {
         sticksToBottom = bottomSticks;
 

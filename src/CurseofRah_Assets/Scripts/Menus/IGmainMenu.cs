@@ -21,7 +21,7 @@ public class IGmainMenu : FContainer
 
     List<BGStar> stars = new List<BGStar>();
 
-    public IGmainMenu(SpaceManager instance)
+    public IGmainMenu(SpaceManager instance = null)
     {
         MouseManager.SetMaxSortz();
 
