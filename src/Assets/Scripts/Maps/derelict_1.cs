@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class derelict_1 : PlanetMap
+{
+    public derelict_1()
+        : base()
+    {
+        this.backgroundstring = "title_stars1";
+        mapToGenerate = "derelict_1.tmx";
+        musicString = "planet_soundscape2";
+        this.level = "derelict_1";
+        this.planetString = "planet_barren_smallmoon";
+        this.stationString = "";
+        setAtlasesToUse("Atlases/", "sprites_enemyPlanet");
+        setAtlasesToUse("Atlases/", "tileset_humanship");
+        setAtlasesToUse("Atlases/", "images_planetItems");
+        setAtlasesToUse("Backgrounds/", "humanbackgrounds");
+        setAtlasesToUse("Backgrounds/", "humanparallax");
+        setAtlasesToUse("Atlases/", "images_stationsitems");
+        ParallaxNode p = new ParallaxNode("title_stars2", false, true, true, .05f, .9f, false, 0);
+        this.parallaxLayers.addNodeToManager(p);
+        ParallaxNode p2 = new ParallaxNode("title_stars3", false, true, true, .05f, .9f, false, 960);
+        this.parallaxLayers.addNodeToManager(p2);
+        p.followIndex = 1;
+        p2.followIndex = 0;
+        saveString = "humanderelict1";
+        lootList.Add("ammo");
+        lootList.Add("ammo");
+        lootList.Add("ammo");
+        lootList.Add("ammo");
+        lootList.Add("healthpack");
+        lootList.Add("healthpack");
+        lootList.Add("healthpack");
+        lootList.Add("healthpack");
+        lootList.Add("drop_standardarmor_head");
+        lootList.Add("drop_standardarmor_chest");
+        lootList.Add("drop_standardarmor_legs");
+        lootList.Add("drop_healthpack20");
+    }
+}
