@@ -280,13 +280,24 @@ public class TMXMap : FContainer
 		return getGridPositionForVector(node.GetPosition());
 	}
 
-	//the centre of the ground tile (a tile with no tile right above it) nearest to the point; Vector2.zero if there is none
+	//the centre of the ground tile (a tile with no tile right above it) nearest to the point, under it if there is one there;
+	//Vector2.zero if there is none
 	public Vector2 getClosestGroundTileToClick(Vector2 v, TMXLayer layer)
 	{
 		if (layer == null || layer.tempTiles == null)
 		{
 			return Vector2.zero;
 		}
+		Vector2 below = getClosestGroundTile(v, layer, true);
+		if (below != Vector2.zero)
+		{
+			return below;
+		}
+		return getClosestGroundTile(v, layer, false);
+	}
+
+	private Vector2 getClosestGroundTile(Vector2 v, TMXLayer layer, bool onlyBelow)
+	{
 		int c = (int)Mathf.Floor(v.x / tileWidth);
 		Vector2 best = Vector2.zero;
 		float bestDistance = float.MaxValue;
@@ -306,7 +317,7 @@ public class TMXMap : FContainer
 				for (int j = 0; j < columnLength; j++)
 				{
 					TMXTile t = layer.tempTiles[i, j];
-					if (t != null && (j == 0 || layer.tempTiles[i, j - 1] == null))
+					if (t != null && (j == 0 || layer.tempTiles[i, j - 1] == null) && (!onlyBelow || t.y <= v.y + tileHeight / 2f))
 					{
 						float distance = Vector2.Distance(v, t.GetPosition());
 						if (distance < bestDistance)
