@@ -217,24 +217,15 @@ public class TMXMap : FContainer
 		}
 	}
 
+	//takes the map and its tiles off the stage
 	public void clearAndCleanup()
 	{
 		foreach (TMXLayer layer in Layers)
 		{
 			layer.RemoveAllChildren();
-			layer.tiles.Clear();
-			layer.tempTiles = null;
 		}
-		Layers.Clear();
-		layerGids.Clear();
-		if (objects != null)
-		{
-			objects.Clear();
-		}
-		tiles = null;
-		openSpots = null;
-		pathdata = null;
 		document = null;
+		openSpots = null;
 		RemoveAllChildren();
 		RemoveFromContainer();
 	}
