@@ -15,7 +15,7 @@ public class Level : FContainer
 
 	public List<Area> maps = new List<Area>();
 
-	public Dictionary<string, string> atlasesToLoad = new Dictionary<string, string>();
+	private Dictionary<string, string> atlasesToLoad = new Dictionary<string, string>();
 
 	public void setAtlasesToUse(string pathSTR, string filenameSTR)
 	{
