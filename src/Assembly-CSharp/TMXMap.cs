@@ -10,6 +10,7 @@ using UnityEngine;
 //and the objects of its object groups (TMXobject).
 //Tile grid: column c from the left, row r from the top; a tile's centre is at (c * tileWidth + tileWidth / 2, mapHeight - r * tileHeight),
 //so the bottom row stands at y = tileHeight, as the fog of war squares do. Object spots keep Tiled's pixels (y down).
+//tiles (the collision grid that CRAstar walks) counts its rows from the bottom: the tile of row r is tiles[c, columnLength - 1 - r].
 public class TMXMap : FContainer
 {
 	public static int tileSize = 16;
@@ -395,7 +396,7 @@ public class TMXMap : FContainer
 		layer.tempTiles[c, r] = tile;
 		if (layer.name == "obstacles")
 		{
-			tiles[c, r] = new TileData(tile.getSpriteString(), tile.x, tile.y, tileWidth, tileHeight, c, r, true);
+			tiles[c, columnLength - 1 - r] = new TileData(tile.getSpriteString(), tile.x, tile.y, tileWidth, tileHeight, c, r, true);
 			if (noTiles)
 			{
 				return;

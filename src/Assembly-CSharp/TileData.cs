@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //a cell of TMXMap.tiles, the collision grid built from the obstacles layer: where the tile stands, its size,
-//its atlas element and its place in the layer's tempTiles
+//its atlas element and its place [column, row from the top] in the layer's tempTiles
 public class TileData
 {
 	public string element;

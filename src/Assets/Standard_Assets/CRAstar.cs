@@ -231,7 +231,7 @@ public class CRAstar
 
 			if (minNode.arrayX == end[0] && minNode.arrayY == end[1])
 			{
-                debug.Log("made it!");
+                Debug.Log("made it!");
                 madeIt = true;
                 break;
 
