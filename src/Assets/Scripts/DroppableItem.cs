@@ -48,12 +48,12 @@ public class DroppableItem:CRactor
 			this.setOutlineColor(UnityEngine.Color.yellow);	
 		}
 		
-		public void setXvecTo(int i)
+		public void setXvecTo(float i)
 		{
 			this.explodeVector.x = i;
 		}
 		
-		public void setYvecTo(int i)
+		public void setYvecTo(float i)
 		{
 			this.explodeVector.y = i;
 			
