@@ -20,7 +20,7 @@ public class ShipCrewEntry : CRInfoObject
 		crewman = c;
 		fleetindex = c.getCurrentShipIndex();
 
-		width = 96;
+		width = 90;
 		height = 10;
 
 		string fullName = c.firstName + " " + c.lastName;

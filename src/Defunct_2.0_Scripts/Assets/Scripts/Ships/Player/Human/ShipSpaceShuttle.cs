@@ -19,7 +19,7 @@ public class ship_spaceshuttle : Ship
 		this.statstring = "Energy: 6 -  Speed: class 3 - Armor: 30 - Shields: 0 - GUN SLOTS: 1";
 		this.scanTime = 23;
 
-		setAdjustedBaseSpritePositionContainer(60, 24);
+		setAdjustedBaseSpritePositionContainer(64, 24);
 		this.baseAccuracy = 15;
 
 		this.shipSaveName = "spaceshuttle";

@@ -15,7 +15,7 @@ public class ship_kaidun_frigate : Ship
 		this.secondspriteColor = DBwhite ();
 		this.scanTime = 40;
 		this.scanTImeOG = scanTime;
-		setAdjustedBaseSpritePositionContainer (160, 72);
+		setAdjustedBaseSpritePositionContainer (160, 80);
 		this.addX = 25;
 		this.shipSaveName = "kaidun_frigate";
 		this.detailScanString = "scan_detailed_kaidunfrig";

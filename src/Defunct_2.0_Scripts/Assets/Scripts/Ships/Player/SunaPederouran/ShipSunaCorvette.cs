@@ -15,7 +15,7 @@ public class ship_suna_corvette : Ship
 		this.showCrewOnDeath = true;
 		this.scanTime = 30;
 		this.scanTImeOG = scanTime;
-		setAdjustedBaseSpritePositionContainer(110, 44);
+		setAdjustedBaseSpritePositionContainer(112, 48);
 		this.shipSaveName = "suna_corvette";
 
 		this.addX = 20;

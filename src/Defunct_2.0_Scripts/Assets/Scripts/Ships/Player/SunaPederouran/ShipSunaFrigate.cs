@@ -15,7 +15,7 @@ public class ship_suna_frigate : Ship
 		this.showCrewOnDeath = true;
 		this.scanTime = 40;
 		this.scanTImeOG = scanTime;
-		setAdjustedBaseSpritePositionContainer(150, 64);
+		setAdjustedBaseSpritePositionContainer(152, 64);
 		this.shipSaveName = "suna_frigate";
 
 		this.addX = 25;
