@@ -7,7 +7,7 @@ using UnityEngine;
 public class PlanetManager : FContainer{
 	public static void landOnPlanet(Ship ship, PlanetMap map){
 		SpaceManager.dead = false;
-		ShipManager.changeCurrentShip(0,false);
+		ShipManager.changeCurrentShip(0,false,false);
 		if(UI_Comms.Active()){
 			UI_Comms.Clear();
 		}

@@ -33,7 +33,7 @@ public class ShipFire : CRinteractable
     public ShipFire()
     {
         createAnimations();
-        repairMeter = new UI_Meter(16f, 8f, 4, HexToColor(DBblue()), fillUp: true);
+        repairMeter = new UI_Meter(16f, 8f, 4, HexToColor(DBblue()), true);
         repairMeter.AddBG();
         AddChild(repairMeter);
         repairMeter.y += height / 2f + repairMeter.height / 2f;

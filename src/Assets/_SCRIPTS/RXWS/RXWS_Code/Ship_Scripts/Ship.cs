@@ -1749,6 +1749,29 @@ public class Ship : CRobject
     /// <param name="atlasPathandName">Atlas path and name.</param>
     /// <param name="tilesetpath">Tilesetpath.</param>
     /// <param name="tilesetname">Tilesetname.</param>
+    //A palette colour named in Ships.xml (<secondary>red</secondary>) as its hex string.
+    public string GetColorByString(string str)
+    {
+        switch (str)
+        {
+            case "black": return DBblack();
+            case "purple": return DBpurple();
+            case "navy": return DBnavy();
+            case "darkgrey": return DBdarkgrey();
+            case "brown": return DBbrown();
+            case "green": return DBgreen();
+            case "red": return DBred();
+            case "medgrey": return DBmedgrey();
+            case "blue": return DBblue();
+            case "lightgrey": return DBlightgrey();
+            case "lime": return DBlime();
+            case "cyan": return DBcyan();
+            case "yellow": return DByellow();
+            case "white": return DBwhite();
+        }
+        return null;
+    }
+
     public void SetupShipAppearance(string atlasPathandName, string tilesetpath, string tilesetname, string sprite)
     {
         spriteName = sprite;
