@@ -29,13 +29,8 @@ public class CrewmanUpgradeManager {
 		return total;
 	}
 
-	private bool Has(string saveString)
-	{
-		return this.upgrades.Exists(u => u.saveString == saveString);
-	}
-
-	public bool HasShield() { return this.Has("shield"); }
-	public bool HasKrill() { return this.Has("krill"); }
-	public bool HasZapZat() { return this.Has("zapzat"); }
-	public bool IsPsychic() { return this.Has("psychic"); }
+	public bool HasShield() { return this.upgrades.Exists(u => u.isShield); }
+	public bool HasKrill() { return this.upgrades.Exists(u => u.isKrill); }
+	public bool HasZapZat() { return this.upgrades.Exists(u => u.isZapZat); }
+	public bool IsPsychic() { return this.upgrades.Exists(u => u.isPsychic); }
 }

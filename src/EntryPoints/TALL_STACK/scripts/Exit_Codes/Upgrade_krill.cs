@@ -6,5 +6,6 @@ public class Upgrade_krill : CrewmanUpgrade {
 		this.name = "Krill";
 		this.saveString = "krill";
 		this.inventoryString = "inventory_krill";
+		this.isKrill = true;
 	}
 }

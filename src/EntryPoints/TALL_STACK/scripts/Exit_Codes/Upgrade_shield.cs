@@ -6,5 +6,6 @@ public class Upgrade_shield : CrewmanUpgrade {
 		this.name = "Personal Shield";
 		this.saveString = "shield";
 		this.inventoryString = "inventory_shield";
+		this.isShield = true;
 	}
 }

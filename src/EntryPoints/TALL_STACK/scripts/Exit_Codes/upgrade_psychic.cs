@@ -6,5 +6,6 @@ public class upgrade_psychic : CrewmanUpgrade {
 		this.name = "Psychic Implant";
 		this.saveString = "psychic";
 		this.inventoryString = "inventory_psychic";
+		this.isPsychic = true;
 	}
 }

@@ -6,5 +6,6 @@ public class upgrade_zapzat : CrewmanUpgrade {
 		this.name = "ZapZat";
 		this.saveString = "zapzat";
 		this.inventoryString = "inventory_zapzat";
+		this.isZapZat = true;
 	}
 }
