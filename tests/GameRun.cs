@@ -1,6 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Xunit;
+
+// The game keeps its state in static fields, as Unity games do: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Plays the game as a user does: the player (stubs/Player) in a fresh process, commands on its standard input,
 // in a working directory holding a copy of src/Assets, so that settings and saves written stay out of src/.
@@ -31,6 +35,17 @@ public class GameRun : IDisposable
 
 	public string Resource(string path) => Path.Combine(directory, "Assets", "Resources", path);
 
+	// For a test that calls the game's classes in this process: the copy becomes the working directory and the
+	// player's scene is started and run to the title menu, so that Futile, the atlases and the settings are there.
+	public Session StartHere(int frames = 300)
+	{
+		Directory.SetCurrentDirectory(directory);
+		Session session = new Session();
+		session.Start();
+		session.Frames(frames);
+		return session;
+	}
+
 	// Runs the player on these commands; returns what it printed. Its standard error goes to `errors`.
 	public string Play(string commands)
 	{
@@ -57,6 +72,7 @@ public class GameRun : IDisposable
 
 	public void Dispose()
 	{
+		Directory.SetCurrentDirectory(Path.GetTempPath());
 		Directory.Delete(directory, true);
 	}
 }
