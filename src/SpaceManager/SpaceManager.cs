@@ -101,6 +101,14 @@ public class SpaceManager : FContainer{
 			NewGameStats();
 			AddFleet(SaveDataManager.getSavedShips());
 			UI_Space.LoadItemsFromSave();
+			// the tutorial ship's captain, crewman 0 until the crash (PlanetManager.HandleTutorial)
+			Crewmen edward = CrewGenerator.generateRandomHuman();
+			edward.firstName = "CPT. Edward";
+			edward.lastName = "";
+			edward.addTrait(new Trait_Edwards());
+			edward.setCurrentShip(ShipManager.getShipByIndex(0), 0);
+			CrewmenManager.addCrewmanToGame(edward);
+			ShipManager.getShipByIndex(0).map.AddChild(edward);
 			TutorialManager.UpdateTutorialLevel(0);
 			loaded = true;
 			PlanetManager.landOnPlanet(ShipManager.getShipByIndex(0), MasterItemGenerator.generatePlanetLevelByString("tutorialLevel"));
