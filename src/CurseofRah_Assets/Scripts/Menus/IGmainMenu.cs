@@ -171,7 +171,10 @@ public class IGmainMenu : FContainer
     public void HandleNewGame()
     {
         if (!SettingsManager.canSkipTutorial)
+        {
             newGame();
+            return;
+        }
 
         if (!UI_Yesno.Active())
         {

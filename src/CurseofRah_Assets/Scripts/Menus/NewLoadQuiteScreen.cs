@@ -11,6 +11,7 @@ public class NewLoadQuiteScreen : FContainer
     FLabel options;
     FLabel quit;
     List<FLabel> labels = new List<FLabel>();
+    bool startedNewGame;
 
     public NewLoadQuiteScreen()
     {
@@ -32,6 +33,11 @@ public class NewLoadQuiteScreen : FContainer
 
     public void update()
     {
+        if (startedNewGame)
+        {
+            HandleNewGame();
+            return;
+        }
         foreach (FLabel label in labels)
             CheckIfHover(label);
 
@@ -39,7 +45,12 @@ public class NewLoadQuiteScreen : FContainer
             return;
 
         if (Clicked(newgame))
-            newGame();
+        {
+            if (SettingsManager.canSkipTutorial)
+                startedNewGame = true;
+            else
+                newGame();
+        }
         else if (Clicked(loadgame))
             loadGame();
         else if (Clicked(options))
@@ -78,6 +89,40 @@ public class NewLoadQuiteScreen : FContainer
         RemoveListenForUpdate();
         title.RemoveListenForUpdate();
         title.RemoveAllChildren();
+    }
+
+    // As the in-game menu's HandleNewGame: once the tutorial was finished, it may be skipped.
+    private void HandleNewGame()
+    {
+        if (!UI_Yesno.Active())
+        {
+            UI_Yesno yesNo = new UI_Yesno("Skip?", "Skip tutorial? (ESC to cancel)", false);
+            Futile.stage.AddChild(yesNo);
+            yesNo.sortZ = 1000f;
+            return;
+        }
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            UI_Yesno.Clear();
+            startedNewGame = false;
+            return;
+        }
+        UI_Yesno.Update();
+        if (UI_Yesno.IsNo())
+        {
+            StatsAndModiferManager.ClearPlanetsVisited();
+            UI_Yesno.Clear();
+            newGame();
+        }
+        else if (UI_Yesno.IsYes())
+        {
+            StatsAndModiferManager.ClearPlanetsVisited();
+            UI_Yesno.Clear();
+            leaveTitle();
+            MouseManager.SetRegularSortZ();
+            PauseManager.pause = false;
+            SceneManager.switchToNewScene(new SpaceManager(true));
+        }
     }
 
     // As the in-game menu's NEW GAME: a fresh game, into the intro.
