@@ -1,0 +1,133 @@
+using System.IO;
+using System.Xml;
+using Xunit;
+
+// Issue 13: new game and intro, tutorial, in-game menu, save, load and delete, game over, finale and credits.
+public class StoryTests
+{
+	// Title NEW GAME, the intro's first line, ESC to its last scene, a click into the tutorial planet.
+	private const string NewGameToTutorial = "frames 300\nclick 512 364\nframes 300\nscreen\nkey Escape\nframes 400\nscreen\nclick 500 300\nframes 600\nscreen\n";
+
+	// With the tutorial once finished (t=1), the title's NEW GAME asks to skip it: YES starts in space.
+	private const string NewGameInSpace = "frames 300\nclick 512 364\nframes 30\nclick 458 344\nframes 300\n";
+
+	// ESC opens the in-game menu, SAVE GAME, slot N, SAVE.
+	private static string SaveInto(int slot) => "key Escape\nframes 120\nclick 524 404\nframes 120\nclick 512 " + (560 - (slot - 1) * 124) + "\nframes 10\nclick 524 234\nframes 60\n";
+
+	// Title LOAD GAME, slot 1, LOAD.
+	private const string LoadSlot1 = "frames 300\nclick 512 324\nframes 120\nclick 512 580\nframes 10\nclick 524 234\nframes 300\n";
+
+	private static void MaySkipTutorial(GameRun run)
+	{
+		string settings = run.Resource("PlayerPrefs/settings.txt");
+		File.WriteAllText(settings, "t=1 " + File.ReadAllText(settings));
+	}
+
+	private static string Node(string file, string path) => Load(file).SelectSingleNode(path)?.OuterXml;
+
+	private static XmlDocument Load(string file)
+	{
+		XmlDocument doc = new XmlDocument();
+		doc.Load(file);
+		return doc;
+	}
+
+	[Fact]
+	public void ANewGameRunsTheIntroAndEscapeSkipsItIntoTheTutorial()
+	{
+		using GameRun run = new GameRun();
+		string screen = run.Play(NewGameToTutorial + "quit\n");
+		Assert.Contains("\"Space. A vast and dangerous abyss...\\n(click to continue)\"", screen);
+		Assert.Contains("\"A new passion is now lit within human hearts.\"", screen);
+		Assert.Contains("\"Time for this crewmen to \"", screen);
+		Assert.Equal("", run.errors);
+	}
+
+	[Fact]
+	public void TheTutorialMovesOnWhenTheCrewmanIsSelected()
+	{
+		using GameRun run = new GameRun();
+		string screen = run.Play(NewGameToTutorial + "key Tab\nframes 60\nscreen\nquit\n");
+		Assert.Contains("\"You can move selected \"", screen);
+		Assert.Equal("", run.errors);
+	}
+
+	[Fact]
+	public void TheInGameMenuOpensOnEscapeAndReturnClosesIt()
+	{
+		using GameRun run = new GameRun();
+		MaySkipTutorial(run);
+		string screen = run.Play(NewGameInSpace + "key Escape\nframes 120\nscreen\nclick 490 404\nframes 60\nscreen\nquit\n");
+		string[] parts = screen.Split("\"Old Empire Corvette\"");
+		Assert.Equal(3, parts.Length);
+		Assert.Contains("\"NEW GAME\"", parts[1]);
+		Assert.Contains("\"SAVE GAME\"", parts[1]);
+		Assert.DoesNotContain("\"NEW GAME\"", parts[2]);
+		Assert.Equal("", run.errors);
+	}
+
+	[Fact]
+	public void TheInGameMenuSavesIntoASlot()
+	{
+		using GameRun run = new GameRun();
+		MaySkipTutorial(run);
+		string screen = run.Play(NewGameInSpace + SaveInto(1) + "screen\nquit\n");
+		Assert.Contains("\"Game saved under file 1\"", screen);
+		Assert.Equal("human_corvette_one", Load(run.Resource("SaveData/save1.xml")).SelectSingleNode("/savedata/ships/ship/shipType").InnerText);
+		Assert.Equal("blank", Load(run.Resource("SaveData/save2.xml")).DocumentElement.Name);
+		Assert.Equal("", run.errors);
+	}
+
+	// Saved, restarted with more money at another place, loaded and saved again: the same ship, crew, money and position.
+	[Fact]
+	public void AfterARestartTheLoadScreenListsTheSlotAndLoadsTheSameGame()
+	{
+		using GameRun run = new GameRun();
+		MaySkipTutorial(run);
+		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
+		string save1 = run.Resource("SaveData/save1.xml");
+		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<money>0</money>", "<money>250</money>")
+			.Replace("<starmapX>0</starmapX>", "<starmapX>40</starmapX>").Replace("<starmapY>0</starmapY>", "<starmapY>-30</starmapY>"));
+		string captain = Load(save1).SelectSingleNode("/savedata/crew/crewman/FirstName").InnerText;
+
+		string screen = run.Play("frames 300\nclick 512 324\nframes 120\nscreen\n" + LoadSlot1 + SaveInto(2) + "quit\n");
+		Assert.Contains("\"Captain " + captain + " ", screen);
+		Assert.Contains("\"$250\"", screen);
+		string save2 = run.Resource("SaveData/save2.xml");
+		foreach (string path in new[] { "/savedata/ships", "/savedata/crew/crewman/FirstName", "/savedata/crew/crewman/LastName", "/savedata/money", "/savedata/starmap/starmapX", "/savedata/starmap/starmapY" })
+		{
+			Assert.Equal(Node(save1, path), Node(save2, path));
+		}
+		Assert.Equal("", run.errors);
+	}
+
+	[Fact]
+	public void ADeletedSlotIsBlank()
+	{
+		using GameRun run = new GameRun();
+		MaySkipTutorial(run);
+		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
+		string screen = run.Play("frames 300\nclick 512 324\nframes 120\nclick 512 580\nframes 10\nclick 524 190\nframes 30\nclick 458 344\nframes 60\nscreen\nquit\n");
+		Assert.DoesNotContain("\"Captain ", screen);
+		Assert.Equal(3, screen.Split("\"Blank\"").Length - 1);
+		Assert.Equal("blank", Load(run.Resource("SaveData/save1.xml")).DocumentElement.Name);
+		Assert.Equal("", run.errors);
+	}
+
+	// A fleet lost: the alert, a click to the game over screen, whose click starts again from the last save.
+	[Fact]
+	public void AFleetLostShowsTheGameOverScreenWhoseClickStartsAgain()
+	{
+		using GameRun run = new GameRun();
+		MaySkipTutorial(run);
+		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
+		string save1 = run.Resource("SaveData/save1.xml");
+		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<armor>100</armor>", "<armor>0</armor>"));
+		string screen = run.Play(LoadSlot1 + "screen\nclick 500 400\nframes 200\nscreen\nclick 500 400\nframes 100\nscreen\nquit\n");
+		string[] parts = screen.Split("\"MISSION OVER\"");
+		Assert.Equal(2, parts.Length);
+		Assert.Contains("\"Fleet Lost\"", parts[0]);
+		Assert.Contains("\"Old Empire Corvette\"", parts[1]);
+		Assert.Equal("", run.errors);
+	}
+}
