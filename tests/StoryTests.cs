@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Xml;
 using Xunit;
 
@@ -129,5 +130,101 @@ public class StoryTests
 		Assert.Contains("\"Fleet Lost\"", parts[0]);
 		Assert.Contains("\"Old Empire Corvette\"", parts[1]);
 		Assert.Equal("", run.errors);
+	}
+}
+
+public class StoryFinaleTests
+{
+	// The ending's closing line, a click, then the credits of the Starfox minigame (TextFiles/credits.txt).
+	[Fact]
+	public void TheOutroLeadsToTheCredits()
+	{
+		using GameRun run = new GameRun();
+		Session session = run.StartHere();
+		SceneManager.switchToNewScene(new Outro_load());
+		session.Frames(300);
+		string outro = string.Join("\n", session.Screen());
+		session.Click(500, 400, 0);
+		session.Frames(1200);
+		string credits = string.Join("\n", session.Screen());
+		Assert.Contains("\"The end.\\n(click to continue)\"", outro);
+		Assert.Contains("\"THE END\"", credits);
+		Assert.Empty(session.exceptions);
+	}
+}
+
+// The save rules, on the game's classes: a game saved into a slot and read back, an empty slot, a deleted slot.
+public class SaveRulesTests
+{
+	// A new game in space (the tutorial skipped), with money, a position and a stack in the inventory.
+	private static Session GameInSpace(GameRun run)
+	{
+		Session session = run.StartHere();
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(120);
+		StatsAndModiferManager.clearDY();
+		StatsAndModiferManager.addDy(321);
+		StarmapManager.currentMapPos = new UnityEngine.Vector2(40, -30);
+		CRInventoryItem scrap = MasterItemGenerator.GenerateInventoryItemByString("inventory_scrap");
+		scrap.numberInStack = 7;
+		UI_Inventory.AddItem(scrap);
+		return session;
+	}
+
+	[Fact]
+	public void ASavedGameReadsBackEqual()
+	{
+		using GameRun run = new GameRun();
+		GameInSpace(run);
+		SaveDataManager.saveGameDataToNewFile(2);
+		SaveDataManager.loadAllSaveFiles();
+		SaveDataManager.aSaveFileWasSelected(2);
+		Assert.True(SaveDataManager.save2Occupied());
+		Assert.Equal(321, SaveDataManager.getCurrentDy());
+		Assert.Equal(new UnityEngine.Vector2(40, -30), SaveDataManager.getCurrentShipStarmapPosition());
+		Assert.Equal(CrewmenManager.getAllCrewmen().Select(c => c.firstName + " " + c.lastName), SaveDataManager.loadandGenerateCrewmenData().Select(c => c.firstName + " " + c.lastName));
+		Assert.Equal(ShipManager.getAllShips().Select(s => s.shipName), SaveDataManager.getSavedShips().Select(s => s.shipName));
+		Crewmen captain = CrewmenManager.getCrewmanByIndex(0);
+		Assert.Equal(new[] { ShipManager.getShipByIndex(0).shipName, captain.firstName + " " + captain.lastName, "321" }, SaveDataManager.getSaveFileInformationStrings(2).Take(3));
+	}
+
+	// The reader makes an inventory item from its <name> and then sets the <stack> on it: the name comes first.
+	[Fact]
+	public void AnInventoryItemIsWrittenNameBeforeStackAndReadsBackItsStack()
+	{
+		using GameRun run = new GameRun();
+		GameInSpace(run);
+		SaveDataManager.saveGameDataToNewFile(2);
+		XmlDocument doc = new XmlDocument();
+		doc.Load(run.Resource("SaveData/save2.xml"));
+		XmlNode item = doc.SelectSingleNode("/savedata/inventoryItems/items[name='inventory_scrap']");
+		Assert.Equal(new[] { "name", "stack", "index", "slot" }, item.ChildNodes.Cast<XmlNode>().Select(n => n.Name));
+		SaveDataManager.loadAllSaveFiles();
+		SaveDataManager.aSaveFileWasSelected(2);
+		Assert.Equal(7, SaveDataManager.loadAndGetInventoryItems().Single(i => i.saveName == "inventory_scrap").numberInStack);
+	}
+
+	[Fact]
+	public void AnEmptySlotIsWrittenBlankAndHoldsNoGame()
+	{
+		using GameRun run = new GameRun();
+		run.StartHere();
+		SaveDataManager.loadSaveFilesData(3);
+		Assert.Equal("<blank />", File.ReadAllText(run.Resource("SaveData/save3.xml")));
+		Assert.False(SaveDataManager.save3Occupied());
+	}
+
+	[Fact]
+	public void ADeletedSlotIsBlankAndHoldsNoGame()
+	{
+		using GameRun run = new GameRun();
+		GameInSpace(run);
+		SaveDataManager.saveGameDataToNewFile(3);
+		Assert.True(SaveDataManager.save3Occupied());
+		SaveDataManager.clearSaveData(3);
+		Assert.False(SaveDataManager.save3Occupied());
+		SaveDataManager.loadSaveFilesData(3);
+		Assert.False(SaveDataManager.save3Occupied());
+		Assert.Equal("<blank />", File.ReadAllText(run.Resource("SaveData/save3.xml")));
 	}
 }
