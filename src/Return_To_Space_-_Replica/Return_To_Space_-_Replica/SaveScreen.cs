@@ -299,7 +299,8 @@ public class SaveScreen : FContainer
             removeSaveScreen();
             PauseManager.pause = true;
             SaveScreen save3 = new SaveScreen(gameInstance);
-            gameInstance.AddChild(save3);
+            //on a planet the menu has no SpaceManager: the screen goes back on the stage, where the menu put it
+            (gameInstance != null ? (FContainer)gameInstance : Futile.stage).AddChild(save3);
             save3.sortZ = 1000;
             PauseManager.pause = true;
 
