@@ -44,12 +44,14 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
+	// Tab selects the crewman; a right click at the tutorial arrow (left of the cryopod, at the bottom edge) moves him onto it.
 	[Fact]
-	public void TheTutorialMovesOnWhenTheCrewmanIsSelected()
+	public void TheTutorialMovesOnWhenTheCrewmanIsSelectedAndMoved()
 	{
 		using GameRun run = new GameRun();
-		string screen = run.Play(NewGameToTutorial + "key Tab\nframes 60\nscreen\nquit\n");
+		string screen = run.Play(NewGameToTutorial + "key Tab\nframes 60\nscreen\nrclick 356 2\nframes 600\nscreen\nquit\n");
 		Assert.Contains("\"You can move selected \"", screen);
+		Assert.Contains("\"You can command selected \"", screen);
 		Assert.Equal("", run.errors);
 	}
 
