@@ -153,7 +153,7 @@ public class StoryTests
 
 public class StoryFinaleTests
 {
-	// The ending's closing line, a click, then the credits of the Starfox minigame (TextFiles/credits.txt).
+	// The ending's closing line, a click, then the credits of the Starfox minigame (TextFiles/credits.txt); ESC leaves to space.
 	[Fact]
 	public void TheOutroLeadsToTheCredits()
 	{
@@ -167,6 +167,8 @@ public class StoryFinaleTests
 		string credits = string.Join("\n", session.Screen());
 		Assert.Contains("\"The end.\\n(click to continue)\"", outro);
 		Assert.Contains("\"THE END\"", credits);
+		session.Key(UnityEngine.KeyCode.Escape);
+		Assert.IsType<SpaceManager>(SceneManager.currentScene);
 		Assert.Empty(session.exceptions);
 	}
 }
