@@ -224,6 +224,31 @@ public class SaveRulesTests
 		Assert.Equal(7, SaveDataManager.loadAndGetInventoryItems().Single(i => i.saveName == "inventory_scrap").numberInStack);
 	}
 
+	// The temp save (landing, take-off, end of combat) stays in memory as slot 4: the load screen lists it and loads it.
+	[Fact]
+	public void TheTempSaveIsListedAndLoadedButNotWritten()
+	{
+		using GameRun run = new GameRun();
+		Session session = GameInSpace(run);
+		string captain = CrewmenManager.getCrewmanByIndex(0).firstName + " " + CrewmenManager.getCrewmanByIndex(0).lastName;
+		SaveDataManager.tempSaveGame();
+		Futile.stage.AddChild(new SaveFileScreen(true));
+		session.Frames(120);
+		string screen = string.Join("\n", session.Screen());
+		Assert.Contains("\"-Last Temp Save-\"", screen);
+		Assert.Contains("\"Captain " + captain + "\"", screen);
+		Assert.Empty(Directory.GetFiles(run.Resource("SaveData"), "*4*"));
+		FContainer before = SceneManager.currentScene;
+		session.Click(512, 182, 0);
+		session.Frames(10);
+		session.Click(524, 234, 0);
+		session.Frames(300);
+		Assert.Equal(4, SaveDataManager.currentFileNo);
+		Assert.NotSame(before, SceneManager.currentScene);
+		Assert.Equal(captain, CrewmenManager.getCrewmanByIndex(0).firstName + " " + CrewmenManager.getCrewmanByIndex(0).lastName);
+		Assert.Equal(321, StatsAndModiferManager.getDY());
+	}
+
 	[Fact]
 	public void AnEmptySlotIsWrittenBlankAndHoldsNoGame()
 	{
