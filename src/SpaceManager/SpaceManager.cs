@@ -51,6 +51,9 @@ public class SpaceManager : FContainer{
 		PauseManager.pause = false;
 		PauseManager.tacticalPause = false;
 		PauseManager.softPause = false;
+		// the game ids of the saves, which the planet saves are kept under
+		SaveDataManager.loadAllSaveFiles();
+		SaveDataManager.HandleOldGameIDS();
 		HoverInfoManager hover = new HoverInfoManager();
 		Futile.stage.AddChild(hover);
 		hover.sortZ = 200;

@@ -318,7 +318,7 @@ public class EventsManager: FNode
         }
         if (UnityEngine.Random.Range(0, 100) > 60)
         {
-            foreach(List<string> list in localEncounters)
+            foreach(List<string> list in localEncounters.ToArray())
             {
                 encounterData.Add(list);
             }
