@@ -1,0 +1,79 @@
+using System.IO;
+using Xunit;
+
+// The space scene (issue 9), reached by loading a saved game (tests/SpaceSave.xml: one corvette at Sol, its
+// captain, no energy allotted) through the title's LOAD GAME. On the HUD (screen pixels): the energy buttons
+// ENGINES -/+ at (34|258, 78), STATIONS -/+ at (34|258, 30); the captain at (748, 340), the navigation station
+// at (236, 356); on the starmap Sol under the ship at (786, 68), Sakari at (866, 108).
+public class SpaceTests
+{
+	private const string Load = "frames 300\nclick 512 324\nframes 100\nclick 364 590\nframes 20\nclick 524 234\nframes 300\n";
+	private const string ManNavigation = "click 258 30\nframes 5\nclick 258 30\nframes 5\nclick 748 340\nframes 10\nrclick 236 356\nframes 600\n";
+	private static readonly string NineEngines = string.Concat(System.Linq.Enumerable.Repeat("click 258 78\nframes 5\n", 9));
+
+	private static GameRun WithSave()
+	{
+		GameRun run = new GameRun();
+		Directory.CreateDirectory(run.Resource("SaveData"));
+		File.Copy(Path.Combine(GameRun.RepositoryRoot(), "tests", "SpaceSave.xml"), run.Resource("SaveData/save1.xml"));
+		return run;
+	}
+
+	[Fact]
+	public void TheShipTravelsToAnotherSystemOnlyWithEnginePower()
+	{
+		using GameRun run = WithSave();
+		string unpowered = run.Play("seed 1\n" + Load + "screen\n" + ManNavigation + "rclick 866 108\nframes 1500\nscreen\nquit\n");
+		Assert.Contains("sprite 500 390 32 32 ship_human_corvette2", unpowered);
+		Assert.Contains("human_mhead_tan_stand", unpowered);
+		Assert.Contains("\"Old Empire Corvette\"", unpowered);
+		Assert.Contains("\"ENGINES: 0\"", unpowered);
+		Assert.DoesNotContain("\"PLANET VIEW\"", unpowered);
+		Assert.DoesNotContain("stars_red\n", unpowered.Replace("sprite 866 108 32 32 stars_red\n", ""));
+		Assert.Equal("", run.errors);
+
+		string powered = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 866 108\nframes 1500\nscreen\nquit\n");
+		Assert.Contains("\"ENGINES: 9\"", powered);
+		Assert.Contains("sprite 786 68 32 32 stars_red", powered);
+		Assert.Contains("\"PLANET VIEW\"", powered);
+		Assert.Equal("", run.errors);
+	}
+
+	[Fact]
+	public void EnergyMovedBetweenSystemsShowsInTheHud()
+	{
+		using GameRun run = WithSave();
+		string screen = run.Play(Load + "click 258 78\nframes 5\nclick 258 78\nframes 5\nclick 258 78\nframes 5\nclick 34 78\nframes 5\nclick 258 30\nframes 60\nscreen\nquit\n");
+		Assert.Contains("\"ENGINES: 2\"", screen);
+		Assert.Contains("\"STATIONS: 1\"", screen);
+		Assert.Contains("\"ENERGY: 8\"", screen);
+		Assert.Equal("", run.errors);
+	}
+
+	// Space pauses; F opens the fleet window, as the HUD's "Fleet Equipment (F)" says (the fast-forward of F and
+	// its button are on planets only); Escape opens the in-game menu.
+	[Fact]
+	public void SpacePausesFOpensTheFleetAndEscapeTheMenu()
+	{
+		using GameRun run = WithSave();
+		string screen = run.Play(Load + "key Space\nframes 10\nscreen\nkey Space\nframes 10\nkey F\nframes 30\nscreen\nkey F\nframes 10\nkey Escape\nframes 60\nscreen\nquit\n");
+		Assert.Contains("\"PAUSED\"", screen);
+		Assert.Contains("\"SHIP LOADOUT\"", screen);
+		Assert.Contains("\"SAVE GAME\"", screen);
+		Assert.Equal("", run.errors);
+	}
+
+	// Travelling far, an unknown marker comes up on the map (seed 10); flying into it opens its event, whose
+	// "Board" option lands the crew on the asteroid.
+	[Fact]
+	public void ASpaceEventOffersItsOptionsAndOneChosenHasItsEffect()
+	{
+		using GameRun run = WithSave();
+		string screen = run.Play("seed 10\n" + Load + NineEngines + ManNavigation + "rclick 1000 180\nframes 1500\nrclick 770 18\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
+		Assert.Contains("\"Stray Asteroid\"", screen);
+		Assert.Contains("\"> Board\"", screen);
+		Assert.Contains("\"> leave\"", screen);
+		Assert.Contains("\"HEALTH: 41\"", screen);
+		Assert.Equal("", run.errors);
+	}
+}
