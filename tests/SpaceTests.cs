@@ -76,4 +76,86 @@ public class SpaceTests
 		Assert.Contains("\"HEALTH: 41\"", screen);
 		Assert.Equal("", run.errors);
 	}
+
+	// The rules, in-process in a new game with the tutorial skipped (SpaceManager(true)).
+	private static Ship InSpace(GameRun run, out Session session)
+	{
+		session = run.StartHere();
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(60);
+		return ShipManager.getShipByIndex(0);
+	}
+
+	[Fact]
+	public void TravelSpeedNeedsEngineEnergyAndAMannedNavigation()
+	{
+		using GameRun run = new GameRun();
+		Ship ship = InSpace(run, out Session session);
+		ship.hasNavigation = true;
+		ship.engineEnergy = 0;
+		Assert.Equal(0f, ship.GetTravelSpeed());
+		ship.engineEnergy = 3;
+		Assert.True(ship.GetTravelSpeed() > 0f);
+		ship.hasNavigation = false;
+		Assert.Equal(0f, ship.GetTravelSpeed());
+	}
+
+	// Each + takes one unit of the ship's free energy into the system, up to 12 pips; - gives it back, up to the
+	// ship's maximum.
+	[Fact]
+	public void EnergyPipsMoveBetweenFreeEnergyAndASystem()
+	{
+		using GameRun run = new GameRun();
+		Ship ship = InSpace(run, out Session session);
+		ship.engineEnergy = 0;
+		ship.currentEnergy = 1;
+		session.Click(258, 78, 0);
+		Assert.Equal((1, 0), (ship.engineEnergy, ship.currentEnergy));
+		session.Click(258, 78, 0);
+		Assert.Equal((1, 0), (ship.engineEnergy, ship.currentEnergy));
+		ship.engineEnergy = 12;
+		ship.currentEnergy = 5;
+		session.Click(258, 78, 0);
+		Assert.Equal((12, 5), (ship.engineEnergy, ship.currentEnergy));
+		ship.currentEnergy = ship.energyMax;
+		session.Click(34, 78, 0);
+		Assert.Equal((11, ship.energyMax), (ship.engineEnergy, ship.currentEnergy));
+	}
+
+	// An event's options each have their own effect: money, damage to the ship, or leaving.
+	[Fact]
+	public void AnEventOptionHasItsEffect()
+	{
+		using GameRun run = new GameRun();
+		Ship ship = InSpace(run, out Session session);
+		ship.shields = 0;
+		float armor = ship.armor;
+		int dy = StatsAndModiferManager.getDY();
+		foreach (int option in new[] { 1, 2, 3 })
+		{
+			CRevent ev = new CRevent();
+			ev.isTextEvent = true;
+			ev.eventTitle = "Test";
+			ev.eventText = "Test";
+			ev.numberOfOptions = 3;
+			ev.option1 = "Take";
+			ev.option2 = "Hit";
+			ev.option3 = "Go";
+			ev.isGetMoney = true;
+			ev.moneyOption = 1;
+			ev.amountToDamage = 10;
+			ev.isDamagePlayer = true;
+			ev.damagePlayerOption = 2;
+			ev.isLeave = true;
+			ev.leaveOPtion = 3;
+			EventsManager.setEvent(ev);
+			session.Frames(60);
+			Assert.True(UI_Events.Active());
+			session.Click(215, 356 - 28 * option, 0);
+			session.Frames(5);
+			Assert.False(UI_Events.Active());
+		}
+		Assert.Equal(dy + 10, StatsAndModiferManager.getDY());
+		Assert.Equal(armor - 10, ship.armor);
+	}
 }
