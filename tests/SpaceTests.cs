@@ -50,14 +50,15 @@ public class SpaceTests
 		Assert.Equal("", run.errors);
 	}
 
-	// Space pauses; F opens the fleet window, as the HUD's "Fleet Equipment (F)" says (the fast-forward of F and
-	// its button are on planets only); Escape opens the in-game menu.
+	// Space pauses the journey (which arrives in 1500 frames unpaused); F opens the fleet window, as the HUD's
+	// "Fleet Equipment (F)" says (F's fast-forward and its button are on planets only); Escape opens the in-game menu.
 	[Fact]
 	public void SpacePausesFOpensTheFleetAndEscapeTheMenu()
 	{
 		using GameRun run = WithSave();
-		string screen = run.Play(Load + "key Space\nframes 10\nscreen\nkey Space\nframes 10\nkey F\nframes 30\nscreen\nkey F\nframes 10\nkey Escape\nframes 60\nscreen\nquit\n");
+		string screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 866 108\nframes 10\nkey Space\nframes 1500\nscreen\nkey Space\nframes 10\nkey F\nframes 30\nscreen\nkey F\nframes 10\nkey Escape\nframes 60\nscreen\nquit\n");
 		Assert.Contains("\"PAUSED\"", screen);
+		Assert.DoesNotContain("\"PLANET VIEW\"", screen);
 		Assert.Contains("\"SHIP LOADOUT\"", screen);
 		Assert.Contains("\"SAVE GAME\"", screen);
 		Assert.Equal("", run.errors);
