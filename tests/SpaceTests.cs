@@ -29,7 +29,8 @@ public class SpaceTests
 		Assert.Contains("\"Old Empire Corvette\"", unpowered);
 		Assert.Contains("\"ENGINES: 0\"", unpowered);
 		Assert.DoesNotContain("\"PLANET VIEW\"", unpowered);
-		Assert.DoesNotContain("stars_red\n", unpowered.Replace("sprite 866 108 32 32 stars_red\n", ""));
+		// the map follows the ship: Sakari stays where it was
+		Assert.Equal(unpowered.Split("stars_red").Length, unpowered.Split("sprite 866 108 32 32 stars_red").Length);
 		Assert.Equal("", run.errors);
 
 		string powered = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 866 108\nframes 1500\nscreen\nquit\n");
