@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+// Issue 7: the crew aboard (J15), the crew window (J24), hiring at an agency (J29), and the crew rules.
+public class CrewTests
+{
+	// A new game with the tutorial skipped, as the in-game menu's NEW GAME starts it, then the commands.
+	static Session Space(GameRun run)
+	{
+		Session session = run.StartHere();
+		UnityEngine.Random.InitState(7);
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(120);
+		return session;
+	}
+
+	static string Play(Session session, string commands)
+	{
+		StringWriter output = new StringWriter();
+		foreach (string line in commands.Split('\n'))
+		{
+			session.Execute(line, output);
+		}
+		return output.ToString();
+	}
+
+	// "X Y" of the first thing on the screen whose line has all these parts.
+	static string At(string screen, params string[] parts)
+	{
+		string line = screen.Split('\n').First(l => parts.All(l.Contains));
+		string[] words = line.Split(' ');
+		return words[1] + " " + words[2];
+	}
+
+	// A second crewman aboard, brought in as the new game brings in the first.
+	static Crewmen AddCrewman(string race)
+	{
+		Ship ship = ShipManager.getShipByIndex(0);
+		Crewmen c = CrewGenerator.createRandomHireableCrewmen(race);
+		c.setCurrentShip(ship, 0);
+		CrewmenManager.addCrewmanToGame(c);
+		ship.map.AddChild(c);
+		c.setTotallyAtPosition(ship.getAllRooms()[0].centerPoint);
+		return c;
+	}
+
+	[Fact]
+	public void ACrewmanIsSelectedAndSentToManAStation()
+	{
+		using GameRun run = new GameRun();
+		Session session = Space(run);
+		string screen = Play(session, "screen");
+		string crewman = At(screen, "sprite", "head_", "_stand");
+		string navigation = At(screen, "sprite", "station_navigation");
+		string[] lines = screen.Split('\n');
+		int stations = Array.FindIndex(lines, l => l.Contains("\"STATIONS: 0\""));
+		string plus = At(string.Join("\n", lines.Take(stations).Reverse()), "icon_plus");
+
+		screen = Play(session, $"click {plus}\nframes 5\nclick {crewman}\nframes 5\nrclick {navigation}\nframes 600\nscreen");
+
+		Crewmen c = CrewmenManager.getCrewmanByIndex(0);
+		Stations station = ShipManager.getShipByIndex(0).getAllStations().First(s => s.isNavigation);
+		Assert.Equal(c.id, station.user);
+		Assert.True(c.isUsingStation && c.inUse);
+		Assert.True(ShipManager.getShipByIndex(0).hasNavigation);
+		Assert.Contains("\"STATIONS: 1\"", screen);
+		Assert.Contains("powerIn", screen);
+		Assert.Empty(session.exceptions);
+	}
+
+	[Fact]
+	public void TheCrewWindowShowsRenamesAndSetsACaptain()
+	{
+		using GameRun run = new GameRun();
+		Session session = Space(run);
+		Crewmen first = CrewmenManager.getCrewmanByIndex(0);
+		Crewmen second = AddCrewman("anoa");
+		string screen = Play(session, "frames 30\nscreen");
+		screen = Play(session, $"click {At(screen, "icon_crewfile")}\nframes 30\nscreen");
+
+		Assert.Contains("\"" + first.firstName + " " + first.lastName + "\"", screen);
+		Assert.Contains("\"RACE: human\\nNOVICE\\nNAVIGATION: 0", screen);
+		screen = Play(session, $"mouse {At(screen, "icon_traits_first")}\nframes 30\nscreen");
+		Assert.Contains("\"Trailblazer - The first to set foot on a new world.", screen);
+
+		string name = At(screen, "\"" + first.firstName + " " + first.lastName + "\"");
+		screen = Play(session, $"click {name}\nframes 5\nhold LeftShift\nkey A\nrelease LeftShift\nframes 1\nkey D\nkey A\nkey Return\nframes 5\nkey B\nkey E\nkey L\nkey L\nkey Return\nframes 5\nscreen");
+		Assert.Contains("\"Ada bell\"", screen);
+
+		screen = Play(session, $"click {At(screen, "icon_rightarrow", " 589 ")}\nframes 10\nscreen");
+		Assert.Contains("\"RACE: anoa", screen);
+		Play(session, $"click {At(screen, "\"Set Captain\"")}\nframes 10");
+		Assert.Same(second, CrewmenManager.getCrewmanByIndex(0));
+		Assert.True(second.isCaptain);
+		Assert.False(first.isCaptain);
+		Assert.Empty(session.exceptions);
+	}
+
+	static Crewmen Plain(string race)
+	{
+		Crewmen c = CrewGenerator.createRandomCrewmen(race);
+		c.clearTraits();
+		return c;
+	}
+
+	[Fact]
+	public void TraitsChangeExperienceAndMovement()
+	{
+		using GameRun run = new GameRun();
+		run.StartHere();
+		STATIONnavigation1_human station = new STATIONnavigation1_human();
+		Crewmen plain = Plain("human"), fast = Plain("human"), slow = Plain("human");
+		fast.addTrait(new Trait_FastLearner());
+		slow.addTrait(new Trait_slowToLearn());
+		foreach (Crewmen c in new[] { plain, fast, slow })
+		{
+			c.usingAStationGetExp(station, false);
+		}
+		Assert.True(fast.navEXP > plain.navEXP && plain.navEXP > slow.navEXP && slow.navEXP > 0f);
+		Assert.Equal(0.01f * UnityEngine.Time.deltaTime, fast.navEXP - plain.navEXP, 5);
+
+		Crewmen runner = Plain("human"), sluggard = Plain("human");
+		runner.addTrait(new Trait_energetic());
+		sluggard.addTrait(new Trait_lethargic());
+		foreach (Crewmen c in new[] { plain, runner, sluggard })
+		{
+			c.moveForward = true;
+			c.move();
+		}
+		Assert.Equal(plain.xspeed + 0.2f, runner.xspeed, 4);
+		Assert.Equal(plain.xspeed - 0.2f, sluggard.xspeed, 4);
+	}
+
+	[Fact]
+	public void AnUpgradeBoostsHpUpToFourUpgrades()
+	{
+		using GameRun run = new GameRun();
+		run.StartHere();
+		Crewmen c = Plain("human");
+		float hp = c.GetHpOriginal();
+		c.addUpgrade(new Upgrade_hp20());
+		Assert.Equal(hp + 20f, c.GetHpOriginal());
+		c.addUpgrade(new upgrade_hp50());
+		Assert.Equal(hp + 70f, c.GetHpOriginal());
+		c.addUpgrade(new Upgrade_hp20());
+		c.addUpgrade(new Upgrade_hp20());
+		c.addUpgrade(new Upgrade_hp20());
+		Assert.Equal(hp + 110f, c.GetHpOriginal());
+	}
+
+	[Fact]
+	public void ExperienceRaisesSkillLevelsAndRank()
+	{
+		using GameRun run = new GameRun();
+		run.StartHere();
+		Crewmen c = Plain("human");
+		c.navEXP = 1f;
+		c.checkEXPUP();
+		Assert.Equal(1, c.getNavigationLevel());
+		Assert.Equal(0f, c.navEXP);
+		c.navEXP = 1.5f;
+		c.checkEXPUP();
+		Assert.Equal(1, c.getNavigationLevel());
+		c.navEXP = 2f;
+		c.checkEXPUP();
+		c.navEXP = 3f;
+		c.checkEXPUP();
+		Assert.Equal(3, c.getNavigationLevel());
+		Assert.Equal(1, c.rank);
+	}
+}
