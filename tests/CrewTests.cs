@@ -98,6 +98,43 @@ public class CrewTests
 		Assert.Empty(session.exceptions);
 	}
 
+	static string ScreenAt(FNode node)
+	{
+		UnityEngine.Vector2 g = node.LocalToGlobal(UnityEngine.Vector2.zero);
+		return (int)((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale) + " " + (int)((g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
+	}
+
+	[Fact]
+	public void AnAgencyOffersCrewmenAndAHiredOneJoins()
+	{
+		using GameRun run = new GameRun();
+		Session session = Space(run);
+		StatsAndModiferManager.addDy(2000);
+		// the ship waits at Sol, as a game saved there loads
+		UI_Space.Main().Map().loadAtPlanet = true;
+		string screen = Play(session, "frames 300\nscreen");
+		screen = Play(session, $"click {At(screen, "icon_planet")}\nframes 100\nscreen");
+		screen = Play(session, $"click {At(screen, "\"Tradeco Base\"")}\nframes 60\nscreen");
+		screen = Play(session, $"click {At(screen, "\"YES\"")}\nframes 900\nscreen");
+		Play(session, $"click {At(screen, "crewui_plate")}\nframes 120");
+
+		NPC agency = PlanetManager.getLevel().area.npcs.First(n => n.isAgency);
+		Play(session, $"rclick {ScreenAt(agency)}\nframes 900");
+		screen = Play(session, $"rclick {ScreenAt(agency)}\nframes 600\nscreen");
+		Assert.Contains("\"HIRE\"", screen);
+		string offer = screen.Split('\n').First(l => l.Contains("\"> "));
+		string name = offer.Split('"')[1].Substring(2).Split(" - ")[0];
+		int price = int.Parse(offer.Split('"')[1].Split(" - ")[1]);
+
+		screen = Play(session, $"click {At(offer)}\nframes 10\nscreen");
+		Play(session, $"click {At(screen, "buyBTN")}\nframes 60");
+		Assert.Equal(2, CrewmenManager.getAllCrewmen().Count);
+		Crewmen hired = CrewmenManager.getCrewmanByIndex(1);
+		Assert.Equal(name, hired.firstName + " " + hired.lastName);
+		Assert.Equal(2000 - price, StatsAndModiferManager.getDY());
+		Assert.Empty(session.exceptions);
+	}
+
 	static Crewmen Plain(string race)
 	{
 		Crewmen c = CrewGenerator.createRandomCrewmen(race);

@@ -3003,8 +3003,8 @@ public class CrewmenManager : FNode {
                                                         player.clearAI();
                                                         player.clearUsing();
                                                         Vector2 point = npcs[i].GetPosition();
-                                                        if (player.currentTile != null) {
-                                                            point = new Vector2(player.currentTile.x, player.currentTile.y + Ship.tileSize / 2);
+                                                        if (npcs[i].currentTile != null) {
+                                                            point = new Vector2(npcs[i].currentTile.x, npcs[i].currentTile.y + Ship.tileSize / 2);
                                                         }
                                                         point.y += Ship.tileSize / 2;
                                                         player.addPathPoint(point);
