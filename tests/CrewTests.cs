@@ -114,7 +114,7 @@ public class CrewTests
 		UI_Space.Main().Map().loadAtPlanet = true;
 		string screen = Play(session, "frames 300\nscreen");
 		screen = Play(session, $"click {At(screen, "icon_planet")}\nframes 100\nscreen");
-		screen = Play(session, $"click {At(screen, "\"Tradeco Base\"")}\nframes 60\nscreen");
+		screen = Play(session, $"click {At(screen, "dropzone")}\nframes 60\nscreen");
 		screen = Play(session, $"click {At(screen, "\"YES\"")}\nframes 900\nscreen");
 		Play(session, $"click {At(screen, "crewui_plate")}\nframes 120");
 
