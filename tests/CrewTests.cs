@@ -156,7 +156,9 @@ public class CrewTests
 			c.usingAStationGetExp(station, false);
 		}
 		Assert.True(fast.navEXP > plain.navEXP && plain.navEXP > slow.navEXP && slow.navEXP > 0f);
-		Assert.Equal(0.01f * UnityEngine.Time.deltaTime, fast.navEXP - plain.navEXP, 5);
+		// the traits add 0.01 to and take 0.01 from the 0.025 a crewman learns at a station
+		Assert.Equal(0.4f, (fast.navEXP - plain.navEXP) / plain.navEXP, 3);
+		Assert.Equal(0.4f, (plain.navEXP - slow.navEXP) / plain.navEXP, 3);
 
 		Crewmen runner = Plain("human"), sluggard = Plain("human");
 		runner.addTrait(new Trait_energetic());
