@@ -88,6 +88,9 @@ public class CrewTests
 		string name = At(screen, "\"" + first.firstName + " " + first.lastName + "\"");
 		screen = Play(session, $"click {name}\nframes 5\nhold LeftShift\nkey A\nrelease LeftShift\nframes 1\nkey D\nkey A\nkey Return\nframes 5\nkey B\nkey E\nkey L\nkey L\nkey Return\nframes 5\nscreen");
 		Assert.Contains("\"Ada bell\"", screen);
+		screen = Play(session, $"click {At(screen, "icon_rightarrow", " 167 ")}\nframes 10\nscreen");
+		Assert.Contains("\"COMBAT STATION: Navigation\"", screen);
+		Assert.Equal(1, first.autoStation);
 
 		screen = Play(session, $"click {At(screen, "icon_rightarrow", " 589 ")}\nframes 10\nscreen");
 		Assert.Contains("\"RACE: anoa", screen);
