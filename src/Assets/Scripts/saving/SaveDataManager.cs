@@ -23,7 +23,7 @@ public class SaveDataManager : FNode
     private static XmlDocument saveFile3;
     private static XmlDocument tempSave;
     private static XmlDocument dataToSave;
-    private static List<string> gameIDS = new List<string>();
+    private static List<string> gameIDS;
     private static List<PlanetSaveData> savedPlanets;
 
 
