@@ -153,14 +153,26 @@ public class StoryTests
 
 public class StoryFinaleTests
 {
-	// The ending's closing line, a click, then the credits of the Starfox minigame (TextFiles/credits.txt); ESC leaves to space.
+	// On the final planet, once the comms answer has made it the last level, the take-off (O) ends the game:
+	// the closing line, a click, the credits of the Starfox minigame (TextFiles/credits.txt), ESC back to space.
 	[Fact]
-	public void TheOutroLeadsToTheCredits()
+	public void TheLastLevelsTakeOffLeadsToTheOutroAndTheCredits()
 	{
 		using GameRun run = new GameRun();
 		Session session = run.StartHere();
-		SceneManager.switchToNewScene(new Outro_load());
-		session.Frames(300);
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(120);
+		SaveDataManager.saveGameDataToNewFile(1);
+		string save1 = run.Resource("SaveData/save1.xml");
+		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<atPlanet>false</atPlanet>", "<atPlanet>true</atPlanet><onplanet><name>finale</name></onplanet>"));
+		SaveDataManager.loadAllSaveFiles();
+		SaveDataManager.aSaveFileWasSelected(1);
+		SaveFileScreen.pleaseInitializeNewGame = true;
+		session.Frames(600);
+		Assert.Equal("finale", PlanetManager.getLevel().area.saveString);
+		PlanetManager.getLevel().isLastLevel = true;
+		session.Key(UnityEngine.KeyCode.O);
+		session.Frames(900);
 		string outro = string.Join("\n", session.Screen());
 		session.Click(500, 400, 0);
 		session.Frames(1200);

@@ -685,6 +685,7 @@ public class PlanetManager : FContainer{
 				s.RemoveFromContainer();
 				LoadingScreen.Hide ();
 				SceneManager.switchToNewScene(new Outro_load());
+				return;
 			}
 			s.returningFromPlanet = true;
 			UI_Space.Main().Map().loadAtPlanet = true;
