@@ -104,6 +104,18 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
+	// With no save yet the slots are written blank: the load screen lists three blank slots and LOAD loads nothing.
+	[Fact]
+	public void AnEmptySlotIsBlankAndLoadsNothing()
+	{
+		using GameRun run = new GameRun();
+		string screen = run.Play(LoadSlot1 + "screen\nquit\n");
+		Assert.Contains("\"-LOAD SAVE DATA-\"", screen);
+		Assert.Equal(3, screen.Split("\"Blank\"").Length - 1);
+		Assert.Equal("<blank />", File.ReadAllText(run.Resource("SaveData/save1.xml")));
+		Assert.Equal("", run.errors);
+	}
+
 	[Fact]
 	public void ADeletedSlotIsBlank()
 	{
@@ -164,7 +176,7 @@ public class StoryFinaleTests
 		session.Frames(120);
 		SaveDataManager.saveGameDataToNewFile(1);
 		string save1 = run.Resource("SaveData/save1.xml");
-		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<atPlanet>false</atPlanet>", "<atPlanet>true</atPlanet><onplanet><name>finale</name></onplanet>"));
+		File.WriteAllText(save1, File.ReadAllText(save1).Replace("</crew>", "</crew><onplanet><name>finale</name></onplanet>"));
 		SaveDataManager.loadAllSaveFiles();
 		SaveDataManager.aSaveFileWasSelected(1);
 		SaveFileScreen.pleaseInitializeNewGame = true;
@@ -192,6 +204,11 @@ public class SaveRulesTests
 	private static Session GameInSpace(GameRun run)
 	{
 		Session session = run.StartHere();
+		// the slots as this run's files hold them (the statics stay from earlier tests in this process)
+		for (int slot = 1; slot <= 3; slot++)
+		{
+			SaveDataManager.clearSaveData(slot);
+		}
 		SceneManager.switchToNewScene(new SpaceManager(true));
 		session.Frames(120);
 		StatsAndModiferManager.clearDY();
@@ -259,16 +276,6 @@ public class SaveRulesTests
 		Assert.NotSame(before, SceneManager.currentScene);
 		Assert.Equal(captain, CrewmenManager.getCrewmanByIndex(0).firstName + " " + CrewmenManager.getCrewmanByIndex(0).lastName);
 		Assert.Equal(321, StatsAndModiferManager.getDY());
-	}
-
-	[Fact]
-	public void AnEmptySlotIsWrittenBlankAndHoldsNoGame()
-	{
-		using GameRun run = new GameRun();
-		run.StartHere();
-		SaveDataManager.loadSaveFilesData(3);
-		Assert.Equal("<blank />", File.ReadAllText(run.Resource("SaveData/save3.xml")));
-		Assert.False(SaveDataManager.save3Occupied());
 	}
 
 	[Fact]
