@@ -69,6 +69,21 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
+	// While the tutorial may not be skipped, the in-game menu's NEW GAME goes straight into the intro, with no question left over it.
+	[Fact]
+	public void TheInGameMenusNewGameRunsTheIntro()
+	{
+		using GameRun run = new GameRun();
+		string settings = File.ReadAllText(run.Resource("PlayerPrefs/settings.txt"));
+		MaySkipTutorial(run);
+		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
+		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), settings);
+		string screen = run.Play(LoadSlot1 + "key Escape\nframes 120\nclick 524 448\nframes 300\nscreen\nquit\n");
+		Assert.Contains("\"Space. A vast and dangerous abyss...\\n(click to continue)\"", screen);
+		Assert.DoesNotContain("\"Skip?\"", screen);
+		Assert.Equal("", run.errors);
+	}
+
 	[Fact]
 	public void TheInGameMenuSavesIntoASlot()
 	{
