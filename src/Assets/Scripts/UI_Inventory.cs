@@ -350,7 +350,7 @@ public class UI_Inventory:UIBox
     {
         for (int i = 0; i < items.Count; i++)
         {
-            if(items[i].saveName == item.saveName && items[i].numberInStack + item.numberInStack < items[i].maxStack)
+            if(items[i].saveName == item.saveName && items[i].numberInStack + item.numberInStack <= items[i].maxStack)
             {
                 items[i].updateStacks(item.numberInStack);
                 return;

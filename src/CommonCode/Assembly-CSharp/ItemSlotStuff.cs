@@ -301,7 +301,7 @@ public class UIItemSlot : UIBox {
 					//*******
 					//*******
 					if (snaggedSlot != null && snaggedSlot != this && snaggedSlot.item != null && item != null){
-						if (item.saveName == snaggedSlot.item.saveName && item.numberInStack + snaggedSlot.item.numberInStack < item.maxStack){
+						if (item.saveName == snaggedSlot.item.saveName && item.numberInStack + snaggedSlot.item.numberInStack <= item.maxStack){
 							if (boundingBox().Contains(container.GetLocalMousePosition())){
 								item.updateStacks(snaggedSlot.item.numberInStack);
 								snaggedSlot.item.RemoveAllChildren();
