@@ -1,0 +1,112 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Loot, the inventory and cargo windows and equipment (issue 6, J23 and J26), played in-process: the title menu's
+// way into a game does not reach space yet, so the game starts as the in-game menu's "Skip tutorial? Yes" starts it.
+public class InventoryTests
+{
+	private static Session StartInSpace(GameRun run, StringWriter errors)
+	{
+		Session session = run.StartHere();
+		session.errors = errors;
+		UnityEngine.Random.InitState(3);
+		UI_Inventory.Clear();
+		UI_Inventory.SetItems(new System.Collections.Generic.List<CRInventoryItem>());
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(300);
+		return session;
+	}
+
+	private static void Play(Session session, string commands)
+	{
+		foreach (string line in commands.Split('\n'))
+		{
+			session.Execute(line, TextWriter.Null);
+		}
+	}
+
+	// the centre of the first thing on screen whose line ends with `what`
+	private static string At(Session session, string what)
+	{
+		string[] words = session.Screen().First(line => line.EndsWith(what)).Split(' ');
+		return words[1] + " " + words[2];
+	}
+
+	[Fact]
+	public void TheInventoryWindowListsItemsAndMovesThemToAShipsCargo()
+	{
+		using GameRun run = new GameRun();
+		StringWriter errors = new StringWriter();
+		Session session = StartInSpace(run, errors);
+		Ship second = ShipGenerator.generateShipByString("human_corvette_one");
+		second.shipName = "Second";
+		ShipManager.addAShipToFleet(second);
+		for (int i = 0; i < 3; i++)
+		{
+			UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("healthpack20"));
+		}
+
+		Play(session, "key I\nframes 60");
+		string screen = string.Join("\n", session.Screen());
+		Assert.Contains("\"INVENTORY\"", screen);
+		Assert.Contains("\"Second Cargo\"", screen);
+		Assert.Contains("\"3\"", screen);
+		string pack = At(session, "inventory_healthpack20");
+		// the first slot of the cargo box lies under its title, below the first slot of the inventory
+		float cargoY = float.Parse(At(session, "\"Second Cargo\"").Split(' ')[1], CultureInfo.InvariantCulture) - 46;
+		Play(session, "mouse " + pack + "\nhold Mouse0\nframes 2\nmouse " + pack.Split(' ')[0] + " " + cargoY + "\nframes 2\nrelease Mouse0\nframes 5");
+
+		CRInventoryItem moved = Assert.Single(UI_Inventory.GetItems());
+		Assert.Equal((1, 3), (moved.containerIndex, moved.numberInStack));
+		Assert.NotEqual(pack, At(session, "inventory_healthpack20"));
+		Assert.Equal("", errors.ToString());
+	}
+
+	// lands the ship on an asteroid, sends the crewman out and drops `drop` at his feet for him to walk to
+	private static Crewmen LandAndDrop(Session session, string drop)
+	{
+		PlanetManager.landOnPlanet(ShipManager.getShipByIndex(0), MasterItemGenerator.generatePlanetLevelByString("asteroidOne"));
+		SceneManager.switchToNewScene(PlanetManager.getInstance());
+		session.Frames(600);
+		Crewmen crewman = CrewmenManager.getCrewmanByIndex(0);
+		PlanetLevel level = PlanetManager.getLevel();
+		crewman.addPathPoint(level.area.dropPoint);
+		crewman.needsPath = true;
+		session.Frames(300);
+		level.area.lootList = new System.Collections.Generic.List<string> { drop };
+		level.generateRandomItemsAtPos(crewman.GetPosition());
+		session.Frames(120);
+		crewman.addPathPoint(level.area.dropItems[0].GetPosition());
+		crewman.needsPath = true;
+		session.Frames(600);
+		return crewman;
+	}
+
+	[Fact]
+	public void LootPickedUpOnAPlanetIsCarriedToTheInventory()
+	{
+		using GameRun run = new GameRun();
+		StringWriter errors = new StringWriter();
+		Session session = StartInSpace(run, errors);
+		Crewmen crewman = LandAndDrop(session, "drop_standardarmor_head");
+
+		CRInventoryItem carried = Assert.Single(crewman.items);
+		Assert.Equal("inventory_armor_standardarmor_helmet", carried.saveName);
+		Assert.Contains(crewman.conditions, condition => condition.name == "item");
+		Assert.Empty(PlanetManager.getLevel().area.dropItems);
+
+		// the crew window shows it in the crewman's ITEM slot, from where it is dragged into the inventory
+		Play(session, "key I\nframes 60\nkey C\nframes 60");
+		string slot = At(session, "inventory_armor-head-standardarmor");
+		Play(session, "mouse " + slot + "\nhold Mouse0\nframes 2\nmouse " + At(session, "\"INVENTORY\"").Split(' ')[0] + " 616\nframes 2\nrelease Mouse0\nframes 5\nkey C\nframes 30");
+
+		Assert.Equal(carried, Assert.Single(UI_Inventory.GetItems()));
+		Assert.Empty(crewman.items);
+		Assert.DoesNotContain(crewman.conditions, condition => condition.name == "item");
+		Assert.Equal("", errors.ToString());
+	}
+}
