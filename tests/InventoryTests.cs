@@ -109,4 +109,30 @@ public class InventoryTests
 		Assert.DoesNotContain(crewman.conditions, condition => condition.name == "item");
 		Assert.Equal("", errors.ToString());
 	}
+
+	[Fact]
+	public void AGunPickedUpIsEquippedAndArmourWornRaisesTheCrewmansArmour()
+	{
+		using GameRun run = new GameRun();
+		StringWriter errors = new StringWriter();
+		Session session = StartInSpace(run, errors);
+		Crewmen crewman = LandAndDrop(session, "drop_handcannon");
+		Assert.Equal("Arm Cannon", crewman.getGun().name);
+		Assert.Empty(crewman.items);
+
+		// what the crew window does with a helmet dropped on the head slot (the slots, placed from the size of
+		// the figure's art, overlap here, so the drag itself is not played)
+		CRInventoryItem helmet = MasterItemGenerator.GenerateInventoryItemByString("inventory_armor_standardarmor_helmet");
+		CrewArmor piece = MasterItemGenerator.generateArmorByString(helmet.stringForItem(), 0);
+		crewman.swapHelmet(piece);
+		Assert.Equal(piece.armorValue, crewman.getCurrentArmor());
+
+		Play(session, "key C\nframes 60");
+		string screen = string.Join("\n", session.Screen());
+		Assert.Contains("status_handcannon", screen);
+		Assert.Contains("\"ARMOR: " + piece.armorValue + "\"", screen);
+		Assert.Contains(piece.getStatusImageString(), screen);
+		Assert.Equal("Arm Cannon", crewman.getGun().name);
+		Assert.Equal("", errors.ToString());
+	}
 }
