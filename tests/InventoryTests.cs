@@ -62,7 +62,15 @@ public class InventoryTests
 
 		CRInventoryItem moved = Assert.Single(UI_Inventory.GetItems());
 		Assert.Equal((1, 3), (moved.containerIndex, moved.numberInStack));
-		Assert.NotEqual(pack, At(session, "inventory_healthpack20"));
+		string movedTo = At(session, "inventory_healthpack20");
+		Assert.NotEqual(pack, movedTo);
+
+		// dropped outside the windows, it is destroyed once the question is answered
+		Play(session, "mouse " + movedTo + "\nhold Mouse0\nframes 2\nmouse 300 600\nframes 2\nrelease Mouse0\nframes 5");
+		Assert.Contains("\"DESTROY\"", string.Join("\n", session.Screen()));
+		Play(session, "click " + At(session, "\"YES\"") + "\nframes 5");
+		Assert.Empty(UI_Inventory.GetItems());
+		Assert.DoesNotContain("inventory_healthpack20", string.Join("\n", session.Screen()));
 		Assert.Equal("", errors.ToString());
 	}
 

@@ -381,6 +381,10 @@ public class SpaceManager : FContainer{
 			UI_Space.UpdateUIBasedonTutorial();
 		}
 		UI_Space.Update();
+		// the "DESTROY" question of an item dropped outside the windows (on a planet the item slots update it)
+		if(UI_Yesno.Active() && UI_Yesno.HasItemToDelete()){
+			UI_Yesno.Update();
+		}
 		if(UI_Inventory.Active()){
 			UI_Inventory.Update();
 		}
