@@ -37,6 +37,16 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void TheIKeyOpensTheInventoryOnTheFirstPlanet()
+	{
+		using GameRun run = new GameRun();
+		string screen = run.Play("frames 300\nclick 512 364\nframes 600\nkey Escape\nframes 600\nkey Escape\nframes 600\nkey I\nframes 30\nscreen\nquit\n");
+		Assert.Contains("\"INVENTORY\"", screen);
+		Assert.Contains("\"DY: $0\"", screen);
+		Assert.DoesNotContain("UI_Inventory", run.errors);
+	}
+
+	[Fact]
 	public void TheInventoryWindowListsItemsAndMovesThemToAShipsCargo()
 	{
 		using GameRun run = new GameRun();
