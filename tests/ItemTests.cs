@@ -52,7 +52,7 @@ public class ItemTests
 		{
 			string key = ((CRInventoryItem)Activator.CreateInstance(type)).saveName;
 			// snow melts into a puddle off a planet
-			Type expected = key == "inventory_snow" ? typeof(Jaltavo.inventory_puddle) : type;
+			Type expected = key == "inventory_snow" && !CrewmenManager.onPlanet ? typeof(Jaltavo.inventory_puddle) : type;
 			Assert.IsType(expected, MasterItemGenerator.GenerateInventoryItemByString(key));
 		}
 		foreach (Type type in Subclasses<DroppableItem>())
