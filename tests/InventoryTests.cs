@@ -129,28 +129,33 @@ public class InventoryTests
 	}
 
 	[Fact]
-	public void AGunPickedUpIsEquippedAndArmourWornRaisesTheCrewmansArmour()
+	public void AGunDraggedOnTheWeaponBoxIsEquippedAndArmourWornRaisesTheCrewmansArmour()
 	{
 		using GameRun run = new GameRun();
 		StringWriter errors = new StringWriter();
 		Session session = StartInSpace(run, errors);
-		Crewmen crewman = LandAndDrop(session, "drop_handcannon");
+		Crewmen crewman = CrewmenManager.getCrewmanByIndex(0);
+		UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("inventory_gun_handcannon"));
+
+		// the inventory opened last is on top, so its items can be taken
+		Play(session, "key C\nframes 30\nkey I\nframes 30");
+		string weapon = At(session, "\"WEAPON\"").Split(' ')[0] + " 521";
+		Play(session, "mouse " + At(session, "inventory_gun_handcannon") + "\nhold Mouse0\nframes 2\nmouse " + weapon + "\nframes 2\nrelease Mouse0\nframes 10");
 		Assert.Equal("Arm Cannon", crewman.getGun().name);
-		Assert.Empty(crewman.items);
+		Assert.Empty(UI_Inventory.GetItems());
+		Assert.Contains("status_handcannon", string.Join("\n", session.Screen()));
 
 		// what the crew window does with a helmet dropped on the head slot (the slots, placed from the size of
-		// the figure's art, overlap here, so the drag itself is not played)
+		// the figure's art, overlap here, so that drag is not played); the window shows it when opened again
+		Play(session, "key C\nframes 30");
 		CRInventoryItem helmet = MasterItemGenerator.GenerateInventoryItemByString("inventory_armor_standardarmor_helmet");
 		CrewArmor piece = MasterItemGenerator.generateArmorByString(helmet.stringForItem(), 0);
 		crewman.swapHelmet(piece);
 		Assert.Equal(piece.armorValue, crewman.getCurrentArmor());
-
-		Play(session, "key C\nframes 60");
+		Play(session, "key C\nframes 30");
 		string screen = string.Join("\n", session.Screen());
-		Assert.Contains("status_handcannon", screen);
 		Assert.Contains("\"ARMOR: " + piece.armorValue + "\"", screen);
 		Assert.Contains(piece.getStatusImageString(), screen);
-		Assert.Equal("Arm Cannon", crewman.getGun().name);
 		Assert.Equal("", errors.ToString());
 	}
 }
