@@ -139,7 +139,8 @@ public class InventoryTests
 
 		// the inventory opened last is on top, so its items can be taken
 		Play(session, "key C\nframes 30\nkey I\nframes 30");
-		string weapon = At(session, "\"WEAPON\"").Split(' ')[0] + " 521";
+		string[] title = At(session, "\"WEAPON\"").Split(' ');
+		string weapon = title[0] + " " + (float.Parse(title[1], CultureInfo.InvariantCulture) - 38);
 		Play(session, "mouse " + At(session, "inventory_gun_handcannon") + "\nhold Mouse0\nframes 2\nmouse " + weapon + "\nframes 2\nrelease Mouse0\nframes 10");
 		Assert.Equal("Arm Cannon", crewman.getGun().name);
 		Assert.Empty(UI_Inventory.GetItems());
