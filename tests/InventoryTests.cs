@@ -84,7 +84,7 @@ public class InventoryTests
 		Assert.Equal("", errors.ToString());
 	}
 
-	// lands the ship on an asteroid, sends the crewman out and drops `drop` at his feet for him to walk to
+	// lands the ship on an asteroid, sends the crewman out and to `drop`, dropped near him, as right-clicks would
 	private static Crewmen LandAndDrop(Session session, string drop)
 	{
 		PlanetManager.landOnPlanet(ShipManager.getShipByIndex(0), MasterItemGenerator.generatePlanetLevelByString("asteroidOne"));
@@ -94,13 +94,19 @@ public class InventoryTests
 		PlanetLevel level = PlanetManager.getLevel();
 		crewman.addPathPoint(level.area.dropPoint);
 		crewman.needsPath = true;
-		session.Frames(300);
+		for (int i = 0; i < 40 && crewman.container != level.area.map; i++)
+		{
+			session.Frames(30);
+		}
 		level.area.lootList = new System.Collections.Generic.List<string> { drop };
 		level.generateRandomItemsAtPos(crewman.GetPosition());
 		session.Frames(120);
 		crewman.addPathPoint(level.area.dropItems[0].GetPosition());
 		crewman.needsPath = true;
-		session.Frames(600);
+		for (int i = 0; i < 40 && level.area.dropItems.Count > 0; i++)
+		{
+			session.Frames(30);
+		}
 		return crewman;
 	}
 
