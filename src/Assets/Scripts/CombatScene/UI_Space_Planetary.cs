@@ -373,6 +373,7 @@ public class UI_Space_Planetary : UIBox
 
         if (UI_Yesno.Active() && UI_Yesno.GetInstance().container == this)
         {
+            UI_Yesno.Update();
             if(UI_Yesno.IsNo())
             { 
                UI_Yesno.Clear();
