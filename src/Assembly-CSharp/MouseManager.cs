@@ -51,7 +51,7 @@ public class MouseManager : FContainer
 
 	public static bool useRight()
 	{
-		return Input.GetMouseButtonDown(1) && !MouseManager.rightUsed;
+		return Input.GetMouseButtonUp(1) && !MouseManager.rightUsed;
 	}
 
 	public static void registerRightUsed()
