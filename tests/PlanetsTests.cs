@@ -1,0 +1,318 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Jaltavo;
+using UnityEngine;
+using Xunit;
+
+// Issue 11: landing, exploring, harvesting, fighting, trading, pachinko and taking off, played in-process: a new game
+// without the tutorial starts in space (the in-game menu's "Skip tutorial? YES"), then the player's own input.
+public class PlanetsTests
+{
+	// In space with the starting corvette and its one crewman, as IGmainMenu's skip-tutorial answer leaves it.
+	private static Session InSpace(GameRun run, int seed = 1)
+	{
+		Session s = run.StartHere();
+		UnityEngine.Random.InitState(seed);
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		s.Frames(60);
+		return s;
+	}
+
+	// Lands on a zone as UI_Space_Planetary does once the landing animation ends, then scrolls down to the ground.
+	private static Session OnPlanet(GameRun run, string zone, int seed = 1)
+	{
+		Session s = InSpace(run, seed);
+		PlanetManager.landOnPlanet(ShipManager.getShipByIndex(0), MasterItemGenerator.generatePlanetLevelByString(zone));
+		SceneManager.switchToNewScene(PlanetManager.getInstance());
+		s.Frames(900);
+		Do(s, "hold DownArrow", "frames 120", "release DownArrow", "frames 60");
+		return s;
+	}
+
+	private static void Do(Session s, params string[] commands)
+	{
+		foreach (string command in commands)
+		{
+			s.Execute(command, TextWriter.Null);
+		}
+	}
+
+	private static string Screen(Session s) => string.Join("\n", s.Screen());
+
+	// The centre of the first sprite of this element, or of the first label with this text.
+	private static string At(Session s, string what)
+	{
+		foreach (string line in s.Screen())
+		{
+			string[] w = line.Split(' ', 6);
+			if (w[5] == what || w[5] == "\"" + what + "\"")
+			{
+				return w[1] + " " + w[2];
+			}
+		}
+		throw new Exception(what + " is not on the screen:\n" + string.Join("\n", s.Screen().Where(l => l.StartsWith("label"))));
+	}
+
+	// Points at it for a few frames, as a hand on the mouse does, then clicks.
+	private static void Click(Session s, string what, string button = "click")
+	{
+		string at = At(s, what);
+		Do(s, "mouse " + at, "frames 5", button + " " + at, "frames 30");
+	}
+
+	private static Vector2 OnScreen(FNode n)
+	{
+		Vector2 g = n.LocalToGlobal(Vector2.zero);
+		return new Vector2((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale, (g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
+	}
+
+	// Scrolls with the arrow keys until the node is in the middle of the screen; its position in click pixels.
+	private static string Bring(Session s, FNode n)
+	{
+		for (int i = 0; i < 400 && Mathf.Abs(OnScreen(n).x - 512f) > 150f; i++)
+		{
+			string key = OnScreen(n).x > 512f ? "RightArrow" : "LeftArrow";
+			Do(s, "hold " + key, "frames 1", "release " + key);
+		}
+		s.Frames(60);
+		Vector2 v = OnScreen(n);
+		return ((int)v.x).ToString(CultureInfo.InvariantCulture) + " " + ((int)v.y).ToString(CultureInfo.InvariantCulture);
+	}
+
+	// Selects the first crewman by his plate and sends him out of the ship.
+	private static Crewmen Disembark(Session s)
+	{
+		Crewmen c = CrewmenManager.getCrewmanByIndex(0);
+		Do(s, "click " + At(s, "crewui_plate"), "frames 5", "rclick 800 384", "frames 600");
+		return c;
+	}
+
+	private static List<string> Cargo() => UI_Inventory.GetItems().Where(i => i != null).Select(i => i.itemName).ToList();
+
+	[Fact]
+	public void TheShipLandsOnASystemsPlanet()
+	{
+		using GameRun run = new GameRun();
+		Session s = InSpace(run);
+		UI_Space.Main().Map().loadAtPlanet = true;
+		s.Frames(300);
+		Do(s, "click " + At(s, "icon_planet"), "frames 100");
+		Assert.Contains("\"LANDING ZONES\"", Screen(s));
+		Click(s, "dropzone");
+		Click(s, "YES");
+		s.Frames(900);
+		Assert.Equal("homebase", PlanetManager.getLevel().area.saveString);
+		Assert.Contains("icon_launch", Screen(s));
+		Assert.Empty(s.exceptions);
+	}
+
+	[Fact]
+	public void TheCrewLeavesTheShipAndWalksThePlanet()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "sakari_plains");
+		Crewmen c = Disembark(s);
+		Assert.Same(PlanetManager.getLevel().area.map, c.container);
+		string screen = Screen(s);
+		Assert.Contains("sel_gather", screen);
+		Assert.Contains("sel_guard", screen);
+		Assert.Contains("sel_return", screen);
+		float x = c.x;
+		Do(s, "rclick 300 384", "frames 300");
+		Assert.True(c.x < x - 50f);
+		Assert.Empty(s.exceptions);
+	}
+
+	[Fact]
+	public void GatherHarvestsANodeIntoTheCargo()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "sakari_plains");
+		int nodes = PlanetManager.getLevel().getAllResources().Count;
+		Disembark(s);
+		Do(s, "click " + At(s, "sel_gather"), "frames 1200");
+		Assert.True(PlanetManager.getLevel().getAllResources().Count < nodes);
+		Assert.NotEmpty(Cargo());
+		Assert.Empty(s.exceptions);
+	}
+
+	[Fact]
+	public void AnEnemyFightsTheCrewUntilOneDies()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "sakari_plains");
+		Crewmen c = Disembark(s);
+		float hp = c.getHealth();
+		Enemy bot = PlanetEnemyManager.GetAllEnemies().Single();
+		for (int i = 0; i < 20 && PlanetEnemyManager.GetAllEnemies().Count > 0; i++)
+		{
+			s.Frames(600);
+		}
+		Assert.Empty(PlanetEnemyManager.GetAllEnemies());
+		Assert.True(bot.getHealth() <= 0f);
+		Assert.InRange(c.getHealth(), 1f, hp - 1f);
+		Assert.Empty(s.exceptions);
+	}
+
+	[Fact]
+	public void ATraderBuysAndSellsForMoney()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "homebase");
+		UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("inventory_ore"));
+		Disembark(s);
+		NPC trader = PlanetManager.getLevel().area.npcs.Single(n => n.isTrader);
+		Do(s, "rclick " + Bring(s, trader), "frames 600");
+		Assert.Contains("\"MARKET\"", Screen(s));
+		Click(s, "MY ITEMS");
+		Click(s, "> precious Gems - 75");
+		Click(s, "sellBTN");
+		Assert.Equal(75, StatsAndModiferManager.getDY());
+		Assert.DoesNotContain("precious Gems", Cargo());
+		Click(s, "ui_button_70x10");
+		Click(s, "> Health Pack - 300");
+		Click(s, "buyBTN");
+		Assert.DoesNotContain("Health Pack", Cargo());
+		StatsAndModiferManager.addDy(300);
+		Click(s, "buyBTN");
+		Assert.Equal(75, StatsAndModiferManager.getDY());
+		Assert.Contains("Health Pack", Cargo());
+		Assert.Contains("\"DY: $75\"", Screen(s));
+		Assert.Empty(s.exceptions);
+	}
+
+	[Fact]
+	public void ThePachinkoTilePlays()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "station_casino");
+		Disembark(s);
+		specialTile machine = PlanetManager.getLevel().area.getSpecialTiles().Single(t => t.callsPanchinko);
+		Do(s, "rclick " + Bring(s, machine), "frames 300");
+		Assert.Contains("\"PACHINKO\"", Screen(s));
+		StatsAndModiferManager.addDy(50);
+		Do(s, "click " + At(s, "PLAY 50 DY"), "frames 200");
+		string screen = Screen(s);
+		Assert.True(screen.Contains("\"NO LUCK\"") || screen.Contains("\"YOU WIN "));
+		Assert.Equal(0, StatsAndModiferManager.getDY() % 50);
+		Do(s, "click " + At(s, "LEAVE"), "frames 30");
+		Assert.False(Pachinko.Active());
+		Assert.Empty(s.exceptions);
+	}
+
+	[Fact]
+	public void TakingOffReturnsToSpaceWithWhatWasGathered()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "sakari_plains");
+		Crewmen c = Disembark(s);
+		Do(s, "click " + At(s, "sel_gather"), "frames 1200", "click " + At(s, "sel_return"), "frames 600");
+		List<string> cargo = Cargo();
+		Assert.NotEmpty(cargo);
+		Ship ship = ShipManager.getShipByIndex(0);
+		TMXTile floor = ship.background.tiles[ship.background.tiles.Count / 2];
+		Do(s, "rclick " + Bring(s, floor), "frames 300");
+		Assert.Same(ship.map, c.container);
+		Do(s, "click " + At(s, "icon_launch"), "frames 1500");
+		Assert.Contains("\"Old Empire Corvette\"", Screen(s));
+		Assert.False(CrewmenManager.onPlanet);
+		Assert.Equal(cargo, Cargo());
+		Assert.Empty(s.exceptions);
+	}
+
+	[Fact]
+	public void ACrewWipedOutOnAPlanetEndsTheGame()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "sakari_plains");
+		Crewmen c = Disembark(s);
+		c.setHealth(1f);
+		s.Frames(3000);
+		Assert.True(c.getHealth() <= 0f);
+		Do(s, "click " + At(s, "> Understood."), "frames 120");
+		Assert.Contains("\"MISSION OVER\"", Screen(s));
+	}
+
+	// Rules
+
+	[Fact]
+	public void AResourceNodeFillsAtItsRateAndIsTakenWhenFull()
+	{
+		using GameRun run = new GameRun();
+		Session s = run.StartHere();
+		ResourceNode plant = new ResourceNode("plant", "plant");
+		s.Frames(1);
+		int calls = (int)Mathf.Ceil(100f / (plant.updateAmount * SettingsManager.modspeed * Time.deltaTime));
+		for (int i = 0; i < calls - 1; i++)
+		{
+			plant.updateMeter(0f);
+		}
+		Assert.False(plant.pleaseTakeItem);
+		plant.updateMeter(0f);
+		Assert.True(plant.pleaseTakeItem);
+		// a crewman's loot speed adds to the node's rate
+		ResourceNode ore = new ResourceNode("ore", "ore");
+		ore.updateMeter(100f / (SettingsManager.modspeed * Time.deltaTime));
+		Assert.True(ore.pleaseTakeItem);
+		Assert.Equal("inventory_gem", ore.getInventoryItem().saveName);
+	}
+
+	[Fact]
+	public void AHitTakesItsDamageFromHealthAndAnEnemyAtNoHealthIsRemoved()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "sakari_plains");
+		Crewmen c = Disembark(s);
+		Enemy bot = PlanetEnemyManager.GetAllEnemies().Single();
+		float hp = c.getHealth();
+		c.gotHit(2f, c.GetPosition());
+		s.Frames(1);
+		Assert.Equal(hp - 2f, c.getHealth(), 3);
+		bot.gotHit(bot.getHealth() - 1f, bot.GetPosition());
+		s.Frames(1);
+		Assert.Equal(1f, bot.getHealth(), 3);
+		Assert.Contains(bot, PlanetEnemyManager.GetAllEnemies());
+		bot.gotHit(1f, bot.GetPosition());
+		s.Frames(120);
+		Assert.DoesNotContain(bot, PlanetEnemyManager.GetAllEnemies());
+	}
+
+	[Fact]
+	public void SellingPaysTheSellCostAndItsCostMoreWhenWanted()
+	{
+		using GameRun run = new GameRun();
+		run.StartHere();
+		CRInventoryItem gems = MasterItemGenerator.GenerateInventoryItemByString("inventory_ore");
+		BuySellobject offer = new BuySellobject(gems, true, false);
+		Assert.Equal(gems.sellCost, offer.getSellPrice(1f, 0f));
+		Assert.Equal(gems.sellCost + gems.cost, offer.getSellPrice(1f, offer.cost()));
+		Assert.True(gems.sellCost < gems.cost);
+	}
+
+	[Fact]
+	public void TakingOffLeavesBehindTheCrewNotOnBoard()
+	{
+		using GameRun run = new GameRun();
+		Session s = InSpace(run);
+		Ship ship = ShipManager.getShipByIndex(0);
+		Crewmen aboard = CrewGenerator.generateRandomHuman();
+		aboard.setCurrentShip(ship, 0);
+		CrewmenManager.addCrewmanToGame(aboard);
+		ship.map.AddChild(aboard);
+		aboard.setTotallyAtPosition(ship.getAllRooms()[0].centerPoint);
+		PlanetManager.landOnPlanet(ship, MasterItemGenerator.generatePlanetLevelByString("sakari_plains"));
+		SceneManager.switchToNewScene(PlanetManager.getInstance());
+		s.Frames(900);
+		Do(s, "hold DownArrow", "frames 120", "release DownArrow", "frames 60");
+		Crewmen left = Disembark(s);
+		Click(s, "icon_launch");
+		Assert.Contains("\"TAKE OFF?\"", Screen(s));
+		Do(s, "click " + At(s, "YES"), "frames 1500");
+		Assert.False(CrewmenManager.onPlanet);
+		Assert.Equal(new[] { aboard.id }, CrewmenManager.getAllCrewmen().Select(c => c.id));
+		Assert.NotEqual(left.id, aboard.id);
+	}
+}
