@@ -23,6 +23,8 @@ public class FLabelColorized : FLabel
 				color = RXColors.HexToColor(first.Groups[1].Value);
 			}
 			text = colorTag.Replace(_richText, "");
+			//the tagged colours fade the text in (CRText): a label given text is shown
+			if (text != "") { alpha = 1f; }
 		}
 	}
 }
