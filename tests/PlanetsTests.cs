@@ -123,6 +123,8 @@ public class PlanetsTests
 		float x = c.x;
 		Do(s, "rclick 300 384", "frames 300");
 		Assert.True(c.x < x - 50f);
+		Click(s, "sel_guard");
+		Assert.True(c.guard);
 		Assert.Empty(s.exceptions);
 	}
 
@@ -216,10 +218,12 @@ public class PlanetsTests
 		TMXTile floor = ship.background.tiles[ship.background.tiles.Count / 2];
 		Do(s, "rclick " + Bring(s, floor), "frames 300");
 		Assert.Same(ship.map, c.container);
+		StatsAndModiferManager.addDy(120);
 		Do(s, "click " + At(s, "icon_launch"), "frames 1500");
 		Assert.Contains("\"Old Empire Corvette\"", Screen(s));
 		Assert.False(CrewmenManager.onPlanet);
 		Assert.Equal(cargo, Cargo());
+		Assert.Equal(120, StatsAndModiferManager.getDY());
 		Assert.Empty(s.exceptions);
 	}
 
@@ -310,6 +314,7 @@ public class PlanetsTests
 		Crewmen left = Disembark(s);
 		Click(s, "icon_launch");
 		Assert.Contains("\"TAKE OFF?\"", Screen(s));
+		Assert.Contains("\"There are 1 \"", Screen(s));
 		Do(s, "click " + At(s, "YES"), "frames 1500");
 		Assert.False(CrewmenManager.onPlanet);
 		Assert.Equal(new[] { aboard.id }, CrewmenManager.getAllCrewmen().Select(c => c.id));
