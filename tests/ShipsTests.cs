@@ -63,4 +63,168 @@ public class ShipsTests
 		Assert.Contains("label 394 65 192 16 \"20mm Gatling\"", screen);
 		Assert.Empty(Exceptions(run.errors));
 	}
+
+	// The centre of the first thing on the screen whose line contains `what`, in the pixels `Click` takes.
+	private static Vector2 Find(Session session, string what)
+	{
+		string[] words = session.Screen().First(l => l.Contains(what)).Split(' ');
+		return new Vector2(float.Parse(words[1]), float.Parse(words[2]));
+	}
+
+	private static void Click(Session session, string what)
+	{
+		Vector2 at = Find(session, what);
+		session.Click(at.x, at.y, 0);
+		session.Frames(10);
+	}
+
+	// A new game (tutorial skipped) in this process, as the in-game menu starts it.
+	private static Session NewGameInSpace(GameRun run)
+	{
+		Session session = run.StartHere();
+		UnityEngine.Random.InitState(3);
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(300);
+		return session;
+	}
+
+	[Fact]
+	public void AShipyardSellsAShipAndRepairsTheHullForMoney()
+	{
+		using GameRun run = new GameRun();
+		Session session = NewGameInSpace(run);
+		StatsAndModiferManager.clearDY();
+		StatsAndModiferManager.addDy(50000);
+		// what a shipyard NPC of a planet map opens (PlanetLevel.handleNPCInteraction)
+		NPC npc = new NPC();
+		npc.setAsShipyard("x*human_corvette_two=kaidun_corvette");
+		UI_Trade trade = new UI_Trade(true, false, false, CrewmenManager.getCrewmanByIndex(0), npc);
+		trade.populateStationsShips(npc.getShips());
+		Futile.stage.AddChild(trade);
+		trade.sortZ = 1000;
+		session.Frames(60);
+		Click(session, "\"> Human Corvette MKII - 20000\"");
+		Click(session, "buyBTN");
+		Assert.Equal(2, ShipManager.getAllShips().Count);
+		Assert.Equal("Human Corvette MKII", ShipManager.getShipByIndex(1).shipName);
+		Assert.Equal(30000, StatsAndModiferManager.getDY());
+		// a hull hit for 35 (armor 100): repair 10, then all of it
+		ShipManager.getShipByIndex(0).armor = 65;
+		Click(session, "\"REPAIRS\"");
+		Click(session, "\"Old Empire\"");
+		Click(session, "\"REPAIR 10\"");
+		Assert.Equal(75, ShipManager.getShipByIndex(0).armor);
+		Assert.Equal(29920, StatsAndModiferManager.getDY());
+		Click(session, "\"REPAIR ALL\"");
+		Assert.Equal(100, ShipManager.getShipByIndex(0).armor);
+		Assert.Contains("\"Current Armor: 100/100\"", string.Join("\n", session.Screen()));
+		Assert.True(StatsAndModiferManager.getDY() < 29920);
+		Assert.Empty(session.exceptions);
+	}
+
+	// A hostile pirate corvette met in space: the encounter event that UI_Space turns into a battle (asteroids
+	// cleared from its field, so that they stop no shot).
+	private static Ship MeetAPirate(Session session)
+	{
+		CRevent encounter = new CRevent();
+		encounter.setAsEnemyEvent(new List<string> { "enemy_pirate_corvette" }, true);
+		EventsManager.setEvent(encounter);
+		session.Frames(2);
+		Assert.True(UI_Combat.Active());
+		UI_Combat.GetInstance().ClearAsteroids();
+		return EnemyShipManager.getEnemyByIndex(0);
+	}
+
+	// A shot of this gun from the player's first ship, fired from where the enemy ship is, at it.
+	private static void ShootTheEnemy(Session session, string gun)
+	{
+		TacticalObject target = UI_Combat.GetEnemyByIndex(0);
+		TactBullet bullet = MasterItemGenerator.generateShipGunByString(gun).GenerateABullet(target.GetPosition(), target.GetPosition(), false, 0);
+		UI_Combat.getAndAddField().AddChild(bullet);
+		UI_Combat.GetActiveBullets().Add(bullet);
+		session.Frames(1);
+	}
+
+	[Fact]
+	public void AShotThatReachesAShipDamagesItsShieldsFirstThenItsArmor()
+	{
+		using GameRun run = new GameRun();
+		Session session = NewGameInSpace(run);
+		Ship pirate = MeetAPirate(session);
+		pirate.shields = 2;
+		ShootTheEnemy(session, "projectile_one");
+		// a 20mm Gatling shot does 3: 2 taken by the shields, 1 by the armor (45)
+		Assert.Equal(0, pirate.shields);
+		Assert.Equal(44, pirate.armor, 3);
+		ShootTheEnemy(session, "projectile_one");
+		Assert.Equal(41, pirate.armor, 3);
+		// a shot aimed elsewhere leaves it whole
+		TacticalObject target = UI_Combat.GetEnemyByIndex(0);
+		TactBullet miss = MasterItemGenerator.generateShipGunByString("projectile_one").GenerateABullet(target.GetPosition() + new Vector2(0, 40), target.GetPosition() + new Vector2(40, 40), false, 0);
+		UI_Combat.getAndAddField().AddChild(miss);
+		UI_Combat.GetActiveBullets().Add(miss);
+		session.Frames(60);
+		Assert.Equal(41, pirate.armor, 3);
+		Assert.Empty(session.exceptions);
+	}
+
+	[Fact]
+	public void AConditionLastsItsTimeThenLeavesTheShip()
+	{
+		using GameRun run = new GameRun();
+		Session session = NewGameInSpace(run);
+		Ship pirate = MeetAPirate(session);
+		// a Small EMP shot lays "emp1" on the enemy for 40, counted down by 0.1 at each enemy update (UI_Combat
+		// runs three a frame): its guns stop charging meanwhile
+		ShootTheEnemy(session, "emp_one");
+		session.Frames(2);
+		Assert.Equal("emp1", Assert.Single(pirate.getAllShipConditions()).name);
+		Assert.True(pirate.EMP);
+		float charge = pirate.getGuns()[0].currentCharge;
+		session.Frames(110);
+		Assert.True(pirate.EMP);
+		Assert.Equal(charge, pirate.getGuns()[0].currentCharge);
+		session.Frames(30);
+		Assert.Empty(pirate.getAllShipConditions());
+		Assert.False(pirate.EMP);
+		session.Frames(10);
+		Assert.True(pirate.getGuns()[0].currentCharge > charge || pirate.getGuns()[0].fired);
+		// the Overloader's "slow" on the player's ship takes 2 from its speed for 60
+		Ship ship = ShipManager.getShipByIndex(0);
+		GUNoverloader overloader = new GUNoverloader();
+		ShipManager.getInstance().passConditionToShip(ship, overloader.condition);
+		session.Frames(2);
+		Assert.Equal(2, ship.navNeg);
+		session.Frames(600);
+		Assert.Equal(0, ship.navNeg);
+		Assert.Empty(session.exceptions);
+	}
+
+	[Fact]
+	public void TheFleetFleesOnlyOnceTheNavigationHasCalculated()
+	{
+		using GameRun run = new GameRun();
+		Session session = NewGameInSpace(run);
+		// engines and stations powered, the crewman at the navigation station: the ship can move
+		Ship ship = ShipManager.getShipByIndex(0);
+		ship.systemEnergy = 6;
+		ship.engineEnergy = 4;
+		CrewmenManager.getCrewmanByIndex(0).GoAndAttackAStation(ship.getAllStations().First(s => s.isNavigation));
+		session.Frames(600);
+		Assert.True(ship.GetTravelSpeed() > 0);
+		MeetAPirate(session);
+		UI_Combat.GetInstance().runCounter = 5;
+		session.Key(KeyCode.X);
+		session.Frames(600);
+		Assert.True(UI_Combat.Active());
+		Assert.Contains("\"CAN'T FLEE\"", string.Join("\n", session.Screen()));
+		// 5 counts down at 0.6 a second; then X takes the ship to the nearest edge of the field, out of the battle
+		session.Frames(300);
+		Assert.True(UI_Combat.GetInstance().runCounter <= 0);
+		session.Key(KeyCode.X);
+		session.Frames(1200);
+		Assert.False(UI_Combat.Active());
+		Assert.False(EventsManager.hasEvent());
+		Assert.Empty(session.exceptions);
+	}
 }
