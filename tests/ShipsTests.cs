@@ -42,7 +42,7 @@ public class ShipsTests
 	}
 
 	[Fact]
-	public void TheFleetWindowRenamesTheShipAndMovesItsGun()
+	public void TheFleetWindowRenamesTheShipAndMovesItsGunAndAStation()
 	{
 		using GameRun run = new GameRun();
 		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle.Replace("<hostile>true</hostile>", "<hostile>false</hostile>"));
@@ -53,7 +53,9 @@ public class ShipsTests
 			commands += "key " + c + "\n";
 		}
 		// drag the gun from the first weapon slot to the second
-		commands += "key Return\nframes 5\nmouse 24 260\nframes 2\nhold Mouse0\nframes 3\nmouse 141 260\nframes 3\nrelease Mouse0\nframes 10\nscreen\nquit\n";
+		commands += "key Return\nframes 5\nmouse 24 260\nframes 2\nhold Mouse0\nframes 3\nmouse 141 260\nframes 3\nrelease Mouse0\nframes 10\n";
+		// and the free scanner station along the blueprint's deck
+		commands += "mouse 228 469\nframes 2\nhold Mouse0\nframes 3\nmouse 324 469\nframes 3\nrelease Mouse0\nframes 10\nscreen\nquit\n";
 		string screen = run.Play(commands);
 		Assert.Contains("\"SHIP LOADOUT\"", screen);
 		Assert.Contains("label 328 676 64 16 \"roci\"", screen);
@@ -61,6 +63,8 @@ public class ShipsTests
 		Assert.DoesNotContain("sprite 24 260 32 32 20mmgat", screen);
 		// the HUD's weapon list shows the gun in its second row
 		Assert.Contains("label 394 65 192 16 \"20mm Gatling\"", screen);
+		Assert.Contains("sprite 322 461 32 32 icon_scanner1", screen);
+		Assert.DoesNotContain("sprite 300 360 32 32 station_scanner0_1", screen);
 		Assert.Empty(Exceptions(run.errors));
 	}
 
