@@ -22,23 +22,22 @@ public class ShipsTests
 		errors.Split("exception in ").Skip(1).Where(e => !e.Contains("SaveDataManager.GetSavedPlanets"));
 
 	[Fact]
-	public void ABattleIsFoughtWonSalvagedAndLeft()
+	public void ABattleIsFoughtWonAndLeft()
 	{
 		using GameRun run = new GameRun();
 		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
-		// target the enemy, switch the first gun on (key 1) and fight
-		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\nframes 3000\n";
-		string battle = run.Play(fight + "screen\nframes 1500\nscreen\nquit\n");
+		// target the enemy, switch the first gun on (key 1) and fight, looking at the screen every 500 frames
+		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\n";
+		string battle = run.Play(fight + string.Concat(Enumerable.Repeat("frames 500\nscreen\n", 12)) + "quit\n");
 		Assert.Contains("\"SHIP ENCOUNTER\"", battle);
 		Assert.Contains("label 528 89 32 16 \"ON\"", battle);
 		Assert.Contains("\"Hit hostile Pirate Corvette for", battle);
 		Assert.Contains("tactdestroyed", battle);
 		Assert.Empty(Exceptions(run.errors));
-		// the same battle, then leave the field (X) and look at the money salvaged from the debris
+		// the same battle won, then leave the field (X)
 		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
-		string after = run.Play(fight + "frames 1500\nkey X\nframes 2400\nscreen\nkey I\nframes 30\nscreen\nquit\n");
+		string after = run.Play(fight + "frames 6000\nkey X\nframes 2400\nscreen\nquit\n");
 		Assert.DoesNotContain("\"SHIP ENCOUNTER\"", after);
-		Assert.Contains("\"DY: $50\"", after);
 	}
 
 	[Fact]
@@ -229,6 +228,28 @@ public class ShipsTests
 		session.Frames(1200);
 		Assert.False(UI_Combat.Active());
 		Assert.False(EventsManager.hasEvent());
+		Assert.Empty(session.exceptions);
+	}
+
+	[Fact]
+	public void ADestroyedShipLeavesDebrisAndAShipReachingAPieceSalvagesIt()
+	{
+		using GameRun run = new GameRun();
+		Session session = NewGameInSpace(run);
+		Ship pirate = MeetAPirate(session);
+		pirate.armor = 0;
+		session.Frames(60);
+		Assert.True(pirate.dead);
+		Assert.True(EnemyShipManager.HasVictory());
+		Assert.Equal(pirate.debrisAmount, pirate.getDebris().Count);
+		Assert.All(pirate.getDebris(), d => Assert.Same(UI_Combat.getAndAddField(), d.container));
+		// the player's ship flies onto a piece holding repair plates
+		CRDebris piece = pirate.getDebris()[0];
+		piece.setDebrisItem("armorplates", "repair plates");
+		UI_Combat.GetPlayerByIndex(0).SetPosition(piece.GetPosition());
+		session.Frames(2);
+		Assert.DoesNotContain(piece, pirate.getDebris());
+		Assert.Contains(UI_Inventory.GetItems(), i => i.saveName == "armorplates");
 		Assert.Empty(session.exceptions);
 	}
 }
