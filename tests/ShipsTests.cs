@@ -81,10 +81,13 @@ public class ShipsTests
 		session.Frames(10);
 	}
 
-	// A new game (tutorial skipped) in this process, as the in-game menu starts it.
+	// A new game (tutorial skipped) in this process, as the in-game menu starts it; a battle or a shipyard left
+	// open by an earlier test in this process is closed first.
 	private static Session NewGameInSpace(GameRun run)
 	{
 		Session session = run.StartHere();
+		UI_Combat.Clear();
+		UI_Trade.Clear();
 		UnityEngine.Random.InitState(3);
 		SceneManager.switchToNewScene(new SpaceManager(true));
 		session.Frames(300);
@@ -236,7 +239,12 @@ public class ShipsTests
 	{
 		using GameRun run = new GameRun();
 		Session session = NewGameInSpace(run);
+		// a pirate without its guns, its shots gone (a shot breaks the piece it meets)
 		Ship pirate = MeetAPirate(session);
+		pirate.removeGun(0);
+		pirate.removeGun(1);
+		UI_Combat.GetActiveBullets().ForEach(b => b.cleanup());
+		UI_Combat.GetActiveBullets().Clear();
 		pirate.armor = 0;
 		session.Frames(60);
 		Assert.True(pirate.dead);
