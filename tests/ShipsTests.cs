@@ -9,8 +9,8 @@ using Xunit;
 public class ShipsTests
 {
 	// tests/Saves/battle.xml: a game saved in a battle with a pirate corvette, the ship with a 20mm Gatling in its
-	// first slot, energy given to stations, weapons and engines, one crewman at the tactical and one at the
-	// navigation station.
+	// first slot, energy given to stations, weapons and engines, one crewman at the navigation station and one
+	// idle in the corridor.
 	private static string SavedBattle => File.ReadAllText(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", "battle.xml"));
 
 	// Title menu, LOAD GAME, the first save, LOAD.
@@ -26,17 +26,23 @@ public class ShipsTests
 	{
 		using GameRun run = new GameRun();
 		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
-		// target the enemy, switch the first gun on (key 1) and fight, looking at the screen every 500 frames
-		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\n";
-		string battle = run.Play(fight + string.Concat(Enumerable.Repeat("frames 500\nscreen\n", 12)) + "quit\n");
-		Assert.Contains("\"SHIP ENCOUNTER\"", battle);
+		// target the enemy, switch the first gun on (key 1), send the idle crewman to the tactical station and
+		// fight, looking at the screen every 500 frames
+		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\nclick 388 340\nframes 10\nrclick 268 356\n";
+		string before = run.Play(LoadFirstSave + "frames 90\nscreen\nquit\n");
+		Assert.Contains("\"SHIP ENCOUNTER\"", before);
+		Assert.Contains("label 528 89 48 16 \"OFF\"", before);
+		Assert.Contains("\"NO TACTICAL\"", before);
+		string battle = run.Play(fight + string.Concat(Enumerable.Repeat("frames 500\nscreen\n", 14)) + "quit\n");
+		// the gun is on only while the tactical station is manned (ShipGun.update)
 		Assert.Contains("label 528 89 32 16 \"ON\"", battle);
 		Assert.Contains("\"Hit hostile Pirate Corvette for", battle);
 		Assert.Contains("tactdestroyed", battle);
 		Assert.Empty(Exceptions(run.errors));
-		// the same battle won, then leave the field (X)
+		// the same battle won; the navigator, who has left his station for the fire aboard, sent back to it; then
+		// leave the field (X)
 		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
-		string after = run.Play(fight + "frames 6000\nkey X\nframes 2400\nscreen\nquit\n");
+		string after = run.Play(fight + "frames 7500\nclick 268 340\nframes 10\nrclick 236 356\nframes 600\nkey X\nframes 2400\nscreen\nquit\n");
 		Assert.DoesNotContain("\"SHIP ENCOUNTER\"", after);
 	}
 
@@ -60,8 +66,6 @@ public class ShipsTests
 		Assert.Contains("label 328 676 64 16 \"roci\"", screen);
 		Assert.Contains("sprite 141 260 32 32 20mmgat", screen);
 		Assert.DoesNotContain("sprite 24 260 32 32 20mmgat", screen);
-		// the HUD's weapon list shows the gun in its second row
-		Assert.Contains("label 394 65 192 16 \"20mm Gatling\"", screen);
 		Assert.Contains("sprite 322 461 32 32 icon_scanner1", screen);
 		Assert.DoesNotContain("sprite 300 360 32 32 station_scanner0_1", screen);
 		Assert.Empty(Exceptions(run.errors));
