@@ -1,0 +1,217 @@
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 12: comms and NPC dialogue (J18), the mission log (J31), and the dialogue rules: goto, requirements, rewards.
+// The path from the title menu to space is not played through yet: these start a game in space in-process as
+// the in-game menu's "skip tutorial" does, then hail and answer with the mouse as a user does.
+public class CommsTests
+{
+	const string TalkersPath = "//NPCS/talkers/dialogue[@id='";
+
+	static Session InSpace(GameRun run)
+	{
+		Session session = run.StartHere();
+		// windows an earlier test left open stay in the statics, as they would across a scene change
+		UI_Comms.Clear();
+		UI_Log.Clear();
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(300);
+		return session;
+	}
+
+	// a dialogue of the test's own file, in the form of TextFiles/commdialogue.xml
+	static CommData Dialogue(string responses)
+	{
+		File.WriteAllText("Assets/Resources/TextFiles/testdialogue.xml", "<NPCS><talkers><dialogue id=\"test\">" + responses + "</dialogue></talkers></NPCS>");
+		CommData data = new CommData();
+		data.dialoagueForId("test", "Assets/Resources/TextFiles/testdialogue.xml", TalkersPath);
+		return data;
+	}
+
+	static string Hail(Session session, CommData data)
+	{
+		EventsManager.setEvent(new CRevent { comms = data, hasComms = true });
+		session.Frames(600);
+		return Screen(session);
+	}
+
+	static string Screen(Session session) => string.Join("\n", session.Screen());
+
+	// clicks the label showing this text; returns the screen after the answer is shown
+	static string Answer(Session session, string text)
+	{
+		string[] line = session.Screen().First(l => l.StartsWith("label") && l.Contains(text)).Split(' ');
+		session.Click(float.Parse(line[1], CultureInfo.InvariantCulture), float.Parse(line[2], CultureInfo.InvariantCulture), 0);
+		session.Frames(600);
+		return Screen(session);
+	}
+
+	[Fact]
+	public void AShipInSpaceHailsAndItsAnswersGoOnGiveMoneyAndClose()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		int dy = StatsAndModiferManager.getDY();
+		string screen = Hail(session, new HumanComm());
+		Assert.Contains("\"COMMUNICATIONS\"", screen);
+		Assert.Contains("\"United Human Colonies patrol. State \"", screen);
+		Assert.Contains("\"1. We could use some help.\"", screen);
+		Assert.Contains("\"2. Just passing through.\"", screen);
+		screen = Answer(session, "We could use some help.");
+		Assert.Contains("\"Take this, and keep the lanes safe.\"", screen);
+		screen = Answer(session, "Thank you.");
+		Assert.Contains("\"Safe travels.\"", screen);
+		Assert.Equal(dy + 100, StatsAndModiferManager.getDY());
+		screen = Answer(session, "Goodbye.");
+		Assert.DoesNotContain("COMMUNICATIONS", screen);
+		Assert.Empty(session.exceptions);
+	}
+
+	[Fact]
+	public void TheLogListsTheQuestItemAChoiceGaveAndOpensWithL()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		session.Key(KeyCode.L);
+		session.Frames(300);
+		Assert.Contains("\"No Data\"", Screen(session));
+		session.Key(KeyCode.L);
+		CommData gadaad = new CommData();
+		gadaad.dialoagueForId("gadaad", "Assets/Resources/TextFiles/commdialogue.xml", TalkersPath);
+		Hail(session, gadaad);
+		string screen = Answer(session, "We will take that.");
+		Assert.Equal(1, StatsAndModiferManager.GetQuestItems()[11]);
+		Assert.Contains("\"Build Order\"", screen);
+		Assert.Contains("\"A kursha clan on the planet \"", screen);
+		Assert.Contains("\"Current Mission Log Item\"", screen);
+		session.Key(KeyCode.L);
+		session.Frames(60);
+		Assert.DoesNotContain("Build Order", Screen(session));
+		session.Key(KeyCode.L);
+		session.Frames(300);
+		Assert.Contains("\"Build Order\"", Screen(session));
+		session.Key(KeyCode.L);
+		Assert.Empty(session.exceptions);
+	}
+
+	[Fact]
+	public void AChoiceGoesToTheResponseItNamesAndExitCloses()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		string screen = Hail(session, Dialogue(
+			"<response><text>Zero</text><choice><ctext>To two</ctext><goto>2</goto></choice><choice><ctext>Leave</ctext><goto>999</goto></choice></response>" +
+			"<response><text>One</text><choice><ctext>Back</ctext><goto>0</goto></choice></response>" +
+			"<response><text>Two</text><choice><ctext>To one</ctext><goto>1</goto></choice></response>"));
+		Assert.Contains("\"Zero\"", screen);
+		Assert.Contains("\"Two\"", Answer(session, "To two"));
+		Assert.Contains("\"One\"", Answer(session, "To one"));
+		screen = Answer(session, "Back");
+		Assert.Contains("\"Zero\"", screen);
+		Assert.Contains("\"2. Leave\"", screen);
+		Assert.DoesNotContain("COMMUNICATIONS", Answer(session, "Leave"));
+	}
+
+	[Fact]
+	public void AChoiceThatNeedsItemsIsRefusedUntilTheyAreHeldAndTakesThem()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		string file = "<response><text>Scrap?</text><choice><ctext>Here is scrap</ctext><itemreq>inventory_scrap*3</itemreq><goto>1</goto></choice><choice><ctext>No</ctext><goto>999</goto></choice></response>" +
+			"<response><text>Thanks</text><choice><ctext>Bye</ctext><goto>999</goto></choice></response>";
+		string screen = Hail(session, Dialogue(file));
+		Assert.DoesNotContain("Here is scrap", screen);
+		Answer(session, "No");
+		Jaltavo.inventory_scrap scrap = new Jaltavo.inventory_scrap();
+		scrap.numberInStack = 3;
+		UI_Inventory.AddItemButCheckStack(scrap);
+		Hail(session, Dialogue(file));
+		Assert.Contains("\"Thanks\"", Answer(session, "Here is scrap"));
+		Assert.DoesNotContain(UI_Inventory.GetItems(), item => item.saveName == "inventory_scrap");
+	}
+
+	[Fact]
+	public void AChoiceThatNeedsAPlanetCompleteIsRefusedUntilItIs()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		string file = "<response><text>Well?</text><choice><ctext>We cleared Testworld</ctext><req>997=Testworld</req><goto>999</goto></choice><choice><ctext>No</ctext><goto>999</goto></choice></response>";
+		Assert.DoesNotContain("We cleared Testworld", Hail(session, Dialogue(file)));
+		Answer(session, "No");
+		StatsAndModiferManager.addPlanetComplet("Testworld");
+		Assert.Contains("\"1. We cleared Testworld\"", Hail(session, Dialogue(file)));
+	}
+
+	[Fact]
+	public void AChoiceForAPlanetLevelOrAMapLevelShowsOnlyAtThatLevel()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		string file = "<response><text>Well?</text><choice><ctext>Zone two</ctext><req>996=Testworld*2</req><goto>999</goto></choice>" +
+			"<choice><ctext>Map three</ctext><req>994=3</req><goto>999</goto></choice><choice><ctext>No</ctext><goto>999</goto></choice></response>";
+		string screen = Hail(session, Dialogue(file));
+		Assert.DoesNotContain("Zone two", screen);
+		Assert.DoesNotContain("Map three", screen);
+		Answer(session, "No");
+		StatsAndModiferManager.adjustPlanetZoneLevel("Testworld", 2);
+		StatsAndModiferManager.updateMapLevel(3);
+		screen = Hail(session, Dialogue(file));
+		Assert.Contains("Zone two", screen);
+		Assert.Contains("Map three", screen);
+		Answer(session, "No");
+		StatsAndModiferManager.adjustPlanetZoneLevel("Testworld", 3);
+		StatsAndModiferManager.updateMapLevel(4);
+		screen = Hail(session, Dialogue(file));
+		Assert.DoesNotContain("Zone two", screen);
+		Assert.DoesNotContain("Map three", screen);
+	}
+
+	[Fact]
+	public void MoneyIsGivenOnceAndReputationGoesToTheNamedRace()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		int dy = StatsAndModiferManager.getDY();
+		int kursha = StatsAndModiferManager.getKurshaRep();
+		int anoa = StatsAndModiferManager.getAnoaRep();
+		Hail(session, Dialogue("<response><text>Pay day</text><choice><ctext>Pay</ctext><giveDY>50</giveDY><goto>0</goto></choice>" +
+			"<choice><ctext>Insult</ctext><addrep>kursha*-2</addrep><goto>0</goto></choice><choice><ctext>Praise</ctext><addrep>anoa*3</addrep><goto>0</goto></choice></response>"));
+		Assert.Contains("\"You've already claimed this\"", Answer(session, "Pay"));
+		Answer(session, "Pay");
+		Assert.Equal(dy + 50, StatsAndModiferManager.getDY());
+		Answer(session, "Insult");
+		Answer(session, "Praise");
+		Assert.Equal(kursha - 2, StatsAndModiferManager.getKurshaRep());
+		Assert.Equal(anoa + 3, StatsAndModiferManager.getAnoaRep());
+	}
+
+	[Fact]
+	public void HostileAndStarmapAnswersTurnTheShipHostileAndRaiseTheMapLevel()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		EnemyShipManager.isHostile = false;
+		Hail(session, Dialogue("<response><text>Coordinates</text><choice><ctext>Take them</ctext><goto>9984</goto></choice></response>"));
+		Assert.DoesNotContain("COMMUNICATIONS", Answer(session, "Take them"));
+		Assert.Equal(4, StatsAndModiferManager.getMapLevel());
+		Hail(session, Dialogue("<response><text>Surrender</text><choice><ctext>Never</ctext><goto>991</goto></choice></response>"));
+		Answer(session, "Never");
+		Assert.True(EnemyShipManager.isHostile);
+		EnemyShipManager.isHostile = false;
+	}
+
+	[Fact]
+	public void AnUnknownDialogueShowsAnErrorThatCloses()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		CommData data = new CommData();
+		data.dialoagueForId("nobody", "Assets/Resources/TextFiles/commdialogue.xml", TalkersPath);
+		string screen = Hail(session, data);
+		Assert.Contains("\"ERROR \"", screen);
+		Assert.DoesNotContain("COMMUNICATIONS", Answer(session, "Exit This Error"));
+	}
+}
