@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 
 //a label for text with colour tags, [rrggbb]text[-]: richText keeps the tagged text, the label shows it without the tags,
-//in the colour of its first tag (and shown: CRText hides its label with alpha 0 until it colours it)
+//in the colour of its first tag; a tag shows the label at its alpha (CRText hides it at 0 until its first tag)
 public class FLabelColorized : FLabel
 {
 	private static readonly Regex colorTag = new Regex(@"\[([0-9a-fA-F]{6}(?:[0-9a-fA-F]{2})?)\]|\[-\]");
@@ -21,7 +21,7 @@ public class FLabelColorized : FLabel
 			Match first = colorTag.Match(_richText);
 			if (first.Success && first.Groups[1].Success) {
 				color = RXColors.HexToColor(first.Groups[1].Value);
-				alpha = 1f;
+				alpha = color.a;
 			}
 			text = colorTag.Replace(_richText, "");
 		}
