@@ -70,6 +70,61 @@ public class CommsTests
 		Assert.Empty(session.exceptions);
 	}
 
+	static string Play(Session session, string commands)
+	{
+		StringWriter output = new StringWriter();
+		foreach (string line in commands.Split('\n'))
+		{
+			session.Execute(line, output);
+		}
+		return output.ToString();
+	}
+
+	// "X Y" of the first line of the screen that has all these parts
+	static string At(string screen, params string[] parts)
+	{
+		string[] words = screen.Split('\n').First(l => parts.All(l.Contains)).Split(' ');
+		return words[1] + " " + words[2];
+	}
+
+	static string ScreenAt(FNode node)
+	{
+		Vector2 g = node.LocalToGlobal(Vector2.zero);
+		return (int)((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale) + " " + (int)((g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
+	}
+
+	[Fact]
+	public void ACrewmanTalksWithAnNPCOnAPlanet()
+	{
+		using GameRun run = new GameRun();
+		Session session = InSpace(run);
+		// land at Sol, the Tradeco base, as the crew tests do; select the crewman by his plate
+		UI_Space.Main().Map().loadAtPlanet = true;
+		string screen = Play(session, "frames 300\nscreen");
+		screen = Play(session, $"click {At(screen, "icon_planet")}\nframes 100\nscreen");
+		screen = Play(session, $"click {At(screen, "dropzone")}\nframes 60\nscreen");
+		screen = Play(session, $"click {At(screen, "\"YES\"")}\nframes 900\nscreen");
+		Play(session, $"click {At(screen, "crewui_plate")}\nframes 120");
+		// a right click on the NPC takes the crewman off the ship, a second one sends him to talk
+		NPC talker = PlanetManager.getLevel().area.npcs.First(n => n.canTalk && n.name == "homebase");
+		Play(session, $"rclick {ScreenAt(talker)}\nframes 900");
+		screen = Play(session, $"rclick {ScreenAt(talker)}\nframes 900\nscreen");
+		Assert.Contains("\"COMMUNICATIONS\"", screen);
+		Assert.Contains("\"Welcome home, captain. Need \"", screen);
+		Assert.Contains("\"1. Any work for us?\"", screen);
+		Assert.Contains("\"3. Goodbye.\"", screen);
+		Assert.DoesNotContain("We cleared Xiwang", screen);
+		screen = Answer(session, "Any work for us?");
+		Assert.Contains("\"1. Take the padd.\"", screen);
+		int drops = PlanetManager.getLevel().area.dropItems.Count;
+		screen = Answer(session, "Take the shirt.");
+		Assert.Equal(drops + 1, PlanetManager.getLevel().area.dropItems.Count);
+		screen = Answer(session, "Take the padd.");
+		Assert.Equal(1, StatsAndModiferManager.GetQuestItems()[5]);
+		Assert.Contains("\"Padd\"", screen);
+		Assert.Empty(session.exceptions);
+	}
+
 	[Fact]
 	public void TheLogListsTheQuestItemAChoiceGaveAndOpensWithL()
 	{
