@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,8 @@ public class CommsTests
 		// windows an earlier test left open stay in the statics, as they would across a scene change
 		UI_Comms.Clear();
 		UI_Log.Clear();
+		UI_Combat.Clear();
+		EnemyShipManager.isHostile = false;
 		SceneManager.switchToNewScene(new SpaceManager(true));
 		session.Frames(300);
 		return session;
@@ -50,23 +53,27 @@ public class CommsTests
 	}
 
 	[Fact]
-	public void AShipInSpaceHailsAndItsAnswersGoOnGiveMoneyAndClose()
+	public void AShipMetInSpaceHailsAndTheTalkButtonHailsItAgain()
 	{
 		using GameRun run = new GameRun();
 		Session session = InSpace(run);
-		int dy = StatsAndModiferManager.getDY();
-		string screen = Hail(session, new HumanComm());
+		int pirates = StatsAndModiferManager.getPirateRep();
+		// an encounter with a pirate that is not hostile, as UI_Space starts one from a space event
+		UI_Combat.beginCombat(new List<string> { "enemy_pirate_corvette" }, false);
+		session.Frames(600);
+		string screen = Screen(session);
+		Assert.Contains("\"SHIP ENCOUNTER\"", screen);
 		Assert.Contains("\"COMMUNICATIONS\"", screen);
-		Assert.Contains("\"United Human Colonies patrol. State \"", screen);
-		Assert.Contains("\"1. We could use some help.\"", screen);
-		Assert.Contains("\"2. Just passing through.\"", screen);
-		screen = Answer(session, "We could use some help.");
-		Assert.Contains("\"Take this, and keep the lanes safe.\"", screen);
-		screen = Answer(session, "Thank you.");
-		Assert.Contains("\"Safe travels.\"", screen);
-		Assert.Equal(dy + 100, StatsAndModiferManager.getDY());
-		screen = Answer(session, "Goodbye.");
-		Assert.DoesNotContain("COMMUNICATIONS", screen);
+		Assert.Contains("\"Nice ship. It would be a shame if \"", screen);
+		Assert.Contains("\"1. We want no trouble.\"", screen);
+		Assert.Contains("\"2. Try it.\"", screen);
+		Assert.DoesNotContain("COMMUNICATIONS", Answer(session, "We want no trouble."));
+		Assert.Equal(pirates + 1, StatsAndModiferManager.getPirateRep());
+		// TALK, the comms button of the encounter window
+		Play(session, $"click {At(screen, "icon_comm")}\nframes 600");
+		Assert.Contains("\"2. Try it.\"", Screen(session));
+		Answer(session, "Try it.");
+		Assert.True(EnemyShipManager.isHostile);
 		Assert.Empty(session.exceptions);
 	}
 
@@ -244,18 +251,13 @@ public class CommsTests
 	}
 
 	[Fact]
-	public void HostileAndStarmapAnswersTurnTheShipHostileAndRaiseTheMapLevel()
+	public void AStarmapAnswerRaisesTheMapLevel()
 	{
 		using GameRun run = new GameRun();
 		Session session = InSpace(run);
-		EnemyShipManager.isHostile = false;
 		Hail(session, Dialogue("<response><text>Coordinates</text><choice><ctext>Take them</ctext><goto>9984</goto></choice></response>"));
 		Assert.DoesNotContain("COMMUNICATIONS", Answer(session, "Take them"));
 		Assert.Equal(4, StatsAndModiferManager.getMapLevel());
-		Hail(session, Dialogue("<response><text>Surrender</text><choice><ctext>Never</ctext><goto>991</goto></choice></response>"));
-		Answer(session, "Never");
-		Assert.True(EnemyShipManager.isHostile);
-		EnemyShipManager.isHostile = false;
 	}
 
 	[Fact]
