@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -8,18 +9,25 @@ using Xunit;
 // Issue 12: comms and NPC dialogue (J18), the mission log (J31), and the dialogue rules: goto, requirements, rewards.
 // The path from the title menu to space is not played through yet: these start a game in space in-process as
 // the in-game menu's "skip tutorial" does, then hail and answer with the mouse as a user does.
-public class CommsTests
+public class CommsTests : IDisposable
 {
 	const string TalkersPath = "//NPCS/talkers/dialogue[@id='";
 
-	static Session InSpace(GameRun run)
+	public void Dispose() => CloseWindows();
+
+	// the windows a test leaves open stay in the statics for the next test of the process
+	static void CloseWindows()
 	{
-		Session session = run.StartHere();
-		// windows an earlier test left open stay in the statics, as they would across a scene change
 		UI_Comms.Clear();
 		UI_Log.Clear();
 		UI_Combat.Clear();
 		EnemyShipManager.isHostile = false;
+	}
+
+	static Session InSpace(GameRun run)
+	{
+		Session session = run.StartHere();
+		CloseWindows();
 		SceneManager.switchToNewScene(new SpaceManager(true));
 		session.Frames(300);
 		return session;
