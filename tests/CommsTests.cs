@@ -13,9 +13,14 @@ public class CommsTests : IDisposable
 {
 	const string TalkersPath = "//NPCS/talkers/dialogue[@id='";
 
-	public void Dispose() => CloseWindows();
-
 	// the windows a test leaves open stay in the statics for the next test of the process
+	public void Dispose()
+	{
+		UI_Comms.Clear();
+		UI_Log.Clear();
+	}
+
+	// and an encounter too (its Clear saves the game: in the test's directory)
 	static void CloseWindows()
 	{
 		UI_Comms.Clear();
@@ -83,6 +88,7 @@ public class CommsTests : IDisposable
 		Answer(session, "Try it.");
 		Assert.True(EnemyShipManager.isHostile);
 		Assert.Empty(session.exceptions);
+		CloseWindows();
 	}
 
 	static string Play(Session session, string commands)
