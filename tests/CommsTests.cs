@@ -147,12 +147,12 @@ public class CommsTests : IDisposable
 	}
 
 	[Fact]
-	public void TheLogListsTheQuestItemAChoiceGaveAndOpensWithL()
+	public void TheLogListsTheQuestItemAChoiceGaveAndOpensWithItsButtonOrL()
 	{
 		using GameRun run = new GameRun();
 		Session session = InSpace(run);
-		session.Key(KeyCode.L);
-		session.Frames(300);
+		// the log button of the HUD opens it, L closes it
+		Play(session, $"click {At(Screen(session), "icon_log")}\nframes 300");
 		Assert.Contains("\"No Data\"", Screen(session));
 		session.Key(KeyCode.L);
 		CommData gadaad = new CommData();
