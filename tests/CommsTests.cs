@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 
 // Issue 12: comms and NPC dialogue (J18), the mission log (J31), and the dialogue rules: goto, requirements, rewards.
-// The path from the title menu to space is not played through yet: these start a game in space in-process as
-// the in-game menu's "skip tutorial" does, then hail and answer with the mouse as a user does.
+// These start a game in space in-process, as a NEW GAME with the tutorial skipped does, then hail, land and
+// answer with the mouse as a user does.
 public class CommsTests : IDisposable
 {
 	const string TalkersPath = "//NPCS/talkers/dialogue[@id='";
@@ -65,6 +65,29 @@ public class CommsTests : IDisposable
 		return Screen(session);
 	}
 
+	static string Play(Session session, string commands)
+	{
+		StringWriter output = new StringWriter();
+		foreach (string line in commands.Split('\n'))
+		{
+			session.Execute(line, output);
+		}
+		return output.ToString();
+	}
+
+	// "X Y" of the first line of the screen that has all these parts
+	static string At(string screen, params string[] parts)
+	{
+		string[] words = screen.Split('\n').First(l => parts.All(l.Contains)).Split(' ');
+		return words[1] + " " + words[2];
+	}
+
+	static string ScreenAt(FNode node)
+	{
+		Vector2 g = node.LocalToGlobal(Vector2.zero);
+		return (int)((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale) + " " + (int)((g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
+	}
+
 	[Fact]
 	public void AShipMetInSpaceHailsAndTheTalkButtonHailsItAgain()
 	{
@@ -89,29 +112,6 @@ public class CommsTests : IDisposable
 		Assert.True(EnemyShipManager.isHostile);
 		Assert.Empty(session.exceptions);
 		CloseWindows();
-	}
-
-	static string Play(Session session, string commands)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string line in commands.Split('\n'))
-		{
-			session.Execute(line, output);
-		}
-		return output.ToString();
-	}
-
-	// "X Y" of the first line of the screen that has all these parts
-	static string At(string screen, params string[] parts)
-	{
-		string[] words = screen.Split('\n').First(l => parts.All(l.Contains)).Split(' ');
-		return words[1] + " " + words[2];
-	}
-
-	static string ScreenAt(FNode node)
-	{
-		Vector2 g = node.LocalToGlobal(Vector2.zero);
-		return (int)((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale) + " " + (int)((g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
 	}
 
 	[Fact]
