@@ -24,8 +24,6 @@ public class FLabelColorized : FLabel
 				alpha = color.a;
 			}
 			text = colorTag.Replace(_richText, "");
-			//the tagged colours fade the text in (CRText): a label given text is shown
-			if (text != "") { alpha = 1f; }
 		}
 	}
 }
