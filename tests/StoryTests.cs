@@ -211,7 +211,7 @@ public class StoryFinaleTests
 		session.Frames(120);
 		SaveDataManager.saveGameDataToNewFile(1);
 		string save1 = run.Resource("SaveData/save1.xml");
-		File.WriteAllText(save1, File.ReadAllText(save1).Replace("</crew>", "</crew><onplanet><name>finale</name></onplanet>"));
+		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<atPlanet>true</atPlanet>", "<atPlanet>false</atPlanet>").Replace("</crew>", "</crew><onplanet><name>finale</name></onplanet>"));
 		SaveDataManager.loadAllSaveFiles();
 		SaveDataManager.aSaveFileWasSelected(1);
 		SaveFileScreen.pleaseInitializeNewGame = true;
