@@ -1744,12 +1744,6 @@ public class Ship : CRobject
         return doors;
     }
 
-    /// <summary>
-    /// Sets up the ships appearance.
-    /// </summary>
-    /// <param name="atlasPathandName">Atlas path and name.</param>
-    /// <param name="tilesetpath">Tilesetpath.</param>
-    /// <param name="tilesetname">Tilesetname.</param>
     //A palette colour named in Ships.xml (<secondary>red</secondary>) as its hex string.
     public string GetColorByString(string str)
     {
@@ -1773,6 +1767,12 @@ public class Ship : CRobject
         return null;
     }
 
+    /// <summary>
+    /// Sets up the ships appearance.
+    /// </summary>
+    /// <param name="atlasPathandName">Atlas path and name.</param>
+    /// <param name="tilesetpath">Tilesetpath.</param>
+    /// <param name="tilesetname">Tilesetname.</param>
     public void SetupShipAppearance(string atlasPathandName, string tilesetpath, string tilesetname, string sprite)
     {
         spriteName = sprite;
