@@ -78,6 +78,21 @@ public class ShipsTests
 		return new Vector2(float.Parse(words[1]), float.Parse(words[2]));
 	}
 
+	private static void Do(Session session, params string[] commands)
+	{
+		foreach (string command in commands)
+		{
+			session.Execute(command, TextWriter.Null);
+		}
+	}
+
+	// Where a node of the map is on the screen, in the pixels `Click` takes.
+	private static Vector2 OnScreen(FNode node)
+	{
+		Vector2 g = node.LocalToGlobal(Vector2.zero);
+		return new Vector2((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale, (g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
+	}
+
 	private static void Click(Session session, string what)
 	{
 		Vector2 at = Find(session, what);
@@ -105,21 +120,31 @@ public class ShipsTests
 		Session session = NewGameInSpace(run);
 		StatsAndModiferManager.clearDY();
 		StatsAndModiferManager.addDy(50000);
-		// what a shipyard NPC of a planet map opens (PlanetLevel.handleNPCInteraction)
-		NPC npc = new NPC();
-		npc.setAsShipyard("x*human_corvette_two=kaidun_corvette");
-		UI_Trade trade = new UI_Trade(true, false, false, CrewmenManager.getCrewmanByIndex(0), npc);
-		trade.populateStationsShips(npc.getShips());
-		Futile.stage.AddChild(trade);
-		trade.sortZ = 1000;
+		// a hull hit for 35 (armor 100); landed at Tradeco Base as UI_Space_Planetary lands
+		ShipManager.getShipByIndex(0).armor = 65;
+		PlanetManager.landOnPlanet(ShipManager.getShipByIndex(0), MasterItemGenerator.generatePlanetLevelByString("homebase"));
+		SceneManager.switchToNewScene(PlanetManager.getInstance());
+		session.Frames(900);
+		// down to the ground, the crewman out of the ship; the view scrolled to the shipyard NPC, and the crewman to him
+		Do(session, "hold DownArrow", "frames 120", "release DownArrow", "frames 60", "click 84 48", "frames 5", "rclick 800 384", "frames 600");
+		NPC yard = PlanetManager.getLevel().area.npcs.Single(n => n.isShipyard);
+		for (int i = 0; i < 400 && Mathf.Abs(OnScreen(yard).x - 512f) > 150f; i++)
+		{
+			string key = OnScreen(yard).x > 512f ? "RightArrow" : "LeftArrow";
+			Do(session, "hold " + key, "frames 1", "release " + key);
+		}
 		session.Frames(60);
+		session.Click(OnScreen(yard).x, OnScreen(yard).y, 1);
+		session.Frames(600);
+		Assert.Contains("\"SHIPYARD\"", string.Join("\n", session.Screen()));
 		Click(session, "\"> Human Corvette MKII - 20000\"");
 		Click(session, "buyBTN");
-		Assert.Equal(2, ShipManager.getAllShips().Count);
-		Assert.Equal("Human Corvette MKII", ShipManager.getShipByIndex(1).shipName);
+		Assert.Contains("\"Human Corvette MKII has been added to our fleet\"", string.Join("\n", session.Screen()));
+		Assert.Contains("\"DY: $30000\"", string.Join("\n", session.Screen()));
+		// it joins the fleet once the crew is back in space (ShipManager.instanceUpdate)
+		Assert.Equal("Human Corvette MKII", ShipManager.boughtShips.Single().shipName);
 		Assert.Equal(30000, StatsAndModiferManager.getDY());
-		// a hull hit for 35 (armor 100): repair 10, then all of it
-		ShipManager.getShipByIndex(0).armor = 65;
+		// repair 10, then all of it
 		Click(session, "\"REPAIRS\"");
 		Click(session, "\"Old Empire\"");
 		Click(session, "\"REPAIR 10\"");
@@ -130,6 +155,8 @@ public class ShipsTests
 		Assert.Contains("\"Current Armor: 100/100\"", string.Join("\n", session.Screen()));
 		Assert.True(StatsAndModiferManager.getDY() < 29920);
 		Assert.Empty(session.exceptions);
+		// not into the fleet of a later test's new game in this process
+		ShipManager.boughtShips.Clear();
 	}
 
 	// A hostile pirate corvette met in space: the encounter event that UI_Space turns into a battle (asteroids
