@@ -3,12 +3,12 @@ using Xunit;
 
 // The space scene (issue 9), reached by loading a saved game (tests/SpaceSave.xml: one corvette at Sol, its
 // captain, no energy allotted) through the title's LOAD GAME. On the HUD (screen pixels): the energy buttons
-// ENGINES -/+ at (34|258, 78), STATIONS -/+ at (34|258, 30); the captain at (748, 340), the navigation station
-// at (236, 356); on the starmap Sol under the ship at (786, 68), Sakari at (866, 108).
+// ENGINES -/+ at (34|258, 78), STATIONS -/+ at (34|258, 30); the captain at (698, 340), the navigation station
+// at (186, 356); on the starmap Sol under the ship at (786, 68), Sakari at (866, 108).
 public class SpaceTests
 {
 	private const string Load = "frames 300\nclick 512 324\nframes 100\nclick 364 590\nframes 20\nclick 524 234\nframes 300\n";
-	private const string ManNavigation = "click 258 30\nframes 5\nclick 258 30\nframes 5\nclick 748 340\nframes 10\nrclick 236 356\nframes 600\n";
+	private const string ManNavigation = "click 258 30\nframes 5\nclick 258 30\nframes 5\nclick 698 340\nframes 10\nrclick 186 356\nframes 600\n";
 	private static readonly string NineEngines = string.Concat(System.Linq.Enumerable.Repeat("click 258 78\nframes 5\n", 9));
 
 	private static GameRun WithSave()
@@ -24,7 +24,7 @@ public class SpaceTests
 	{
 		using GameRun run = WithSave();
 		string unpowered = run.Play("seed 1\n" + Load + "screen\n" + ManNavigation + "rclick 866 108\nframes 1500\nscreen\nquit\n");
-		Assert.Contains("sprite 500 390 32 32 ship_human_corvette2", unpowered);
+		Assert.Contains("sprite 450 390 640 224 ship_human_corvette2", unpowered);
 		Assert.Contains("human_mhead_tan_stand", unpowered);
 		Assert.Contains("\"Old Empire Corvette\"", unpowered);
 		Assert.Contains("\"ENGINES: 0\"", unpowered);
@@ -81,13 +81,13 @@ public class SpaceTests
 		Assert.Equal("", run.errors);
 	}
 
-	// Travelling far, an unknown marker comes up on the map (seed 10); flying into it opens its event, whose
+	// Travelling far, an unknown marker comes up on the map (seed 58); flying into it opens its event, whose
 	// "Board" option lands the crew on the asteroid.
 	[Fact]
 	public void ASpaceEventOffersItsOptionsAndOneChosenHasItsEffect()
 	{
 		using GameRun run = WithSave();
-		string screen = run.Play("seed 10\n" + Load + NineEngines + ManNavigation + "rclick 1000 180\nframes 1500\nrclick 770 18\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
+		string screen = run.Play("seed 58\n" + Load + NineEngines + ManNavigation + "rclick 1000 180\nframes 1500\nrclick 720 31\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
 		Assert.Contains("\"Stray Asteroid\"", screen);
 		Assert.Contains("\"> Board\"", screen);
 		Assert.Contains("\"> leave\"", screen);
