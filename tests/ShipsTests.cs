@@ -14,7 +14,7 @@ public class ShipsTests
 	private static string SavedBattle => File.ReadAllText(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", "battle.xml"));
 
 	// Title menu, LOAD GAME, the first save, LOAD.
-	private const string LoadFirstSave = "seed 3\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";
+	private const string LoadFirstSave = "seed 5\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";
 
 	// Exceptions printed by the game, but the one the space map throws on a loaded game
 	// (SaveDataManager.GetSavedPlanets: its list of game ids is never filled; not the ships' part).
@@ -28,7 +28,7 @@ public class ShipsTests
 		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
 		// target the enemy, switch the first gun on (key 1), send the idle crewman to the tactical station and
 		// fight, looking at the screen every 500 frames
-		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\nclick 388 340\nframes 10\nrclick 268 356\n";
+		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\nclick 338 340\nframes 10\nrclick 218 356\n";
 		string before = run.Play(LoadFirstSave + "frames 90\nscreen\nquit\n");
 		Assert.Contains("\"SHIP ENCOUNTER\"", before);
 		Assert.Contains("label 528 89 48 16 \"OFF\"", before);
@@ -42,7 +42,7 @@ public class ShipsTests
 		// the same battle won; the navigator, who has left his station for the fire aboard, sent back to it; then
 		// leave the field (X)
 		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
-		string after = run.Play(fight + "frames 7500\nclick 268 340\nframes 10\nrclick 236 356\nframes 600\nkey X\nframes 2400\nscreen\nquit\n");
+		string after = run.Play(fight + "frames 7500\nclick 218 340\nframes 10\nrclick 186 356\nframes 600\nkey X\nframes 2400\nscreen\nquit\n");
 		Assert.DoesNotContain("\"SHIP ENCOUNTER\"", after);
 	}
 
