@@ -41,13 +41,13 @@ public class SpaceTests
 	}
 
 	// A new game from the in-game menu, with the tutorial skipped (offered once settings say t=1): the corvette, a
-	// new captain, the HUD and the starmap.
+	// new captain, the HUD and the starmap. Seeded, as the new captain's random last name may be the saved one's.
 	[Fact]
 	public void ANewGameWithTheTutorialSkippedStartsInSpace()
 	{
 		using GameRun run = WithSave();
 		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "w=1024 h=768 s=20 m=20 f=0 l=0 i=0 e=1 p=1 t=1");
-		string screen = run.Play(Load + "key Escape\nframes 60\nclick 512 448\nframes 30\nclick 458 344\nframes 300\nscreen\nquit\n");
+		string screen = run.Play("seed 1\n" + Load + "key Escape\nframes 60\nclick 512 448\nframes 30\nclick 458 344\nframes 300\nscreen\nquit\n");
 		Assert.Contains("ship_human_corvette2", screen);
 		Assert.Contains("crewicon_captain", screen);
 		Assert.Contains("\"ENGINES: 0\"", screen);
