@@ -3,8 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using Xunit;
 
-// The game keeps its state in static fields, as Unity games do: tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// The game keeps its state in static fields, as Unity games do: tests run one at a time, always in the same order.
+[assembly: CollectionBehavior(CollectionBehavior.CollectionPerAssembly, DisableTestParallelization = true)]
 
 // Plays the game as a user does: the player (stubs/Player) in a fresh process, commands on its standard input,
 // in a working directory holding a copy of src/Assets, so that settings and saves written stay out of src/.
