@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Issue 12: comms and NPC dialogue (J18), the mission log (J31), and the dialogue rules: goto, requirements, rewards.
 // These start a game in space in-process, as a NEW GAME with the tutorial skipped does, then hail, land and
@@ -54,8 +55,6 @@ public class CommsTests : IDisposable
 		return Screen(session);
 	}
 
-	static string Screen(Session session) => string.Join("\n", session.Screen());
-
 	// clicks the label showing this text; returns the screen after the answer is shown
 	static string Answer(Session session, string text)
 	{
@@ -63,23 +62,6 @@ public class CommsTests : IDisposable
 		session.Click(float.Parse(line[1], CultureInfo.InvariantCulture), float.Parse(line[2], CultureInfo.InvariantCulture), 0);
 		session.Frames(600);
 		return Screen(session);
-	}
-
-	static string Play(Session session, string commands)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string line in commands.Split('\n'))
-		{
-			session.Execute(line, output);
-		}
-		return output.ToString();
-	}
-
-	// "X Y" of the first line of the screen that has all these parts
-	static string At(string screen, params string[] parts)
-	{
-		string[] words = screen.Split('\n').First(l => parts.All(l.Contains)).Split(' ');
-		return words[1] + " " + words[2];
 	}
 
 	static string ScreenAt(FNode node)

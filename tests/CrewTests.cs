@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static GameRun;
 
 // Issue 7: the crew aboard (J15), the crew window (J24), hiring at an agency (J29), and the crew rules.
 public class CrewTests
@@ -14,24 +15,6 @@ public class CrewTests
 		SceneManager.switchToNewScene(new SpaceManager(true));
 		session.Frames(120);
 		return session;
-	}
-
-	static string Play(Session session, string commands)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string line in commands.Split('\n'))
-		{
-			session.Execute(line, output);
-		}
-		return output.ToString();
-	}
-
-	// "X Y" of the first thing on the screen whose line has all these parts.
-	static string At(string screen, params string[] parts)
-	{
-		string line = screen.Split('\n').First(l => parts.All(l.Contains));
-		string[] words = line.Split(' ');
-		return words[1] + " " + words[2];
 	}
 
 	// A second crewman aboard, brought in as the new game brings in the first.

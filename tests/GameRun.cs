@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // The game keeps its state in static fields, as Unity games do: tests run one at a time, always in the same order.
@@ -65,6 +66,26 @@ public class GameRun : IDisposable
 		errors = errorTask.Result;
 		exitCode = process.ExitCode;
 		return output;
+	}
+
+	// Runs player commands, one a line, in this process (after StartHere); returns what they printed.
+	public static string Play(Session session, string commands)
+	{
+		StringWriter output = new StringWriter();
+		foreach (string line in commands.Split('\n'))
+		{
+			session.Execute(line, output);
+		}
+		return output.ToString();
+	}
+
+	public static string Screen(Session session) => string.Join("\n", session.Screen());
+
+	// "X Y" of the first line of the screen that has all these parts
+	public static string At(string screen, params string[] parts)
+	{
+		string[] words = screen.Split('\n').First(l => parts.All(l.Contains)).Split(' ');
+		return words[1] + " " + words[2];
 	}
 
 	public string errors = "";

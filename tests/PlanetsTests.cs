@@ -6,6 +6,7 @@ using System.Linq;
 using Jaltavo;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Issue 11: landing, exploring, harvesting, fighting, trading, pachinko and taking off, played in-process: a new game
 // without the tutorial starts in space (the in-game menu's "Skip tutorial? YES"), then the player's own input.
@@ -39,8 +40,6 @@ public class PlanetsTests
 			s.Execute(command, TextWriter.Null);
 		}
 	}
-
-	private static string Screen(Session s) => string.Join("\n", s.Screen());
 
 	// The centre of the first sprite of this element, or of the first label with this text.
 	private static string At(Session s, string what)
