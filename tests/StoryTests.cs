@@ -44,15 +44,24 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
-	// Tab selects the crewman; a right click at the tutorial arrow (left of the cryopod, at the bottom edge) moves him onto it.
+	// The planet half of the tutorial played through: Tab selects the crewman, who walks to the local and takes his job
+	// (a drone joins), then "We're ready"; both are dragged into one selection, walked to the ship and boarded: level 1, in space.
 	[Fact]
-	public void TheTutorialMovesOnWhenTheCrewmanIsSelectedAndMoved()
+	public void TheTutorialPlanetEndsInSpaceOnceTheCrewmanAndTheDroneBoard()
 	{
 		using GameRun run = new GameRun();
-		string screen = run.Play(NewGameToTutorial + "key Tab\nframes 60\nscreen\nrclick 356 2\nframes 600\nscreen\nquit\n");
-		Assert.Contains("\"You can move selected \"", screen);
-		Assert.Contains("\"You can command selected \"", screen);
-		Assert.Equal("", run.errors);
+		Session session = run.StartHere();
+		GameRun.Play(session, "click 512 364\nframes 300\nkey Escape\nframes 400\nclick 500 300\nframes 600\nkey Tab\nframes 60\n");
+		Assert.Contains("\"You can move selected \"", GameRun.Screen(session));
+		GameRun.Play(session, "rclick 900 300\nmouse 512 400\nframes 300\nmouse 1023 400\nframes 20\nmouse 512 400\nframes 10\nrclick 976 -20\nmouse 512 400\nframes 400\n"
+			+ "click 380 328\nmouse 512 400\nframes 60\nclick 324 328\nmouse 512 400\nframes 120\n");
+		Assert.Equal("dronecopter", CrewmenManager.getCrewmanByIndex(1).race);
+		GameRun.Play(session, "mouse 1023 400\nframes 10\nmouse 856 60\nhold Mouse0\nframes 5\nmouse 993 -70\nframes 5\nrelease Mouse0\nframes 10\n");
+		Assert.Contains("\"Place selected crewmen in \"", GameRun.Screen(session));
+		GameRun.Play(session, "mouse 1023 400\nframes 60\nrclick 816 2\nmouse 512 400\nframes 400\nrclick 816 60\nmouse 512 400\nframes 1000\n");
+		Assert.Equal(1, TutorialManager.TutorialLevel());
+		Assert.IsType<SpaceManager>(SceneManager.currentScene);
+		Assert.Empty(session.exceptions);
 	}
 
 	[Fact]
