@@ -61,6 +61,7 @@ public class StoryTests
 		GameRun.Play(session, "mouse 1023 400\nframes 60\nrclick 816 2\nmouse 512 400\nframes 400\nrclick 816 60\nmouse 512 400\nframes 1000\n");
 		Assert.Equal(1, TutorialManager.TutorialLevel());
 		Assert.IsType<SpaceManager>(SceneManager.currentScene);
+		Assert.Equal(7, ShipManager.getShipByIndex(0).getAllStations().Count);
 		Assert.Empty(session.exceptions);
 	}
 

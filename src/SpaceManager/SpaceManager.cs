@@ -102,7 +102,10 @@ public class SpaceManager : FContainer{
 			// a new game: the tutorial begins on Trenzalore
 			new TutorialManager();
 			NewGameStats();
-			AddFleet(SaveDataManager.getSavedShips());
+			List<Ship> fleet = SaveDataManager.getSavedShips();
+			// Cpt. Edward's ship, with its guns and stations
+			((TutorialShip)fleet[0]).loadTutorialStations();
+			AddFleet(fleet);
 			UI_Space.LoadItemsFromSave();
 			// the tutorial ship's captain, crewman 0 until the crash (PlanetManager.HandleTutorial)
 			Crewmen edward = CrewGenerator.generateRandomHuman();
