@@ -51,7 +51,7 @@ public class StoryTests
 	{
 		using GameRun run = new GameRun();
 		Session session = run.StartHere();
-		GameRun.Play(session, "click 512 364\nframes 300\nkey Escape\nframes 400\nclick 500 300\nframes 600\nkey Tab\nframes 60\n");
+		GameRun.Play(session, NewGameToTutorial + "key Tab\nframes 60\n");
 		Assert.Contains("\"You can move selected \"", GameRun.Screen(session));
 		GameRun.Play(session, "rclick 900 300\nmouse 512 400\nframes 300\nmouse 1023 400\nframes 20\nmouse 512 400\nframes 10\nrclick 976 -20\nmouse 512 400\nframes 400\n"
 			+ "click 380 328\nmouse 512 400\nframes 60\nclick 324 328\nmouse 512 400\nframes 120\n");
