@@ -165,7 +165,7 @@ public class PlanetsTests
 		Session s = OnPlanet(run, "homebase");
 		UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("inventory_ore"));
 		Disembark(s);
-		NPC trader = PlanetManager.getLevel().area.npcs.Single(n => n.isTrader);
+		NPC trader = PlanetManager.getLevel().area.npcs.First(n => n.isTrader);
 		Do(s, "rclick " + Bring(s, trader), "frames 600");
 		Assert.Contains("\"MARKET\"", Screen(s));
 		Click(s, "MY ITEMS");

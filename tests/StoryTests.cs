@@ -58,8 +58,8 @@ public class StoryTests
 		Assert.Equal("dronecopter", CrewmenManager.getCrewmanByIndex(1).race);
 		GameRun.Play(session, "mouse 1023 400\nframes 10\nmouse 856 60\nhold Mouse0\nframes 5\nmouse 993 -70\nframes 5\nrelease Mouse0\nframes 10\n");
 		Assert.Contains("\"Place selected crewmen in \"", GameRun.Screen(session));
-		GameRun.Play(session, "mouse 1023 400\nframes 60\nrclick 816 2\nmouse 512 400\nframes 400\nrclick 816 60\nmouse 512 400\nframes 1000\n");
-		Assert.Equal(1, TutorialManager.TutorialLevel());
+		GameRun.Play(session, "mouse 1023 400\nframes 60\nrclick 816 2\nmouse 512 400\nframes 400\nrclick 816 40\nmouse 512 400\nframes 1000\n");
+		Assert.Equal(2, TutorialManager.TutorialLevel());
 		Assert.IsType<SpaceManager>(SceneManager.currentScene);
 		Assert.Equal(7, ShipManager.getShipByIndex(0).getAllStations().Count);
 		Assert.Empty(session.exceptions);

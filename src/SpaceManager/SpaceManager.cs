@@ -443,6 +443,90 @@ public class SpaceManager : FContainer{
 			ShipManager.getCurrentlyVisibleShip().setAndRattleShip(1.5f);
 		}
 		handleDeaths();
+		if(!TutorialManager.TutorialComplete()){
+			UpdateTutorial();
+		}
+	}
+
+	// the events that tutorial levels 9 to 12 raise in turn
+	private static readonly string[][] tutorialEvents = {new[]{"tutorialinstalll"}, new[]{"tutorialpower"}, new[]{"tutorialequip"}, new[]{"tutship", "tutorialPod", "tutorialCom2"}};
+
+	// The tutorial's space half (shared/tutorial.md): each level raises its event or fight once (an event is not raised
+	// twice under its name) and moves on once it is over; a level is left alone while an event is on screen.
+	private void UpdateTutorial(){
+		int level = TutorialManager.TutorialLevel();
+		Ship ship = ShipManager.getShipByIndex(0);
+		List<Crewmen> crew = CrewmenManager.getAllCrewmen();
+		if(level == 6 && ship.armor <= ship.armorOrig / 4){
+			// the abductors' fight ends with the armour at its floor: the crash
+			UI_Combat.Clear();
+		}
+		if(EventsManager.hasEvent()){
+			return;
+		}
+		if(level == 1 && crew[0].id != "tut2"){
+			crew[0].id = "tut2";
+			crew[0].GoAndUseAStation(ship.GetStationById("nav1"));
+		}else if(level == 1 && ship.hasNavigation || level == 2 && StarmapManager.CurrentStarSystem != null || level == 4){
+			TutorialManager.UpdateTutorialLevel(level + 1);
+		}else if(level == 2){
+			EventsManager.GenerateAndRunEventByString("tutorialmap");
+		}else if(level == 3 || level == 6){
+			CRevent fight = new CRevent();
+			fight.eventSaveName = level == 3 ? "tutfight" : "tutabductors";
+			fight.setAsEnemyEvent(new List<string>{level == 3 ? "enemy_pirate_fighter" : "enemy_abductors"}, true);
+			EventsManager.setEvent(fight);
+			if(!EventsManager.hasEvent()){
+				TutorialManager.UpdateTutorialLevel(level + 1);
+			}
+		}else if(level == 5 && !StatsAndModiferManager.eventAlreadyUsed("tutorialfire")){
+			ship.addFiresToRandomRoom();
+			EventsManager.GenerateAndRunEventByString("tutorialfire");
+		}else if(level == 5 && ship.fires.Count == 0){
+			TutorialManager.UpdateTutorialLevel(6);
+		}else if(level >= 9 && level <= 12){
+			foreach(string name in tutorialEvents[level - 9]){
+				EventsManager.GenerateAndRunEventByString(name);
+				if(EventsManager.hasEvent()){
+					return;
+				}
+			}
+			if(level == 12){
+				// the Trade Co hail
+				UI_Comms comms = new UI_Comms(new TutorialComm());
+				Futile.stage.AddChild(comms);
+				comms.sortZ = 1000;
+			}
+			TutorialManager.UpdateTutorialLevel(level + 1);
+		}else if(level == 15){
+			// back in space from Tradeco Base: the tutorial is complete, and the next new game may skip it
+			TutorialManager.SetTutorialComplete();
+			StatsAndModiferManager.tutorialComplete = true;
+			SaveDataManager.AppendTutorialComplete(true);
+			SettingsManager.canSkipTutorial = true;
+			SettingsManager.saveUserPrefs();
+			SteamConnector.SetAchievements("achievement_04");
+			UI_Space.Main().isVisible = true;
+			UI_Space.Main().Weapons().isVisible = true;
+			UI_Space.Main().Energy().isVisible = true;
+			UI_Space.Main().Status().isVisible = true;
+		}
+		if(TutorialManager.TutorialLevel() == 7){
+			// the player's crewman (the last) becomes crewman 0, whom the planet keeps as the survivor;
+			// the forced landing on Trenzalore, as UI_Space_Planetary lands, leaves its orbit (the map stops there)
+			crew.Reverse();
+			StarmapManager.CurrentStarSystem = null;
+			SaveDataManager.tempSaveGame();
+			SaveDataManager.aSaveFileWasSelected(4);
+			PlanetManager.landOnPlanet(ship, MasterItemGenerator.generatePlanetLevelByString("tutorialLevel"));
+			SaveDataManager.AttemptToLoadPlanetData("tutorialLevel");
+			SceneManager.switchToNewScene(PlanetManager.getInstance());
+			ShipManager.ClearBullets();
+			EventsManager.ClearSurroundingEvents();
+			LoadingScreen.Display();
+			clear();
+			UI_Space.ClearAll();
+		}
 	}
 
 	// the whole fleet destroyed: game over
