@@ -65,6 +65,102 @@ public class StoryTests
 		Assert.Empty(session.exceptions);
 	}
 
+	// The title screen in this process with tests/Saves/NAME (a game saved during the tutorial) in save slot 1: the
+	// saves an earlier test left in memory deleted as the save screen deletes them, then read again as the game reads them.
+	private static Session StartWithSave(GameRun run, string name)
+	{
+		Session session = run.StartHere();
+		for (int slot = 2; slot <= 3; slot++)
+		{
+			SaveDataManager.clearSaveData(slot);
+		}
+		SaveDataManager.clearTempSave();
+		File.Copy(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", name), run.Resource("SaveData/save1.xml"), true);
+		SaveDataManager.loadAllSaveFiles();
+		return session;
+	}
+
+	// These commands, run again until the condition holds (at most 20 times).
+	private static void Until(Session session, System.Func<bool> done, string commands)
+	{
+		for (int i = 0; i < 20 && !done(); i++)
+		{
+			GameRun.Play(session, commands);
+		}
+	}
+
+	// The space half of the tutorial played through, from a game saved after the take-off (level 2, the starmap shown):
+	// Trenzalore right-clicked on the map, a pirate fighter waits there (3); the crewman (Tab) mans tactical and the guns
+	// shoot it down, X leaves (4) and a fire breaks out (5); put out, the abductors hail and fight (6) and wreck the ship
+	// onto Trenzalore (7), the crewman its captain there (8). From a game saved back in space (9): the events of 9 to 12
+	// dismissed, the pirates' fight left with the engines and stations powered and navigation manned, the Trade Co hail
+	// (13), Sol flown to and Tradeco Base landed on (14, 15), its trader under the arrow, and the take-off completes it.
+	[Fact]
+	public void TheTutorialSpaceHalfEndsBackInSpaceWithTheTutorialComplete()
+	{
+		using GameRun run = new GameRun();
+		Session session = StartWithSave(run, "tutorial2.xml");
+		GameRun.Play(session, "seed 5\n" + LoadSlot1 + "rclick 746 88\nmouse 512 400\nframes 900\nkey Tab\nframes 5\nrclick 268 304\nmouse 400 600\nframes 200\n");
+		Crewmen player = CrewmenManager.getCrewmanByIndex(2);
+		Assert.Equal(3, TutorialManager.TutorialLevel());
+		GameRun.Play(session, $"click {GameRun.At(GameRun.Screen(session), " shipicon")}\nframes 2\nkey Alpha1\nframes 2\nkey Alpha2\nframes 2\n");
+		Until(session, () => GameRun.Screen(session).Contains("tactdestroyed"), "frames 1000\n");
+		string screen = GameRun.Play(session, "key X\nframes 2400\nclick 410 328\nframes 30\nscreen\n");
+		Assert.Equal(5, TutorialManager.TutorialLevel());
+		GameRun.Play(session, $"click 268 290\nframes 5\nrclick {GameRun.At(screen, "flame1")}\nmouse 400 600\nframes 1200\n");
+		Assert.Contains("\"1. Not without a fight.\"", GameRun.Screen(session));
+		// the hail answered, the abductors' hits as they leave the armour at its floor (a quarter): the crash
+		GameRun.Play(session, "click 388 328\nframes 10\n");
+		ShipManager.getShipByIndex(0).armor = ShipManager.getShipByIndex(0).armorOrig / 4;
+		GameRun.Play(session, "frames 100\n");
+		Assert.Equal(8, TutorialManager.TutorialLevel());
+		Assert.Same(player, CrewmenManager.getCrewmanByIndex(0));
+		Assert.True(player.isCaptain);
+		Assert.DoesNotContain(CrewmenManager.getAllCrewmen(), c => c.firstName == "CPT. Edward");
+		Assert.Empty(session.exceptions);
+
+		using GameRun back = new GameRun();
+		session = StartWithSave(back, "tutorial9.xml");
+		GameRun.Play(session, "seed 3\n" + LoadSlot1 + "click 562 328\nframes 30\nclick 418 328\nframes 30\nclick 506 328\nframes 30\nclick 266 328\nframes 30\nclick 512 400\nframes 60\n"
+			+ "click 258 78\nframes 3\nclick 258 78\nframes 3\nclick 258 78\nframes 3\nclick 258 30\nframes 3\nclick 258 30\nframes 3\nclick 346 336\nframes 5\nrclick 186 352\nmouse 400 600\nframes 5\nkey Space\nframes 600\n");
+		Until(session, () => UI_Comms.Active(), "key X\nframes 1200\n");
+		screen = GameRun.Play(session, "click 420 328\nframes 60\nrclick 786 148\nmouse 512 400\nframes 2000\nscreen\n");
+		Assert.Equal(13, TutorialManager.TutorialLevel());
+		screen = GameRun.Play(session, $"click {GameRun.At(screen, "icon_planet")}\nframes 100\nscreen\n");
+		screen = GameRun.Play(session, $"click {GameRun.At(screen, "dropzone")}\nframes 60\nscreen\n");
+		GameRun.Play(session, $"click {GameRun.At(screen, "\"YES\"")}\nframes 900\nclick 306 328\nframes 120\nclick 306 328\nframes 60\nclick 84 48\nframes 30\n");
+		Assert.Equal(15, TutorialManager.TutorialLevel());
+		// the trader under the arrow: a right click takes the crewman off the ship, a second one to his market
+		for (int i = 0; i < 2; i++)
+		{
+			string[] arrow = GameRun.At(GameRun.Screen(session), "tarrow").Split(' ');
+			GameRun.Play(session, $"rclick {arrow[0]} {int.Parse(arrow[1]) - 34}\nmouse 512 400\nframes 900\n");
+		}
+		Assert.Contains("\"MARKET\"", GameRun.Screen(session));
+		// the market closed, the crewman returns (her option), a right click boards her, LAUNCH: back in space
+		screen = GameRun.Play(session, "click 202 574\nframes 30\nclick 110 128\nframes 900\nrclick 440 182\nmouse 512 400\nframes 600\nclick 962 708\nframes 1500\nscreen\n");
+		Assert.True(TutorialManager.TutorialComplete());
+		Assert.Contains("\"ENGINES: 3\"", screen);
+		Assert.Contains("\"STATIONS: 3\"", screen);
+		Assert.Contains(" t=1 ", File.ReadAllText(back.Resource("PlayerPrefs/settings.txt")));
+		Assert.Contains("\"Skip tutorial? \"", GameRun.Play(session, "key Escape\nframes 120\nclick 512 448\nframes 120\nscreen\n"));
+		Assert.Empty(session.exceptions);
+	}
+
+	// A tutorial level is left alone while its event is on screen: loaded at level 9, "Basic Needs" (level 10) stays up
+	// and the level with it, until its click moves on to 11.
+	[Fact]
+	public void ATutorialLevelWaitsWhileItsEventIsOnScreen()
+	{
+		using GameRun run = new GameRun();
+		Session session = StartWithSave(run, "tutorial9.xml");
+		GameRun.Play(session, LoadSlot1 + "frames 1000\n");
+		Assert.Equal(10, TutorialManager.TutorialLevel());
+		Assert.Contains("\"> Understood. Add power to the 'station' area\"", GameRun.Screen(session));
+		GameRun.Play(session, "click 562 328\nframes 60\n");
+		Assert.Equal(11, TutorialManager.TutorialLevel());
+	}
+
 	[Fact]
 	public void TheInGameMenuOpensOnEscapeAndReturnClosesIt()
 	{
