@@ -45,7 +45,8 @@ public class StoryTests
 	}
 
 	// The planet half of the tutorial played through: Tab selects the crewman, who walks to the local and takes his job
-	// (a drone joins), then "We're ready"; both are dragged into one selection, walked to the ship and boarded: level 1, in space.
+	// (a drone joins), then "We're ready"; both are dragged into one selection, walked to the ship and boarded: level 1, in
+	// space, where Cpt. Edward takes navigation (2).
 	[Fact]
 	public void TheTutorialPlanetEndsInSpaceOnceTheCrewmanAndTheDroneBoard()
 	{
