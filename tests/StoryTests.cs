@@ -65,17 +65,20 @@ public class StoryTests
 		Assert.Empty(session.exceptions);
 	}
 
+	// Escape or the HUD's save button opens the in-game menu; RETURN closes it, and it stays closed.
 	[Fact]
-	public void TheInGameMenuOpensOnEscapeAndReturnClosesIt()
+	public void TheInGameMenuOpensOnEscapeOrTheSaveButtonAndReturnClosesIt()
 	{
 		using GameRun run = new GameRun();
 		MaySkipTutorial(run);
-		string screen = run.Play(NewGameInSpace + "key Escape\nframes 120\nscreen\nclick 490 404\nframes 60\nscreen\nquit\n");
+		string screen = run.Play(NewGameInSpace + "key Escape\nframes 120\nscreen\nclick 490 404\nframes 60\nscreen\nclick 996 708\nframes 120\nscreen\nclick 490 404\nframes 60\nscreen\nquit\n");
 		string[] parts = screen.Split("\"Old Empire Corvette\"");
-		Assert.Equal(3, parts.Length);
+		Assert.Equal(5, parts.Length);
 		Assert.Contains("\"NEW GAME\"", parts[1]);
 		Assert.Contains("\"SAVE GAME\"", parts[1]);
 		Assert.DoesNotContain("\"NEW GAME\"", parts[2]);
+		Assert.Contains("\"NEW GAME\"", parts[3]);
+		Assert.DoesNotContain("\"NEW GAME\"", parts[4]);
 		Assert.Equal("", run.errors);
 	}
 

@@ -335,6 +335,8 @@ public class SpaceManager : FContainer{
 		}
 		if(Input.GetKeyDown(KeyCode.Escape) || UI_Space.Save()){
 			MouseManager.registerLeftUsed();
+			// the save button's click is read here, before UI_Space.Update resets it: reset it now (nothing updates it while paused)
+			UI_Space.Buttons().savebtn.Update(10);
 			IGmainMenu mm = new IGmainMenu(this);
 			Futile.stage.AddChild(mm);
 			mm.sortZ = 180;
