@@ -157,7 +157,7 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
-	// On a planet the menu has no space scene: F8 quick saves into the loaded slot, and DELETE rebuilds the save screen.
+	// On a planet the menu has no space scene: the HUD's save button opens it, F8 quick saves into the loaded slot, and DELETE rebuilds the save screen.
 	[Fact]
 	public void OnAPlanetF8QuickSavesAndTheSaveScreenDeletes()
 	{
@@ -166,7 +166,8 @@ public class StoryTests
 		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
 		string save1 = run.Resource("SaveData/save1.xml");
 		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<atPlanet>false</atPlanet>", "<atPlanet>true</atPlanet><onplanet><name>sakari_colonya</name></onplanet>"));
-		string screen = run.Play(LoadSlot1 + "frames 300\nkey F8\nframes 30\nscreen\n" + "key Escape\nframes 120\nclick 524 404\nframes 120\nclick 512 560\nframes 10\nclick 524 190\nframes 30\nclick 458 344\nframes 60\nscreen\nquit\n");
+		string screen = run.Play(LoadSlot1 + "frames 300\nclick 996 708\nframes 120\nscreen\nclick 490 404\nframes 60\nkey F8\nframes 30\nscreen\n" + "key Escape\nframes 120\nclick 524 404\nframes 120\nclick 512 560\nframes 10\nclick 524 190\nframes 30\nclick 458 344\nframes 60\nscreen\nquit\n");
+		Assert.Contains("\"NEW GAME\"", screen);
 		Assert.Contains("\"Game saved under file 1\"", screen);
 		Assert.Equal(3, screen.Split("\"Blank\"").Length - 1);
 		Assert.Equal("blank", Load(save1).DocumentElement.Name);

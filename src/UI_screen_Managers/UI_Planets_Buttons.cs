@@ -166,7 +166,7 @@ public class UI_Planets_Buttons : UIBox
                     MouseManager.registerLeftUsed();
 
                     IGmainMenu mm = new IGmainMenu();
-                    container.container.AddChild(mm);
+                    container.AddChild(mm);
                     mm.sortZ = 1000;
                     mm.MoveToFront();
 
