@@ -223,6 +223,20 @@ public class PlanetsTests
 		Assert.False(CrewmenManager.onPlanet);
 		Assert.Equal(cargo, Cargo());
 		Assert.Equal(120, StatsAndModiferManager.getDY());
+		// landed on again, the planet is as it was left until its respawn time (here one minute) has passed in game time
+		bool Restored()
+		{
+			PlanetManager.landOnPlanet(ship, MasterItemGenerator.generatePlanetLevelByString("sakari_plains"));
+			SaveDataManager.AttemptToLoadPlanetData("sakari_plains");
+			return PlanetManager.getInstance().manualLoad;
+		}
+		SettingsManager.maxRespawnLimit = 0;
+		bool before = Restored();
+		s.Frames(3700);
+		bool after = Restored();
+		SettingsManager.maxRespawnLimit = 20;
+		Assert.True(before);
+		Assert.False(after);
 		Assert.Empty(s.exceptions);
 	}
 

@@ -1717,6 +1717,7 @@ public class PlanetManager : FContainer{
 					}
 				}
 
+				StatsAndModiferManager.UpdateTime();
 				CrewmenManager.update();
 				PlanetEnemyManager.update(level.area.map);
 				ShipManager.update();

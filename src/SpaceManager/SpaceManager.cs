@@ -428,6 +428,7 @@ public class SpaceManager : FContainer{
 			UI_Events.Update();
 			return;
 		}
+		StatsAndModiferManager.UpdateTime();
 		CrewmenManager.update();
 		ShipManager.update();
 		EventsManager.updates();

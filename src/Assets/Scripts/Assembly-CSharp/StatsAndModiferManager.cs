@@ -99,6 +99,31 @@ public class StatsAndModiferManager : FNode
 		timeDAYS = 0;
 	}
 
+	// The game clock runs with each scene's update, and stands still while the game is paused.
+	public static void UpdateTime()
+	{
+		if (PauseManager.pause || PauseManager.tacticalPause)
+		{
+			return;
+		}
+		timeSECONDS += Time.deltaTime;
+		if (timeSECONDS >= 60f)
+		{
+			timeSECONDS -= 60f;
+			timeMINUTES++;
+		}
+		if (timeMINUTES >= 60)
+		{
+			timeMINUTES -= 60;
+			timeHOURS++;
+		}
+		if (timeHOURS >= 24)
+		{
+			timeHOURS -= 24;
+			timeDAYS++;
+		}
+	}
+
 	public static void RandomID()
 	{
 		id = id + UnityEngine.Random.Range(0, 1000) + "-" + UnityEngine.Random.Range(0, 100) + "-" + UnityEngine.Random.Range(0, 1000);
