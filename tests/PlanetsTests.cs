@@ -194,6 +194,7 @@ public class PlanetsTests
 		specialTile machine = PlanetManager.getLevel().area.getSpecialTiles().Single(t => t.callsPanchinko);
 		Do(s, "rclick " + Bring(s, machine), "frames 300");
 		Assert.Contains("\"PACHINKO\"", Screen(s));
+		Vector2 seen = OnScreen(machine);
 		StatsAndModiferManager.addDy(50);
 		Do(s, "click " + At(s, "PLAY 50 DY"), "frames 200");
 		string screen = Screen(s);
@@ -201,6 +202,7 @@ public class PlanetsTests
 		Assert.Equal(0, StatsAndModiferManager.getDY() % 50);
 		Do(s, "click " + At(s, "LEAVE"), "frames 30");
 		Assert.False(Pachinko.Active());
+		Assert.Equal(seen, OnScreen(machine));
 		Assert.Empty(s.exceptions);
 	}
 

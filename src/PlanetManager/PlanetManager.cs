@@ -1770,7 +1770,7 @@ public class PlanetManager : FContainer{
 				}
 			}
 		}
-		if(!isTakingOff()){
+		if(!isTakingOff() && !Pachinko.Active()){
 			UI_Planets.Update();
 		}
 		HandleHotkeys();
