@@ -97,15 +97,16 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
+	// Saving over another game asks first: NO does not select the slot under the NO button (3), which SAVE would write.
 	[Fact]
 	public void TheInGameMenuSavesIntoASlot()
 	{
 		using GameRun run = new GameRun();
 		MaySkipTutorial(run);
-		string screen = run.Play(NewGameInSpace + SaveInto(1) + "screen\nquit\n");
+		string screen = run.Play(NewGameInSpace + SaveInto(1) + SaveInto(2) + SaveInto(1) + "click 566 344\nframes 60\nclick 524 234\nframes 60\nscreen\nquit\n");
 		Assert.Contains("\"Game saved under file 1\"", screen);
 		Assert.Equal("human_corvette_one", Load(run.Resource("SaveData/save1.xml")).SelectSingleNode("/savedata/ships/ship/shipType").InnerText);
-		Assert.Equal("blank", Load(run.Resource("SaveData/save2.xml")).DocumentElement.Name);
+		Assert.Equal("blank", Load(run.Resource("SaveData/save3.xml")).DocumentElement.Name);
 		Assert.Equal("", run.errors);
 	}
 

@@ -227,7 +227,7 @@ public class SaveScreen : FContainer
             AddChild(yesno);
             yesno.sortZ = 100;
         }
-        else if (UnityEngine.Input.GetMouseButtonUp(0))
+        else if (MouseManager.useLeft())
         {
             checkForClicks(v2);
         }
