@@ -5,6 +5,7 @@ public class movingPlatform : specialTile
 {
 	public movingPlatform(Vector2 position, float endRightX, float endLeftX)
 	{
+		this.setSprite("movingPlatform");
 		this.isPlatform = true;
 		this.x = position.x;
 		this.y = position.y;
