@@ -226,6 +226,40 @@ public class PlanetsTests
 		Assert.Empty(s.exceptions);
 	}
 
+	// Sakari plains' relief at its left end: the crewman goes through the door to the moving platform's track, where he
+	// rides the platform once it comes under him, then up the ladder onto the ledge, where the chest (there one landing
+	// in ten: seed 4) opens into coins.
+	[Fact]
+	public void ACrewmanGoesThroughTheDoorRidesThePlatformAndClimbsTheLadderToTheChest()
+	{
+		using GameRun run = new GameRun();
+		Session s = OnPlanet(run, "sakari_plains", 4);
+		Crewmen c = Disembark(s);
+		PlanetMap area = PlanetManager.getLevel().area;
+		specialTile platform = area.getSpecialTiles().Single(t => t.canMove);
+		string[] at = Bring(s, platform).Split(' ');
+		Do(s, "rclick " + at[0] + " " + (int.Parse(at[1]) + 32));
+		ShipDoor door = area.doors.Single();
+		bool opened = false;
+		for (int i = 0; i < 90; i++)
+		{
+			s.Frames(10);
+			opened |= door.opened();
+		}
+		Assert.True(opened && c.x < door.x);
+		float x = platform.x, offset = c.x - platform.x;
+		s.Frames(120);
+		Assert.NotEqual(x, platform.x);
+		Assert.Equal(offset, c.x - platform.x, 0);
+		specialTile chest = area.getSpecialTiles().Single(t => t.explodesCoins);
+		Do(s, "rclick " + Bring(s, chest), "frames 900");
+		Assert.True(c.y > 160f, "the crewman stands at " + c.GetPosition());
+		Do(s, "rclick " + Bring(s, chest), "frames 60");
+		Assert.DoesNotContain(chest, area.getSpecialTiles());
+		Assert.NotEmpty(area.coins);
+		Assert.Empty(s.exceptions);
+	}
+
 	[Fact]
 	public void ACrewWipedOutOnAPlanetEndsTheGame()
 	{
