@@ -123,11 +123,14 @@ public class MapTests
 		// the farthest spot of the floor he stands on
 		TMXTile target = ship.background.tiles.Where(t => t.y == crewman.y).OrderBy(t => -Vector2.Distance(t.GetPosition(), crewman.GetPosition())).First();
 		Assert.True(Vector2.Distance(target.GetPosition(), crewman.GetPosition()) > 64);
+		int room = crewman.roomNumber();
 		Click(session, crewman.container.LocalToGlobal(crewman.GetPosition()), 0);
 		Assert.True(crewman.isSelected);
 		Click(session, target.container.LocalToGlobal(target.GetPosition()), 1);
 		session.Frames(600);
 		Assert.True(Vector2.Distance(target.GetPosition(), crewman.GetPosition()) < 16, "the crewman stands at " + crewman.GetPosition() + ", sent to " + target.GetPosition());
+		// the corvette's rooms: he is now in another one
+		Assert.NotEqual(room, crewman.roomNumber());
 		Assert.Empty(session.exceptions);
 	}
 
