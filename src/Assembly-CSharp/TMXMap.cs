@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.IO.Compression;
 using System.Xml;
 using UnityEngine;
 
@@ -13,7 +11,7 @@ using UnityEngine;
 //tiles (the collision grid that CRAstar walks) counts its rows from the bottom: the tile of row r is tiles[c, columnLength - 1 - r].
 public class TMXMap : FContainer
 {
-	public static int tileSize = 16;
+	public const int tileSize = 16;
 
 	public List<TMXLayer> Layers = new List<TMXLayer>();
 
@@ -35,9 +33,9 @@ public class TMXMap : FContainer
 
 	public int columnLength;
 
-	public int tileWidth = 16;
+	public int tileWidth = tileSize;
 
-	public int tileHeight = 16;
+	public int tileHeight = tileSize;
 
 	//the obstacle tiles are not put on the stage: TileManager shows those near the camera
 	public bool noTiles;
@@ -81,8 +79,7 @@ public class TMXMap : FContainer
 		{
 			if (node.Name == "tileset")
 			{
-				string name = node.Attributes["name"] != null ? node.Attributes["name"].Value : Path.GetFileNameWithoutExtension(node.Attributes["source"].Value);
-				tilesets.Add(new KeyValuePair<int, string>(ReadInt(node, "firstgid"), name));
+				tilesets.Add(new KeyValuePair<int, string>(ReadInt(node, "firstgid"), node.Attributes["name"].Value));
 			}
 			else if (node.Name == "layer")
 			{
@@ -177,7 +174,7 @@ public class TMXMap : FContainer
 				}
 				TMXobject ob = new TMXobject();
 				ob.name = ReadString(node, "name");
-				ob.type = node.Attributes["type"] != null ? node.Attributes["type"].Value : ReadString(node, "class");
+				ob.type = ReadString(node, "type");
 				ob.spot = new Vector2(ReadFloat(node, "x"), ReadFloat(node, "y"));
 				ob.width = ReadFloat(node, "width");
 				ob.height = ReadFloat(node, "height");
@@ -234,10 +231,6 @@ public class TMXMap : FContainer
 	//the tile of the layer that covers the point
 	public TMXTile getATileFromVector2(Vector2 v, TMXLayer layer)
 	{
-		if (layer == null || layer.tempTiles == null)
-		{
-			return null;
-		}
 		int c = (int)Mathf.Floor(v.x / tileWidth);
 		int r = (int)Mathf.Floor((mapHeight - v.y + tileHeight / 2f) / tileHeight);
 		for (int i = c - 1; i <= c + 1; i++)
@@ -256,8 +249,8 @@ public class TMXMap : FContainer
 	public int[] getGridPositionForVector(Vector2 v)
 	{
 		int[] array = new int[2];
-		array[0] = (int)Mathf.Floor((v.x - 8f) / 16f);
-		array[1] = (int)Mathf.Floor(((float)mapHeight - v.y + 16f + 8f) / 16f);
+		array[0] = (int)Mathf.Floor((v.x - tileSize / 2f) / tileSize);
+		array[1] = (int)Mathf.Floor(((float)mapHeight - v.y + tileSize * 1.5f) / tileSize);
 		return array;
 	}
 
@@ -276,10 +269,6 @@ public class TMXMap : FContainer
 	//Vector2.zero if there is none
 	public Vector2 getClosestGroundTileToClick(Vector2 v, TMXLayer layer)
 	{
-		if (layer == null || layer.tempTiles == null)
-		{
-			return Vector2.zero;
-		}
 		Vector2 below = getClosestGroundTile(v, layer, true);
 		if (below != Vector2.zero)
 		{
@@ -363,10 +352,6 @@ public class TMXMap : FContainer
 
 	public bool hasWallBetweenPoints(Vector2 start, Vector2 end, TMXLayer layer)
 	{
-		if (layer == null || layer.tempTiles == null)
-		{
-			return false;
-		}
 		int c1 = Math.Max(0, (int)Mathf.Floor(Math.Min(start.x, end.x) / tileWidth) - 1);
 		int c2 = Math.Min(rowLength - 1, (int)Mathf.Floor(Math.Max(start.x, end.x) / tileWidth) + 1);
 		int r1 = Math.Max(0, (int)Mathf.Floor((mapHeight - Math.Max(start.y, end.y)) / tileHeight) - 1);
@@ -422,42 +407,10 @@ public class TMXMap : FContainer
 	private int[] ReadLayerData(XmlNode data)
 	{
 		int[] gids = new int[rowLength * columnLength];
-		string encoding = ReadString(data, "encoding");
-		if (encoding == "csv")
+		string[] values = data.InnerText.Split(',');
+		for (int i = 0; i < values.Length && i < gids.Length; i++)
 		{
-			string[] values = data.InnerText.Split(',');
-			for (int i = 0; i < values.Length && i < gids.Length; i++)
-			{
-				gids[i] = (int)uint.Parse(values[i].Trim(), CultureInfo.InvariantCulture);
-			}
-		}
-		else if (encoding == "base64")
-		{
-			byte[] bytes = Convert.FromBase64String(data.InnerText.Trim());
-			string compression = ReadString(data, "compression");
-			if (compression != "")
-			{
-				using MemoryStream input = new MemoryStream(bytes);
-				using Stream unpack = compression == "gzip" ? new GZipStream(input, CompressionMode.Decompress) : new ZLibStream(input, CompressionMode.Decompress);
-				using MemoryStream output = new MemoryStream();
-				unpack.CopyTo(output);
-				bytes = output.ToArray();
-			}
-			for (int i = 0; i < gids.Length && i * 4 + 3 < bytes.Length; i++)
-			{
-				gids[i] = (int)BitConverter.ToUInt32(bytes, i * 4);
-			}
-		}
-		else
-		{
-			int i = 0;
-			foreach (XmlNode tile in data.ChildNodes)
-			{
-				if (tile.Name == "tile" && i < gids.Length)
-				{
-					gids[i++] = (int)uint.Parse(tile.Attributes["gid"] != null ? tile.Attributes["gid"].Value : "0", CultureInfo.InvariantCulture);
-				}
-			}
+			gids[i] = (int)uint.Parse(values[i].Trim(), CultureInfo.InvariantCulture);
 		}
 		return gids;
 	}

@@ -60,10 +60,6 @@ public class TileManager
 	//camera: the map point at the centre of the screen
 	public static void Update(Vector2 camera, TileData[,] tiles)
 	{
-		if (tiles == null)
-		{
-			return;
-		}
 		int column = (int)Mathf.Floor(camera.x / TileWidth());
 		int row = (int)Mathf.Floor(camera.y / TileHeight());
 		FContainer container = GetActiveContainer();

@@ -1,5 +1,5 @@
 // Grid of the ship interiors
 public static class ShipMap {
 
-	public static int tileSize = 16;
+	public const int tileSize = TMXMap.tileSize;
 }

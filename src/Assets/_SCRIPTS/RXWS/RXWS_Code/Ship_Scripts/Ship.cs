@@ -161,7 +161,7 @@ public class Ship : CRobject
     public bool hasTarget = false;
     public bool removedAGun = false;
     public string id = "";
-    public static int tileSize = 16;
+    public const int tileSize = TMXMap.tileSize;
     public TMXMap map;
     public TMXLayer obstacles;
     public TMXLayer hiddenWalls;
