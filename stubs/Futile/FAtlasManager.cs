@@ -1,8 +1,8 @@
 // Part of the stand-in replacement for Futile (draws nothing): atlases, elements and fonts, read from
-// Assets/Resources/ under the working directory. Missing art is a blank placeholder element of one fixed size.
+// Assets/Resources/ under the working directory. Missing art is a blank placeholder element of one fixed size;
+// there are no font files, so labels have fixed-width glyphs (FLabel).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text.Json;
 using UnityEngine;
@@ -40,7 +40,6 @@ public class FAtlasManager
 	private readonly Dictionary<string, FAtlas> atlases = new Dictionary<string, FAtlas>();
 	private readonly Dictionary<string, FAtlasElement> elements = new Dictionary<string, FAtlasElement>();
 	private readonly Dictionary<string, FAtlasElement> placeholders = new Dictionary<string, FAtlasElement>();
-	private readonly Dictionary<string, FFont> fonts = new Dictionary<string, FFont>();
 
 	internal FAtlasManager()
 	{
@@ -65,15 +64,7 @@ public class FAtlasManager
 		if (File.Exists(dataFile))
 		{
 			using JsonDocument document = JsonDocument.Parse(File.ReadAllText(dataFile));
-			JsonElement frames = document.RootElement.GetProperty("frames");
-			if (frames.ValueKind == JsonValueKind.Array)
-			{
-				foreach (JsonElement frame in frames.EnumerateArray()) atlas.elements.Add(ReadFrame(frame.GetProperty("filename").GetString(), frame));
-			}
-			else
-			{
-				foreach (JsonProperty frame in frames.EnumerateObject()) atlas.elements.Add(ReadFrame(frame.Name, frame.Value));
-			}
+			foreach (JsonProperty frame in document.RootElement.GetProperty("frames").EnumerateObject()) atlas.elements.Add(ReadFrame(frame.Name, frame.Value));
 		}
 		return AddAtlas(atlas);
 	}
@@ -89,10 +80,7 @@ public class FAtlasManager
 
 	public void LoadFont(string name, string elementName, string configPath, float offsetX, float offsetY)
 	{
-		fonts[name] = FFont.Load(ResourcesFolder + configPath + ".txt");
 	}
-
-	public bool DoesContainElementWithName(string elementName) => elements.ContainsKey(elementName);
 
 	public FAtlasElement GetElementWithName(string elementName)
 	{
@@ -104,9 +92,6 @@ public class FAtlasManager
 		}
 		return element;
 	}
-
-	// A font that was never loaded is answered like one without a font file.
-	internal FFont GetFont(string name) => fonts.TryGetValue(name, out FFont font) ? font : FFont.FixedWidth;
 
 	private FAtlas AddAtlas(FAtlas atlas)
 	{
@@ -142,49 +127,4 @@ public class FAtlasManager
 	}
 
 	private static int BigEndian(byte[] bytes, int at) => bytes[at] << 24 | bytes[at + 1] << 16 | bytes[at + 2] << 8 | bytes[at + 3];
-}
-
-// Glyph advances and line height, from a BMFont text file; without one, fixed-width glyphs.
-internal class FFont
-{
-	internal static readonly FFont FixedWidth = new FFont();
-	private const float FixedAdvance = 8f;
-
-	private readonly Dictionary<char, float> advances = new Dictionary<char, float>();
-	private bool hasGlyphs;
-	internal float lineHeight = 8f;
-
-	internal static FFont Load(string configFile)
-	{
-		FFont font = new FFont();
-		if (!File.Exists(configFile)) return font;
-		foreach (string line in File.ReadAllLines(configFile))
-		{
-			string[] parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (parts.Length == 0) continue;
-			Dictionary<string, string> values = new Dictionary<string, string>();
-			foreach (string part in parts)
-			{
-				int equals = part.IndexOf('=');
-				if (equals > 0) values[part.Substring(0, equals)] = part.Substring(equals + 1);
-			}
-			if (parts[0] == "common" && values.TryGetValue("lineHeight", out string lineHeight)) font.lineHeight = Parse(lineHeight);
-			if (parts[0] == "char" && values.TryGetValue("id", out string id) && values.TryGetValue("xadvance", out string advance))
-			{
-				font.advances[(char)(int)Parse(id)] = Parse(advance);
-				font.hasGlyphs = true;
-			}
-		}
-		return font;
-	}
-
-	internal float LineWidth(string line)
-	{
-		if (!hasGlyphs) return line.Length * FixedAdvance;
-		float width = 0f;
-		foreach (char glyph in line) width += advances.TryGetValue(glyph, out float advance) ? advance : 0f;
-		return width;
-	}
-
-	private static float Parse(string number) => float.Parse(number, CultureInfo.InvariantCulture);
 }

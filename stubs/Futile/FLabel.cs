@@ -11,16 +11,15 @@ public enum FLabelAlignment
 
 public class FLabel : FFacetElementNode
 {
-	private readonly string fontName;
 	private string _text;
 	private Color _color = Color.white;
 	private FLabelAlignment _alignment = FLabelAlignment.Center;
 	private float anchorX = 0.5f;
 	private const float anchorY = 0.5f;
+	private const float glyphSize = 8f;
 
 	public FLabel(string fontName, string text)
 	{
-		this.fontName = fontName;
 		_text = text ?? "";
 	}
 
@@ -38,16 +37,15 @@ public class FLabel : FFacetElementNode
 		}
 	}
 
-	// In local coordinates: as wide as the longest line, one line height per line.
+	// In local coordinates: as wide as the longest line, one line height per line, of fixed-width glyphs.
 	public Rect textRect
 	{
 		get
 		{
-			FFont font = Futile.atlasManager == null ? FFont.FixedWidth : Futile.atlasManager.GetFont(fontName);
 			string[] lines = _text.Replace("\r", "").Split('\n');
 			float width = 0f;
-			foreach (string line in lines) width = Math.Max(width, font.LineWidth(line));
-			float height = _text.Length == 0 ? 0f : lines.Length * font.lineHeight;
+			foreach (string line in lines) width = Math.Max(width, line.Length * glyphSize);
+			float height = _text.Length == 0 ? 0f : lines.Length * glyphSize;
 			return new Rect(0f - anchorX * width, 0f - anchorY * height, width, height);
 		}
 	}
