@@ -5,9 +5,6 @@ public class crewPlayer : Crewmen {
 
 	public bool movementLocked;
 
-	public crewPlayer() : base() {
-	}
-
 	public bool canBeHit() {
 		return okToHit && !hurt;
 	}

@@ -1,7 +1,6 @@
 // Part of the stand-in replacement for Futile (draws nothing): the add-ons the game uses (drawing, wipe and polygon
 // sprites, and a button that answers the left mouse button).
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public enum FTDrawingCapStyle
@@ -10,24 +9,9 @@ public enum FTDrawingCapStyle
 	SQUARE,
 }
 
-// The line segments are kept, not drawn.
+// The lines are not drawn.
 public class FDrawingSprite : FSprite
 {
-	internal struct Segment
-	{
-		internal Vector2 from;
-		internal Vector2 to;
-		internal float thickness;
-		internal Color color;
-		internal FTDrawingCapStyle capStyle;
-	}
-
-	internal readonly List<Segment> segments = new List<Segment>();
-	private Vector2 pen;
-	private float lineThickness = 1f;
-	private Color lineColor = Color.white;
-	private FTDrawingCapStyle capStyle = FTDrawingCapStyle.SQUARE;
-
 	public FDrawingSprite()
 	{
 	}
@@ -36,19 +20,29 @@ public class FDrawingSprite : FSprite
 	{
 	}
 
-	public void SetLineThickness(float thickness) => lineThickness = thickness;
-	public void SetLineColor(Color color) => lineColor = color;
-	public void SetLineCapStyle(FTDrawingCapStyle style) => capStyle = style;
-	public void MoveTo(float x, float y) => pen = new Vector2(x, y);
+	public void SetLineThickness(float thickness)
+	{
+	}
+
+	public void SetLineColor(Color color)
+	{
+	}
+
+	public void SetLineCapStyle(FTDrawingCapStyle style)
+	{
+	}
+
+	public void MoveTo(float x, float y)
+	{
+	}
 
 	public void LineTo(float x, float y)
 	{
-		Vector2 to = new Vector2(x, y);
-		segments.Add(new Segment { from = pen, to = to, thickness = lineThickness, color = lineColor, capStyle = capStyle });
-		pen = to;
 	}
 
-	public void Clear() => segments.Clear();
+	public void Clear()
+	{
+	}
 
 	public void Flush()
 	{

@@ -17,8 +17,6 @@ public class FNode
 	private Futile.FutileUpdateDelegate updateDelegate;
 	private Futile.FutileUpdateDelegate fixedUpdateDelegate;
 
-	public object data;
-
 	public FNode()
 	{
 	}
@@ -47,9 +45,6 @@ public class FNode
 	}
 
 	public FContainer container => _container;
-
-	public float concatenatedAlpha => _container == null ? _alpha : _alpha * _container.concatenatedAlpha;
-	public bool concatenatedIsVisible => _isVisible && (_container == null || _container.concatenatedIsVisible);
 
 	public Vector2 GetPosition() => new Vector2(_x, _y);
 

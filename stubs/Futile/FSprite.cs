@@ -61,8 +61,6 @@ public class FFacetElementNode : FFacetNode
 public class FSprite : FFacetElementNode
 {
 	private Color _color = Color.white;
-	private float _anchorX = 0.5f;
-	private float _anchorY = 0.5f;
 
 	public FSprite(string elementName)
 	{
@@ -74,23 +72,8 @@ public class FSprite : FFacetElementNode
 	}
 
 	public Color color { get => _color; set => _color = value; }
-	public float anchorX { get => _anchorX; set => _anchorX = value; }
-	public float anchorY { get => _anchorY; set => _anchorY = value; }
-
-	// The element's whole (untrimmed) size, placed by the anchor.
+	// The element's whole (untrimmed) size, centred on the sprite's position.
 	public Rect localRect => ComputeLocalRect();
-
-	// The part of localRect the element's pixels cover (less than localRect when the atlas trimmed it).
-	public Rect textureRect
-	{
-		get
-		{
-			Rect local = localRect;
-			if (_element == null) return local;
-			Rect source = _element.sourceRect;
-			return new Rect(local.x + source.x, local.y + _element.sourceSize.y - source.y - source.height, source.width, source.height);
-		}
-	}
 
 	public float width
 	{
@@ -107,6 +90,6 @@ public class FSprite : FFacetElementNode
 	internal virtual Rect ComputeLocalRect()
 	{
 		Vector2 size = _element == null ? new Vector2(0f, 0f) : _element.sourceSize;
-		return new Rect(0f - _anchorX * size.x, 0f - _anchorY * size.y, size.x, size.y);
+		return new Rect(0f - size.x / 2f, 0f - size.y / 2f, size.x, size.y);
 	}
 }

@@ -21,7 +21,6 @@ namespace Steamworks
 
 	public struct CSteamID
 	{
-		public ulong m_SteamID;
 	}
 
 	public struct GameOverlayActivated_t

@@ -30,8 +30,6 @@ namespace UnityEngine
 		public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
 		public static Color cyan => new Color(0f, 1f, 1f, 1f);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-		public static Color grey => gray;
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
 
 		public static bool operator ==(Color lhs, Color rhs) => lhs.Equals(rhs);
 		public static bool operator !=(Color lhs, Color rhs) => !lhs.Equals(rhs);

@@ -91,7 +91,6 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled { get; set; } = true;
 	}
 
 	public sealed class Coroutine
@@ -145,11 +144,6 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName)
 		{
 			coroutines.RemoveAll(c => c.methodName == methodName);
-		}
-
-		public void StopAllCoroutines()
-		{
-			coroutines.Clear();
 		}
 	}
 
