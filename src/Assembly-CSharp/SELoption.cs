@@ -50,7 +50,6 @@ public class SELoption : CRobject
 
 	public void Update()
 	{
-		if (container == null) { return; }
 		if (boundingBox().Contains(container.GetLocalMousePosition()) && MouseManager.useLeft()) {
 			use = true;
 			CRSoundManager.playSoundEffect("select_option_b");

@@ -20,8 +20,9 @@ public class CRInfoObject : CRobject
 
 	//the outline: four solid copies of the sprite, a pixel off on each side, behind it. Shown while hovered.
 	public void setupOutline() {
-		if (!HasSprite()) { return; }
-		hideOutline();
+		if (!HasSprite()) {
+			return;
+		}
 		outlineSprites = new FSprite[4];
 		Vector2[] offsets = { new Vector2(1, 0), new Vector2(-1, 0), new Vector2(0, 1), new Vector2(0, -1) };
 		for (int i=0;i<4;i++) {
@@ -36,17 +37,14 @@ public class CRInfoObject : CRobject
 	}
 
 	public void setOutlineColor(Color color) {
-		if (outlineSprites == null) { return; }
 		for (int i=0;i<4;i++) { outlineSprites[i].color = color; }
 	}
 
 	public void hideOutline() {
-		if (outlineSprites == null) { return; }
 		for (int i=0;i<4;i++) { outlineSprites[i].isVisible = false; }
 	}
 
 	public void checkForHOverHIghlight() {
-		if (container == null) { return; }
 		bool hovered = boundingBox().Contains(container.GetLocalMousePosition());
 		if (outlineSprites != null) {
 			for (int i=0;i<4;i++) { outlineSprites[i].isVisible = hovered; }

@@ -86,7 +86,6 @@ public class SpecialFX : FContainer
 	//explosions around pos within radius, more of them the more power
 	public static void generateExplosions(Vector2 pos, FContainer container, float power, float radius)
 	{
-		if (container == null) { return; }
 		int count = Mathf.Clamp(1 + (int)power, 1, 8);
 		for (int i = 0; i < count; i++) {
 			FXObject fx = new FXObject();
@@ -108,7 +107,6 @@ public class SpecialFX : FContainer
 	//a puff that drifts from start towards direction at speed and fades; sprite replaces the smoke element
 	public static void generateSmokePuff(Vector2 start, Vector2 direction, float speed, FContainer container, float spreadX = 0f, float spreadY = 0f, string sprite = null)
 	{
-		if (container == null) { return; }
 		SmokeFX smoke = new SmokeFX();
 		if (sprite != null) { smoke.setSprite(sprite); }
 		smoke.SetPosition(start);
@@ -122,7 +120,6 @@ public class SpecialFX : FContainer
 	//a few sparks flying out of pos
 	public static void GenerateSpark(Vector2 pos, FContainer container, float speed = 1f, bool sound = true, string sprite = null)
 	{
-		if (container == null) { return; }
 		for (int i = 0; i < 4; i++) {
 			SmokeFX spark = new SmokeFX();
 			spark.setSprite(sprite ?? "spark");
@@ -139,7 +136,6 @@ public class SpecialFX : FContainer
 	//a speech bubble over the crewman; one at a time for each
 	public static void NewSpeechBubble(FContainer container, Crewmen crewman, Vector2 offset, string text)
 	{
-		if (container == null) { return; }
 		for (int i = bubbles.Count - 1; i >= 0; i--) {
 			if (bubbles[i].parent == crewman) {
 				bubbles[i].Clear();

@@ -115,12 +115,6 @@ public class Options : FContainer
         }
         CheckIfHover(returnLabel);
 
-        if (Input.GetKeyDown(KeyCode.Escape))
-        {
-            returnButtonPressed();
-            return;
-        }
-
         if (!MouseManager.useLeft())
             return;
 
