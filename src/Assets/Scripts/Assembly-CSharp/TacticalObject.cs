@@ -432,10 +432,6 @@ public class TacticalObject : CRInfoObject
 		float x2 = goal.x;
 		float y2 = goal.y;
 		float num = Mathf.Sqrt((x2 - left) * (x2 - left) + (y2 - bottom) * (y2 - bottom));
-		if (num == 0f)
-		{
-			return; // at the goal already (a ship held at the field's edge): no direction, no NaN position
-		}
 		float num2 = engineSpeed * (x2 - left) / num;
 		float num3 = engineSpeed * (y2 - bottom) / num;
 		if (scanned)
