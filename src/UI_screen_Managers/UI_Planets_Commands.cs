@@ -51,7 +51,7 @@ public class UI_Planets_Commands : UIBox
             for (int i = 0; i < loadedOptions.Count; i++)
             {
                 loadedOptions[i].Update();
-                HoverInfoManager.checkIfHovering(loadedOptions[i].hoverSprite, 5);
+                HoverInfoManager.checkIfHovering(loadedOptions[i].hoverSprite, loadedOptions[i].hoverSprite.hoverPriority);
 
             }
         }
