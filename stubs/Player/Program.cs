@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: starts scene 0 in the working directory (src/) and reads the commands of
-// shared/design.md from standard input, one a line, until `quit`, the end of input, or Application.Quit.
+// README.md (Start the game) from standard input, one a line, until `quit`, the end of input, or Application.Quit.
 using System;
 
 public static class Program

@@ -151,7 +151,7 @@ public class Session
 		lines.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1:0} {2:0} {3:0} {4:0} {5}", kind, (minX + maxX) / 2f, (minY + maxY) / 2f, maxX - minX, maxY - minY, what));
 	}
 
-	// Runs one command of shared/design.md; false once the game has ended.
+	// Runs one command of README.md (Start the game); false once the game has ended.
 	public bool Execute(string line, TextWriter output)
 	{
 		string[] words = line.Trim().Split(' ', 2);
