@@ -12,14 +12,12 @@ public class Selector : CRobject
 		setSprite(selectorElement);
 	}
 
-	public void animate()
-	{
+	public void animate() {
 		bob += 0.1f * SettingsManager.modspeed * Time.deltaTime;
 		setAbsoluteBaseSpritePositionIncontainter(0, Mathf.Round(Mathf.Sin(bob) * 2f));
 	}
 
-	public void displayText(string text, Color color)
-	{
+	public void displayText(string text, Color color) {
 		if (label == null) {
 			label = new FLabel("emulogic", text);
 			AddChild(label);
@@ -29,23 +27,19 @@ public class Selector : CRobject
 		label.y = height / 2f + 5f;
 	}
 
-	public void ShowSelector()
-	{
+	public void ShowSelector() {
 		setElement(selectorElement);
 	}
 
-	public void ShowRightClicks()
-	{
+	public void ShowRightClicks() {
 		setElement("selector_rightclick");
 	}
 
-	public void ShowLeftClick()
-	{
+	public void ShowLeftClick() {
 		setElement("selector_leftclick");
 	}
 
-	public void SwapToGreenSelector()
-	{
+	public void SwapToGreenSelector() {
 		selectorElement = "selector_green";
 		setElement(selectorElement);
 	}

@@ -25,7 +25,7 @@ public class ship_suna_frigate : Ship
 		this.shipName = "Suna Frigate";
 		this.unknownName = "Unknown frigate";
 		this.debrisAmount = 22;
-			this.description = "The suna frigate carries a colony's worth of suna between worlds, behind shields few ships can match.";
+		this.description = "The suna frigate carries a colony's worth of suna between worlds, behind shields few ships can match.";
 		this.statstring = "Energy: 18 -  Speed: class 6 - Armor: 25 - Shields: 120 - GUN SLOTS: 2";
 		this.addDestructionGraphic ("shipdebris_suna_frigate1", new UnityEngine.Vector2(70,50));
 		this.addDestructionGraphic ("shipdebris_suna_frigate2", new UnityEngine.Vector2(160,90));
