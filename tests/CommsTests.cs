@@ -76,7 +76,9 @@ public class CommsTests : IDisposable
 		using GameRun run = new GameRun();
 		Session session = InSpace(run);
 		int pirates = StatsAndModiferManager.getPirateRep();
-		// an encounter with a pirate that is not hostile, as UI_Space starts one from a space event
+		// an encounter with a pirate that is not hostile, as UI_Space starts one from a space event; seeded, as it hails
+		// only on a roll above 0 of 100
+		UnityEngine.Random.InitState(1);
 		UI_Combat.beginCombat(new List<string> { "enemy_pirate_corvette" }, false);
 		session.Frames(600);
 		string screen = Screen(session);
@@ -192,31 +194,22 @@ public class CommsTests : IDisposable
 	}
 
 	[Fact]
-	public void AChoiceThatNeedsAPlanetCompleteIsRefusedUntilItIs()
+	public void AChoiceForACompletePlanetAPlanetLevelOrAMapLevelShowsOnlyThen()
 	{
 		using GameRun run = new GameRun();
 		Session session = InSpace(run);
-		string file = "<response><text>Well?</text><choice><ctext>We cleared Testworld</ctext><req>997=Testworld</req><goto>999</goto></choice><choice><ctext>No</ctext><goto>999</goto></choice></response>";
-		Assert.DoesNotContain("We cleared Testworld", Hail(session, Dialogue(file)));
-		Answer(session, "No");
-		StatsAndModiferManager.addPlanetComplet("Testworld");
-		Assert.Contains("\"1. We cleared Testworld\"", Hail(session, Dialogue(file)));
-	}
-
-	[Fact]
-	public void AChoiceForAPlanetLevelOrAMapLevelShowsOnlyAtThatLevel()
-	{
-		using GameRun run = new GameRun();
-		Session session = InSpace(run);
-		string file = "<response><text>Well?</text><choice><ctext>Zone two</ctext><req>996=Testworld*2</req><goto>999</goto></choice>" +
+		string file = "<response><text>Well?</text><choice><ctext>We cleared Testworld</ctext><req>997=Testworld</req><goto>999</goto></choice><choice><ctext>Zone two</ctext><req>996=Testworld*2</req><goto>999</goto></choice>" +
 			"<choice><ctext>Map three</ctext><req>994=3</req><goto>999</goto></choice><choice><ctext>No</ctext><goto>999</goto></choice></response>";
 		string screen = Hail(session, Dialogue(file));
+		Assert.DoesNotContain("We cleared Testworld", screen);
 		Assert.DoesNotContain("Zone two", screen);
 		Assert.DoesNotContain("Map three", screen);
 		Answer(session, "No");
+		StatsAndModiferManager.addPlanetComplet("Testworld");
 		StatsAndModiferManager.adjustPlanetZoneLevel("Testworld", 2);
 		StatsAndModiferManager.updateMapLevel(3);
 		screen = Hail(session, Dialogue(file));
+		Assert.Contains("\"1. We cleared Testworld\"", screen);
 		Assert.Contains("Zone two", screen);
 		Assert.Contains("Map three", screen);
 		Answer(session, "No");

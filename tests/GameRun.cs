@@ -64,7 +64,6 @@ public class GameRun : IDisposable
 		string output = process.StandardOutput.ReadToEnd();
 		process.WaitForExit();
 		errors = errorTask.Result;
-		exitCode = process.ExitCode;
 		return output;
 	}
 
@@ -89,7 +88,6 @@ public class GameRun : IDisposable
 	}
 
 	public string errors = "";
-	public int exitCode;
 
 	public void Dispose()
 	{

@@ -5,8 +5,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Loot, the inventory and cargo windows and equipment (issue 6, J23 and J26), played in-process: the title menu's
-// way into a game does not reach space yet, so the game starts as the in-game menu's "Skip tutorial? Yes" starts it.
+// Loot, the inventory and cargo windows and equipment (issue 6, J23 and J26), played in-process: the game starts as
+// the in-game menu's "Skip tutorial? Yes" starts it.
 public class InventoryTests
 {
 	private static Session StartInSpace(GameRun run, StringWriter errors)

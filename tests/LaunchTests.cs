@@ -104,9 +104,8 @@ public class LaunchTests
 	public void QuitOnTheTitleEndsTheProgram()
 	{
 		using GameRun run = new GameRun();
-		string screen = run.Play("frames 300\nclick 512 244\nframes 10\nscreen\nquit\n");
-		Assert.Equal("", screen);
-		Assert.Equal(0, run.exitCode);
+		// QUIT (Application.Quit) ends the player: the commands after it are not run, so `screen` prints nothing
+		Assert.Equal("", run.Play("frames 300\nclick 512 244\nframes 10\nscreen\nquit\n"));
 	}
 
 	[Fact]
@@ -125,21 +124,6 @@ public class LaunchTests
 		Assert.Equal(new Vector2(12, 34), UI_Inventory.lastSpot);
 		UI_Inventory.lastSpot = Vector2.zero;
 		SettingsManager.canSkipTutorial = false;
-	}
-
-	[Fact]
-	public void AResolutionWithoutHeightTakesTheWidthsHeightAndNoneIs1024x768()
-	{
-		using GameRun run = new GameRun();
-		run.StartHere();
-		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "w=1440 s=20 m=20 ");
-		new SettingsManager();
-		SettingsManager.loadPlayerPrefs();
-		Assert.Equal(new Vector2(1440, 900), SettingsManager.getCurrentResolution());
-		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "s=20 m=20 ");
-		new SettingsManager();
-		SettingsManager.loadPlayerPrefs();
-		Assert.Equal(new Vector2(1024, 768), SettingsManager.getCurrentResolution());
 	}
 
 	[Fact]

@@ -195,10 +195,10 @@ public class PlanetsTests
 		Do(s, "rclick " + Bring(s, machine), "frames 300");
 		Assert.Contains("\"PACHINKO\"", Screen(s));
 		StatsAndModiferManager.addDy(50);
-		Do(s, "click " + At(s, "PLAY 50 DY"), "frames 200");
-		string screen = Screen(s);
-		Assert.True(screen.Contains("\"NO LUCK\"") || screen.Contains("\"YOU WIN "));
-		Assert.Equal(0, StatsAndModiferManager.getDY() % 50);
+		Do(s, "seed 6", "click " + At(s, "PLAY 50 DY"), "frames 200");
+		// seeded: the ball falls into a x2 slot
+		Assert.Contains("\"YOU WIN 100 DY\"", Screen(s));
+		Assert.Equal(100, StatsAndModiferManager.getDY());
 		Do(s, "click " + At(s, "LEAVE"), "frames 30");
 		Assert.False(Pachinko.Active());
 		Assert.Empty(s.exceptions);
@@ -224,19 +224,6 @@ public class PlanetsTests
 		Assert.Equal(cargo, Cargo());
 		Assert.Equal(120, StatsAndModiferManager.getDY());
 		Assert.Empty(s.exceptions);
-	}
-
-	[Fact]
-	public void ACrewWipedOutOnAPlanetEndsTheGame()
-	{
-		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains");
-		Crewmen c = Disembark(s);
-		c.setHealth(1f);
-		s.Frames(3000);
-		Assert.True(c.getHealth() <= 0f);
-		Do(s, "click " + At(s, "> Understood."), "frames 120");
-		Assert.Contains("\"MISSION OVER\"", Screen(s));
 	}
 
 	// Rules

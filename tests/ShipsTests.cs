@@ -16,11 +16,6 @@ public class ShipsTests
 	// Title menu, LOAD GAME, the first save, LOAD.
 	private const string LoadFirstSave = "seed 5\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";
 
-	// Exceptions printed by the game, but the one the space map throws on a loaded game
-	// (SaveDataManager.GetSavedPlanets: its list of game ids is never filled; not the ships' part).
-	private static IEnumerable<string> Exceptions(string errors) =>
-		errors.Split("exception in ").Skip(1).Where(e => !e.Contains("SaveDataManager.GetSavedPlanets"));
-
 	[Fact]
 	public void ABattleIsFoughtWonAndLeft()
 	{
@@ -38,7 +33,7 @@ public class ShipsTests
 		Assert.Contains("label 528 89 32 16 \"ON\"", battle);
 		Assert.Contains("\"Hit hostile Pirate Corvette for", battle);
 		Assert.Contains("tactdestroyed", battle);
-		Assert.Empty(Exceptions(run.errors));
+		Assert.Equal("", run.errors);
 		// the same battle won; the navigator, who has left his station for the fire aboard, sent back to it; then
 		// leave the field (X)
 		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
@@ -68,7 +63,7 @@ public class ShipsTests
 		Assert.DoesNotContain("sprite 24 260 32 32 20mmgat", screen);
 		Assert.Contains("sprite 322 461 32 32 icon_scanner1", screen);
 		Assert.DoesNotContain("sprite 300 360 32 32 station_scanner0_1", screen);
-		Assert.Empty(Exceptions(run.errors));
+		Assert.Equal("", run.errors);
 	}
 
 	// The centre of the first thing on the screen whose line contains `what`, in the pixels `Click` takes.

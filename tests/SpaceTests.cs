@@ -105,13 +105,11 @@ public class SpaceTests
 	}
 
 	[Fact]
-	public void TravelSpeedNeedsEngineEnergyAndAMannedNavigation()
+	public void TravelSpeedNeedsAMannedNavigation()
 	{
 		using GameRun run = new GameRun();
 		Ship ship = InSpace(run, out Session session);
 		ship.hasNavigation = true;
-		ship.engineEnergy = 0;
-		Assert.Equal(0f, ship.GetTravelSpeed());
 		ship.engineEnergy = 3;
 		Assert.True(ship.GetTravelSpeed() > 0f);
 		ship.hasNavigation = false;

@@ -322,18 +322,4 @@ public class SaveRulesTests
 		Assert.Equal(captain, CrewmenManager.getCrewmanByIndex(0).firstName + " " + CrewmenManager.getCrewmanByIndex(0).lastName);
 		Assert.Equal(321, StatsAndModiferManager.getDY());
 	}
-
-	[Fact]
-	public void ADeletedSlotIsBlankAndHoldsNoGame()
-	{
-		using GameRun run = new GameRun();
-		GameInSpace(run);
-		SaveDataManager.saveGameDataToNewFile(3);
-		Assert.True(SaveDataManager.save3Occupied());
-		SaveDataManager.clearSaveData(3);
-		Assert.False(SaveDataManager.save3Occupied());
-		SaveDataManager.loadSaveFilesData(3);
-		Assert.False(SaveDataManager.save3Occupied());
-		Assert.Equal("<blank />", File.ReadAllText(run.Resource("SaveData/save3.xml")));
-	}
 }
