@@ -220,6 +220,7 @@ public class PlanetsTests
 		StatsAndModiferManager.addDy(120);
 		Do(s, "click " + At(s, "icon_launch"), "frames 1500");
 		Assert.Contains("\"Old Empire Corvette\"", Screen(s));
+		Assert.Contains("crewicon_captain", Screen(s));
 		Assert.False(CrewmenManager.onPlanet);
 		Assert.Equal(cargo, Cargo());
 		Assert.Equal(120, StatsAndModiferManager.getDY());

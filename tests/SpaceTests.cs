@@ -26,6 +26,7 @@ public class SpaceTests
 		string unpowered = run.Play("seed 1\n" + Load + "screen\n" + ManNavigation + "rclick 866 108\nframes 1500\nscreen\nquit\n");
 		Assert.Contains("sprite 450 390 640 224 ship_human_corvette2", unpowered);
 		Assert.Contains("human_mhead_tan_stand", unpowered);
+		Assert.Contains("crewicon_captain", unpowered);
 		Assert.Contains("\"Old Empire Corvette\"", unpowered);
 		Assert.Contains("\"ENGINES: 0\"", unpowered);
 		Assert.DoesNotContain("\"PLANET VIEW\"", unpowered);

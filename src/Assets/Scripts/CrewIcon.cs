@@ -10,7 +10,7 @@ public class CrewIcon : CRobject
 
 	public void setAsCrewmen(Crewmen c, int index)
 	{
-		if(c.isCaptain)
+		if(index == 0)
 		{
 			setAsCaptain();
 			return;
