@@ -50,6 +50,14 @@ public class CrewTests
 		Assert.True(ShipManager.getShipByIndex(0).hasNavigation);
 		Assert.Contains("\"STATIONS: 1\"", screen);
 		Assert.Contains("powerIn", screen);
+
+		// sent to a fire that then dies for want of air (a hull leak in its room), he is free again
+		Ship ship = ShipManager.getShipByIndex(0);
+		ship.addFireToRoom(ship.getAllRooms()[0]);
+		ShipManager.AddRandomHullLeakToShip(ship);
+		Play(session, $"rclick {At(Play(session, "screen"), "sprite", "flame")}\nframes 1500");
+		Assert.Empty(ship.fires);
+		Assert.False(c.inUse);
 		Assert.Empty(session.exceptions);
 	}
 

@@ -1191,6 +1191,11 @@ public class ShipManager : FNode
                     if (fires[i].deplete)
                     {
                         ShipFire depleted = fires[i];
+                        Crewmen fighter = CrewmenManager.getCrewmanById(depleted.user);
+                        if (fighter != null && fighter.itemToUse == depleted.id)
+                        {
+                            fighter.clearUsing();
+                        }
                         depleted.dealloc();
                         fires.RemoveAt(i);
                         if(depleted.spreadCountdown<=0)
