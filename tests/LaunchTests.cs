@@ -82,6 +82,10 @@ public class LaunchTests
 		Assert.Contains("\"MUSIC VOLUME 19\"", screen);
 		Assert.Contains("\"INVERT MOUSE ON\"", screen);
 		Assert.Equal("", run.errors);
+		// a resolution that is not in the list steps to the next one in the arrow's direction
+		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "w=1100 h=700 s=20 m=20 f=0 l=0 i=0 e=1 p=1 ");
+		Assert.Contains("\"RESOLUTION 1280x800\"", run.Play("frames 300\nclick 550 250\nframes 10\nclick 830 510\nframes 5\nscreen\nquit\n"));
+		Assert.Contains("\"RESOLUTION 1024x768\"", run.Play("frames 300\nclick 550 250\nframes 10\nclick 770 510\nframes 5\nscreen\nquit\n"));
 	}
 
 	[Fact]

@@ -145,13 +145,15 @@ public class Options : FContainer
         if (row == RESOLUTION)
         {
             Vector2 res = SettingsManager.getCurrentResolution();
-            int index = -1;
+            // the list is in order of width, then height: the first entry larger going up, the last one smaller going down
+            int index = direction > 0 ? 0 : -1;
             for (int i = 0; i < resolutions.Length; i++)
             {
-                if (resolutions[i] == res)
-                    index = i;
+                float larger = resolutions[i].x != res.x ? resolutions[i].x - res.x : resolutions[i].y - res.y;
+                if (direction > 0 ? larger <= 0 : larger < 0)
+                    index = direction > 0 ? i + 1 : i;
             }
-            index = Mathf.Clamp(index + direction, 0, resolutions.Length - 1);
+            index = Mathf.Clamp(index, 0, resolutions.Length - 1);
             SettingsManager.setCurrentResolution(resolutions[index].x, resolutions[index].y);
         }
         else if (row == FULLSCREEN)
