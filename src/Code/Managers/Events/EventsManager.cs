@@ -1675,6 +1675,7 @@ public class EventsManager: FNode
                 asteroidRandomEvent.isGenerateRandomCrewman = false;
                 asteroidRandomEvent.generateOption = 0;
                 asteroidRandomEvent.isDamagePlayer = true;
+                asteroidRandomEvent.damagePlayerOption = 1;
                 asteroidRandomEvent.amountToDamage = 20;
             }
             asteroidRandomEvent.isUnique = false;
