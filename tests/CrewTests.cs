@@ -68,7 +68,12 @@ public class CrewTests
 		Session session = Space(run);
 		Crewmen first = CrewmenManager.getCrewmanByIndex(0);
 		Crewmen second = AddCrewman("anoa");
+		// the crew plates opened, the mouse wheel scrolls them: one notch down leaves the second crewman's alone
 		string screen = Play(session, "frames 30\nscreen");
+		screen = Play(session, $"click {At(screen, "crewui_toggle")}\nframes 60\nscroll -1\nframes 5\nscreen");
+		Assert.Single(screen.Split('\n'), l => l.Contains("crewui_plate"));
+		screen = Play(session, "scroll 1\nframes 5\nscreen");
+		Assert.Equal(2, screen.Split('\n').Count(l => l.Contains("crewui_plate")));
 		screen = Play(session, $"click {At(screen, "icon_crewfile")}\nframes 30\nscreen");
 
 		Assert.Contains("\"" + first.firstName + " " + first.lastName + "\"", screen);

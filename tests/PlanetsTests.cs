@@ -164,11 +164,17 @@ public class PlanetsTests
 		using GameRun run = new GameRun();
 		Session s = OnPlanet(run, "homebase");
 		UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("inventory_ore"));
+		foreach (string helmet in new[] { "bounty", "freeze", "hazmat", "holy", "klaatu", "tau", "spacesuit" })
+			UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("inventory_armor_" + helmet + "_helmet"));
 		Disembark(s);
 		NPC trader = PlanetManager.getLevel().area.npcs.Single(n => n.isTrader);
 		Do(s, "rclick " + Bring(s, trader), "frames 600");
 		Assert.Contains("\"MARKET\"", Screen(s));
 		Click(s, "MY ITEMS");
+		// eight items, more than the list shows: the mouse wheel scrolls it down one and back
+		Do(s, "scroll -1", "frames 5");
+		Assert.DoesNotContain("\"> precious Gems - 75\"", Screen(s));
+		Do(s, "scroll 1", "frames 5");
 		Click(s, "> precious Gems - 75");
 		Click(s, "sellBTN");
 		Assert.Equal(75, StatsAndModiferManager.getDY());

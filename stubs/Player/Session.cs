@@ -181,8 +181,8 @@ public class Session
 			Vector2 point = ParsePoint(rest);
 			Click(point.x, point.y, words[0] == "click" ? 0 : 1);
 			break;
-		case "type":
-			EngineHost.Type(rest);
+		case "scroll":
+			EngineHost.Scroll(float.Parse(rest, CultureInfo.InvariantCulture));
 			Frames(1);
 			break;
 		case "seed":

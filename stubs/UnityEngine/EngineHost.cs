@@ -9,17 +9,17 @@ namespace UnityEngine
 	{
 		private static readonly List<KeyCode> pressed = new List<KeyCode>();
 		private static readonly List<KeyCode> released = new List<KeyCode>();
-		private static string typed = "";
+		private static float scrolled;
 
 		public static bool quitRequested => Application.quitting;
 
 		public static void Press(KeyCode key) => pressed.Add(key);
 		public static void Release(KeyCode key) => released.Add(key);
-		public static void Type(string text) => typed += text;
+		public static void Scroll(float notches) => scrolled += notches;
 		public static void MoveMouse(float x, float y) => Input.mousePosition = new Vector3(x, y, 0f);
 
 		// One frame: the queued input becomes this frame's state, `update` runs the scene's Update messages,
-		// then the coroutines of `behaviours` go on; the frame's key-down, key-up and typed text are then cleared.
+		// then the coroutines of `behaviours` go on; the frame's key-down, key-up and wheel are then cleared.
 		public static void Frame(float deltaTime, IList<MonoBehaviour> behaviours, System.Action update)
 		{
 			foreach (KeyCode key in pressed)
@@ -32,8 +32,8 @@ namespace UnityEngine
 			}
 			pressed.Clear();
 			released.Clear();
-			Input.inputString = typed;
-			typed = "";
+			Input.scrollWheel = scrolled * 0.1f; // Unity's wheel axis: 0.1 a notch
+			scrolled = 0f;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Time.timeSinceLevelLoad += deltaTime;
@@ -47,7 +47,7 @@ namespace UnityEngine
 			}
 			Input.down.Clear();
 			Input.up.Clear();
-			Input.inputString = "";
+			Input.scrollWheel = 0f;
 		}
 
 		// The level that Application.LoadLevel asked for, or -1; asking clears it.

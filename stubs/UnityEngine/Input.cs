@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Input and KeyCode. The player (stubs/Player) feeds the keys, buttons, pointer and
-// typed text of each frame through EngineHost; the game reads them here as it would in Unity.
+// mouse wheel of each frame through EngineHost; the game reads them here as it would in Unity.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,7 +30,7 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get; internal set; }
-		public static string inputString { get; internal set; } = "";
+		internal static float scrollWheel;
 
 		public static bool anyKey => held.Count > 0;
 		public static bool GetKey(KeyCode key) => held.Contains(key);
@@ -54,6 +54,10 @@ namespace UnityEngine
 			{
 				if (held.Contains(KeyCode.UpArrow) || held.Contains(KeyCode.W)) value += 1f;
 				if (held.Contains(KeyCode.DownArrow) || held.Contains(KeyCode.S)) value -= 1f;
+			}
+			else if (axisName == "Mouse ScrollWheel")
+			{
+				value = scrollWheel;
 			}
 			return value;
 		}
