@@ -152,14 +152,15 @@ public class InventoryTests
 		Assert.Empty(UI_Inventory.GetItems());
 		Assert.Contains("status_handcannon", string.Join("\n", session.Screen()));
 
-		// what the crew window does with a helmet dropped on the head slot (the slots, placed from the size of
-		// the figure's art, overlap here, so that drag is not played); the window shows it when opened again
-		Play(session, "key C\nframes 30");
+		// a helmet dragged on the head slot, at the top of the figure's art (characterStatus), is worn
 		CRInventoryItem helmet = MasterItemGenerator.GenerateInventoryItemByString("inventory_armor_standardarmor_helmet");
 		CrewArmor piece = MasterItemGenerator.generateArmorByString(helmet.stringForItem(), 0);
-		crewman.swapHelmet(piece);
+		UI_Inventory.AddItemButCheckStack(helmet);
+		Play(session, "key I\nframes 30\nkey I\nframes 30");
+		string[] figure = At(session, "characterStatus").Split(' ');
+		string head = figure[0] + " " + (float.Parse(figure[1], CultureInfo.InvariantCulture) + 90);
+		Play(session, "mouse " + At(session, "inventory_armor-head-standardarmor") + "\nhold Mouse0\nframes 2\nmouse " + head + "\nframes 2\nrelease Mouse0\nframes 10");
 		Assert.Equal(piece.armorValue, crewman.getCurrentArmor());
-		Play(session, "key C\nframes 30");
 		string screen = string.Join("\n", session.Screen());
 		Assert.Contains("\"ARMOR: " + piece.armorValue + "\"", screen);
 		Assert.Contains(piece.getStatusImageString(), screen);
