@@ -53,7 +53,7 @@ public class UI_Space : UIBox
 		AddChild(rightToggle);
 		
 		main = new UI_Space_Main();
-		main.y = -Futile.screen.halfHeight+(main.height/2)+4;
+		main.y = -Futile.screen.halfHeight+(main.height/2)+4+(main.height/4); // and the quarter this box is lowered by below, so the belt is all on screen
 		main.x = 3;
 		AddChild(main);
 		main.sortZ = 2;

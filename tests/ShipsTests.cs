@@ -31,11 +31,11 @@ public class ShipsTests
 		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\nclick 338 340\nframes 10\nrclick 218 356\n";
 		string before = run.Play(LoadFirstSave + "frames 90\nscreen\nquit\n");
 		Assert.Contains("\"SHIP ENCOUNTER\"", before);
-		Assert.Contains("label 528 89 48 16 \"OFF\"", before);
+		Assert.Contains("label 528 149 48 16 \"OFF\"", before);
 		Assert.Contains("\"NO TACTICAL\"", before);
 		string battle = run.Play(fight + string.Concat(Enumerable.Repeat("frames 500\nscreen\n", 14)) + "quit\n");
 		// the gun is on only while the tactical station is manned (ShipGun.update)
-		Assert.Contains("label 528 89 32 16 \"ON\"", battle);
+		Assert.Contains("label 528 149 32 16 \"ON\"", battle);
 		Assert.Contains("\"Hit hostile Pirate Corvette for", battle);
 		Assert.Contains("tactdestroyed", battle);
 		Assert.Empty(Exceptions(run.errors));

@@ -3,13 +3,14 @@ using Xunit;
 
 // The space scene (issue 9), reached by loading a saved game (tests/SpaceSave.xml: one corvette at Sol, its
 // captain, no energy allotted) through the title's LOAD GAME. On the HUD (screen pixels): the energy buttons
-// ENGINES -/+ at (34|258, 78), STATIONS -/+ at (34|258, 30); the captain at (698, 340), the navigation station
-// at (186, 356); on the starmap Sol under the ship at (786, 68), Sakari at (866, 108).
+// ENGINES -/+ at (34|258, 138), STATIONS -/+ at (34|258, 90), WEAPONS -/+ at (34|258, 42); the captain at
+// (698, 340), the navigation station at (186, 356); on the starmap Sol under the ship at (786, 128), Sakari at
+// (866, 168).
 public class SpaceTests
 {
 	private const string Load = "frames 300\nclick 512 324\nframes 100\nclick 364 590\nframes 20\nclick 524 234\nframes 300\n";
-	private const string ManNavigation = "click 258 30\nframes 5\nclick 258 30\nframes 5\nclick 698 340\nframes 10\nrclick 186 356\nframes 600\n";
-	private static readonly string NineEngines = string.Concat(System.Linq.Enumerable.Repeat("click 258 78\nframes 5\n", 9));
+	private const string ManNavigation = "click 258 90\nframes 5\nclick 258 90\nframes 5\nclick 698 340\nframes 10\nrclick 186 356\nframes 600\n";
+	private static readonly string NineEngines = string.Concat(System.Linq.Enumerable.Repeat("click 258 138\nframes 5\n", 9));
 
 	private static GameRun WithSave()
 	{
@@ -23,7 +24,7 @@ public class SpaceTests
 	public void TheShipTravelsToAnotherSystemOnlyWithEnginePower()
 	{
 		using GameRun run = WithSave();
-		string unpowered = run.Play("seed 1\n" + Load + "screen\n" + ManNavigation + "rclick 866 108\nframes 1500\nscreen\nquit\n");
+		string unpowered = run.Play("seed 1\n" + Load + "screen\n" + ManNavigation + "rclick 866 168\nframes 1500\nscreen\nquit\n");
 		Assert.Contains("sprite 450 390 640 224 ship_human_corvette2", unpowered);
 		Assert.Contains("human_mhead_tan_stand", unpowered);
 		Assert.Contains("crewicon_captain", unpowered);
@@ -31,12 +32,15 @@ public class SpaceTests
 		Assert.Contains("\"ENGINES: 0\"", unpowered);
 		Assert.DoesNotContain("\"PLANET VIEW\"", unpowered);
 		// the map follows the ship: Sakari stays where it was
-		Assert.Equal(unpowered.Split("stars_red").Length, unpowered.Split("sprite 866 108 32 32 stars_red").Length);
+		Assert.Equal(unpowered.Split("stars_red").Length, unpowered.Split("sprite 866 168 32 32 stars_red").Length);
 		Assert.Equal("", run.errors);
 
-		string powered = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 866 108\nframes 1500\nscreen\nquit\n");
+		// arrived; then CENTER LOCK (the map's bottom right) off, the arrow keys move the map
+		string powered = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 866 168\nframes 1500\nscreen\n"
+			+ "click 990 34\nframes 5\nmouse 786 128\nhold RightArrow\nframes 30\nrelease RightArrow\nframes 5\nscreen\nquit\n");
 		Assert.Contains("\"ENGINES: 9\"", powered);
-		Assert.Contains("sprite 786 68 32 32 stars_red", powered);
+		Assert.Contains("sprite 786 128 32 32 stars_red", powered);
+		Assert.Contains("sprite 734 128 32 32 stars_red", powered);
 		Assert.Contains("\"PLANET VIEW\"", powered);
 		Assert.Equal("", run.errors);
 	}
@@ -52,7 +56,7 @@ public class SpaceTests
 		Assert.Contains("ship_human_corvette2", screen);
 		Assert.Contains("crewicon_captain", screen);
 		Assert.Contains("\"ENGINES: 0\"", screen);
-		Assert.Contains("sprite 866 108 32 32 stars_red", screen);
+		Assert.Contains("sprite 866 168 32 32 stars_red", screen);
 		Assert.DoesNotContain("\"Reyes\"", screen);
 		Assert.Equal("", run.errors);
 	}
@@ -61,10 +65,11 @@ public class SpaceTests
 	public void EnergyMovedBetweenSystemsShowsInTheHud()
 	{
 		using GameRun run = WithSave();
-		string screen = run.Play(Load + "click 258 78\nframes 5\nclick 258 78\nframes 5\nclick 258 78\nframes 5\nclick 34 78\nframes 5\nclick 258 30\nframes 60\nscreen\nquit\n");
+		string screen = run.Play(Load + "click 258 138\nframes 5\nclick 258 138\nframes 5\nclick 258 138\nframes 5\nclick 34 138\nframes 5\nclick 258 90\nframes 5\nclick 258 42\nframes 60\nscreen\nquit\n");
 		Assert.Contains("\"ENGINES: 2\"", screen);
 		Assert.Contains("\"STATIONS: 1\"", screen);
-		Assert.Contains("\"ENERGY: 8\"", screen);
+		Assert.Contains("\"WEAPONS: 1\"", screen);
+		Assert.Contains("\"ENERGY: 7\"", screen);
 		Assert.Equal("", run.errors);
 	}
 
@@ -74,7 +79,7 @@ public class SpaceTests
 	public void SpacePausesFOpensTheFleetAndEscapeTheMenu()
 	{
 		using GameRun run = WithSave();
-		string screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 866 108\nframes 10\nkey Space\nframes 1500\nscreen\nkey Space\nframes 10\nkey F\nframes 30\nscreen\nkey F\nframes 10\nkey Escape\nframes 60\nscreen\nquit\n");
+		string screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 866 168\nframes 10\nkey Space\nframes 1500\nscreen\nkey Space\nframes 10\nkey F\nframes 30\nscreen\nkey F\nframes 10\nkey Escape\nframes 60\nscreen\nquit\n");
 		Assert.Contains("\"PAUSED\"", screen);
 		Assert.DoesNotContain("\"PLANET VIEW\"", screen);
 		Assert.Contains("\"SHIP LOADOUT\"", screen);
@@ -88,14 +93,14 @@ public class SpaceTests
 	public void ASpaceEventOffersItsOptionsAndOneChosenHasItsEffect()
 	{
 		using GameRun run = WithSave();
-		string screen = run.Play("seed 58\n" + Load + NineEngines + ManNavigation + "rclick 1000 180\nframes 1500\nrclick 720 31\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
+		string screen = run.Play("seed 58\n" + Load + NineEngines + ManNavigation + "rclick 1000 240\nframes 1500\nrclick 720 91\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
 		Assert.Contains("\"Stray Asteroid\"", screen);
 		Assert.Contains("\"> Board\"", screen);
 		Assert.Contains("\"> leave\"", screen);
 		Assert.Contains("\"HEALTH: 41\"", screen);
 		Assert.Equal("", run.errors);
 		// reseeded on the frame that rolls the next event: a Damaged Pod that explodes, whose Rescue costs 20 armor
-		screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 1000 180\nframes 1201\nseed 1674\nframes 201\nrclick 745 80\nframes 600\nclick 258 328\nframes 60\nscreen\nquit\n");
+		screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 1000 240\nframes 1201\nseed 1674\nframes 201\nrclick 745 140\nframes 600\nclick 258 328\nframes 60\nscreen\nquit\n");
 		Assert.Contains("\"Exploded. 20 damage to ship. (Press \"", screen);
 		Assert.Contains("\"ARMOR: 80\"", screen);
 		Assert.Equal("", run.errors);
@@ -133,16 +138,16 @@ public class SpaceTests
 		Ship ship = InSpace(run, out Session session);
 		ship.engineEnergy = 0;
 		ship.currentEnergy = 1;
-		session.Click(258, 78, 0);
+		session.Click(258, 138, 0);
 		Assert.Equal((1, 0), (ship.engineEnergy, ship.currentEnergy));
-		session.Click(258, 78, 0);
+		session.Click(258, 138, 0);
 		Assert.Equal((1, 0), (ship.engineEnergy, ship.currentEnergy));
 		ship.engineEnergy = 12;
 		ship.currentEnergy = 5;
-		session.Click(258, 78, 0);
+		session.Click(258, 138, 0);
 		Assert.Equal((12, 5), (ship.engineEnergy, ship.currentEnergy));
 		ship.currentEnergy = ship.energyMax;
-		session.Click(34, 78, 0);
+		session.Click(34, 138, 0);
 		Assert.Equal((11, ship.energyMax), (ship.engineEnergy, ship.currentEnergy));
 	}
 
