@@ -25,13 +25,15 @@ public class ShipsTests
 	public void ABattleIsFoughtWonAndLeft()
 	{
 		using GameRun run = new GameRun();
-		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
-		// target the enemy, switch the first gun on (key 1), send the idle crewman to the tactical station and
-		// fight, looking at the screen every 500 frames
-		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\nclick 338 340\nframes 10\nrclick 218 356\n";
-		string before = run.Play(LoadFirstSave + "frames 90\nscreen\nquit\n");
+		string unpowered = SavedBattle.Replace("<usedEN>1</usedEN>", "<usedEN>3</usedEN>").Replace("<eqEN>2</eqEN>", "<eqEN>0</eqEN>");
+		File.WriteAllText(run.Resource("SaveData/save1.xml"), unpowered);
+		// give the weapons two energy (the HUD's WEAPONS +), target the enemy, switch the first gun on (key 1), send
+		// the idle crewman to the tactical station and fight, looking at the screen every 500 frames
+		string fight = LoadFirstSave + "click 258 42\nframes 5\nclick 258 42\nframes 5\nclick 634 272\nkey Alpha1\nclick 338 340\nframes 10\nrclick 218 356\n";
+		string before = run.Play(LoadFirstSave + "frames 90\nscreen\nclick 258 42\nframes 5\nclick 258 42\nframes 5\nscreen\nquit\n");
 		Assert.Contains("\"SHIP ENCOUNTER\"", before);
 		Assert.Contains("label 528 149 48 16 \"OFF\"", before);
+		Assert.Contains("\"NO POWER\"", before);
 		Assert.Contains("\"NO TACTICAL\"", before);
 		string battle = run.Play(fight + string.Concat(Enumerable.Repeat("frames 500\nscreen\n", 14)) + "quit\n");
 		// the gun is on only while the tactical station is manned (ShipGun.update)
@@ -41,7 +43,7 @@ public class ShipsTests
 		Assert.Empty(Exceptions(run.errors));
 		// the same battle won; the navigator, who has left his station for the fire aboard, sent back to it; then
 		// leave the field (X)
-		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
+		File.WriteAllText(run.Resource("SaveData/save1.xml"), unpowered);
 		string after = run.Play(fight + "frames 7500\nclick 218 340\nframes 10\nrclick 186 356\nframes 600\nkey X\nframes 2400\nscreen\nquit\n");
 		Assert.DoesNotContain("\"SHIP ENCOUNTER\"", after);
 	}
