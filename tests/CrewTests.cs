@@ -50,6 +50,14 @@ public class CrewTests
 		Assert.True(ShipManager.getShipByIndex(0).hasNavigation);
 		Assert.Contains("\"STATIONS: 1\"", screen);
 		Assert.Contains("powerIn", screen);
+
+		// sent to a fire that then dies for want of air (a hull leak in its room), he is free again
+		Ship ship = ShipManager.getShipByIndex(0);
+		ship.addFireToRoom(ship.getAllRooms()[0]);
+		ShipManager.AddRandomHullLeakToShip(ship);
+		Play(session, $"rclick {At(Play(session, "screen"), "sprite", "flame")}\nframes 1500");
+		Assert.Empty(ship.fires);
+		Assert.False(c.inUse);
 		Assert.Empty(session.exceptions);
 	}
 
@@ -60,7 +68,12 @@ public class CrewTests
 		Session session = Space(run);
 		Crewmen first = CrewmenManager.getCrewmanByIndex(0);
 		Crewmen second = AddCrewman("anoa");
+		// the crew plates opened, the mouse wheel scrolls them: one notch down leaves the second crewman's alone
 		string screen = Play(session, "frames 30\nscreen");
+		screen = Play(session, $"click {At(screen, "crewui_toggle")}\nframes 60\nscroll -1\nframes 5\nscreen");
+		Assert.Single(screen.Split('\n'), l => l.Contains("crewui_plate"));
+		screen = Play(session, "scroll 1\nframes 5\nscreen");
+		Assert.Equal(2, screen.Split('\n').Count(l => l.Contains("crewui_plate")));
 		screen = Play(session, $"click {At(screen, "icon_crewfile")}\nframes 30\nscreen");
 
 		Assert.Contains("\"" + first.firstName + " " + first.lastName + "\"", screen);

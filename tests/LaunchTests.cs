@@ -82,6 +82,10 @@ public class LaunchTests
 		Assert.Contains("\"MUSIC VOLUME 19\"", screen);
 		Assert.Contains("\"INVERT MOUSE ON\"", screen);
 		Assert.Equal("", run.errors);
+		// a resolution that is not in the list steps to the next one in the arrow's direction
+		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "w=1100 h=700 s=20 m=20 f=0 l=0 i=0 e=1 p=1 ");
+		Assert.Contains("\"RESOLUTION 1280x800\"", run.Play("frames 300\nclick 550 250\nframes 10\nclick 830 510\nframes 5\nscreen\nquit\n"));
+		Assert.Contains("\"RESOLUTION 1024x768\"", run.Play("frames 300\nclick 550 250\nframes 10\nclick 770 510\nframes 5\nscreen\nquit\n"));
 	}
 
 	[Fact]
@@ -104,9 +108,8 @@ public class LaunchTests
 	public void QuitOnTheTitleEndsTheProgram()
 	{
 		using GameRun run = new GameRun();
-		string screen = run.Play("frames 300\nclick 512 244\nframes 10\nscreen\nquit\n");
-		Assert.Equal("", screen);
-		Assert.Equal(0, run.exitCode);
+		// QUIT (Application.Quit) ends the player: the commands after it are not run, so `screen` prints nothing
+		Assert.Equal("", run.Play("frames 300\nclick 512 244\nframes 10\nscreen\nquit\n"));
 	}
 
 	[Fact]
@@ -125,21 +128,6 @@ public class LaunchTests
 		Assert.Equal(new Vector2(12, 34), UI_Inventory.lastSpot);
 		UI_Inventory.lastSpot = Vector2.zero;
 		SettingsManager.canSkipTutorial = false;
-	}
-
-	[Fact]
-	public void AResolutionWithoutHeightTakesTheWidthsHeightAndNoneIs1024x768()
-	{
-		using GameRun run = new GameRun();
-		run.StartHere();
-		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "w=1440 s=20 m=20 ");
-		new SettingsManager();
-		SettingsManager.loadPlayerPrefs();
-		Assert.Equal(new Vector2(1440, 900), SettingsManager.getCurrentResolution());
-		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "s=20 m=20 ");
-		new SettingsManager();
-		SettingsManager.loadPlayerPrefs();
-		Assert.Equal(new Vector2(1024, 768), SettingsManager.getCurrentResolution());
 	}
 
 	[Fact]

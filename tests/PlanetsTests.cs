@@ -164,11 +164,17 @@ public class PlanetsTests
 		using GameRun run = new GameRun();
 		Session s = OnPlanet(run, "homebase");
 		UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("inventory_ore"));
+		foreach (string helmet in new[] { "bounty", "freeze", "hazmat", "holy", "klaatu", "tau", "spacesuit" })
+			UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("inventory_armor_" + helmet + "_helmet"));
 		Disembark(s);
 		NPC trader = PlanetManager.getLevel().area.npcs.First(n => n.isTrader);
 		Do(s, "rclick " + Bring(s, trader), "frames 600");
 		Assert.Contains("\"MARKET\"", Screen(s));
 		Click(s, "MY ITEMS");
+		// eight items, more than the list shows: the mouse wheel scrolls it down one and back
+		Do(s, "scroll -1", "frames 5");
+		Assert.DoesNotContain("\"> precious Gems - 75\"", Screen(s));
+		Do(s, "scroll 1", "frames 5");
 		Click(s, "> precious Gems - 75");
 		Click(s, "sellBTN");
 		Assert.Equal(75, StatsAndModiferManager.getDY());
@@ -194,13 +200,15 @@ public class PlanetsTests
 		specialTile machine = PlanetManager.getLevel().area.getSpecialTiles().Single(t => t.callsPanchinko);
 		Do(s, "rclick " + Bring(s, machine), "frames 300");
 		Assert.Contains("\"PACHINKO\"", Screen(s));
+		Vector2 seen = OnScreen(machine);
 		StatsAndModiferManager.addDy(50);
-		Do(s, "click " + At(s, "PLAY 50 DY"), "frames 200");
-		string screen = Screen(s);
-		Assert.True(screen.Contains("\"NO LUCK\"") || screen.Contains("\"YOU WIN "));
-		Assert.Equal(0, StatsAndModiferManager.getDY() % 50);
+		Do(s, "seed 6", "click " + At(s, "PLAY 50 DY"), "frames 200");
+		// seeded: the ball falls into a x2 slot
+		Assert.Contains("\"YOU WIN 100 DY\"", Screen(s));
+		Assert.Equal(100, StatsAndModiferManager.getDY());
 		Do(s, "click " + At(s, "LEAVE"), "frames 30");
 		Assert.False(Pachinko.Active());
+		Assert.Equal(seen, OnScreen(machine));
 		Assert.Empty(s.exceptions);
 	}
 
@@ -220,23 +228,59 @@ public class PlanetsTests
 		StatsAndModiferManager.addDy(120);
 		Do(s, "click " + At(s, "icon_launch"), "frames 1500");
 		Assert.Contains("\"Old Empire Corvette\"", Screen(s));
+		Assert.Contains("crewicon_captain", Screen(s));
 		Assert.False(CrewmenManager.onPlanet);
 		Assert.Equal(cargo, Cargo());
 		Assert.Equal(120, StatsAndModiferManager.getDY());
+		// landed on again, the planet is as it was left until its respawn time (here one minute) has passed in game time
+		bool Restored()
+		{
+			PlanetManager.landOnPlanet(ship, MasterItemGenerator.generatePlanetLevelByString("sakari_plains"));
+			SaveDataManager.AttemptToLoadPlanetData("sakari_plains");
+			return PlanetManager.getInstance().manualLoad;
+		}
+		SettingsManager.maxRespawnLimit = 0;
+		bool before = Restored();
+		s.Frames(3700);
+		bool after = Restored();
+		SettingsManager.maxRespawnLimit = 20;
+		Assert.True(before);
+		Assert.False(after);
 		Assert.Empty(s.exceptions);
 	}
 
+	// Sakari plains' relief at its left end: the crewman goes through the door to the moving platform's track, where he
+	// rides the platform once it comes under him, then up the ladder onto the ledge, where the chest (there one landing
+	// in ten: seed 4) opens into coins.
 	[Fact]
-	public void ACrewWipedOutOnAPlanetEndsTheGame()
+	public void ACrewmanGoesThroughTheDoorRidesThePlatformAndClimbsTheLadderToTheChest()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains");
+		Session s = OnPlanet(run, "sakari_plains", 4);
 		Crewmen c = Disembark(s);
-		c.setHealth(1f);
-		s.Frames(3000);
-		Assert.True(c.getHealth() <= 0f);
-		Do(s, "click " + At(s, "> Understood."), "frames 120");
-		Assert.Contains("\"MISSION OVER\"", Screen(s));
+		PlanetMap area = PlanetManager.getLevel().area;
+		specialTile platform = area.getSpecialTiles().Single(t => t.canMove);
+		string[] at = Bring(s, platform).Split(' ');
+		Do(s, "rclick " + at[0] + " " + (int.Parse(at[1]) + 32));
+		ShipDoor door = area.doors.Single();
+		bool opened = false;
+		for (int i = 0; i < 90; i++)
+		{
+			s.Frames(10);
+			opened |= door.opened();
+		}
+		Assert.True(opened && c.x < door.x);
+		float x = platform.x, offset = c.x - platform.x;
+		s.Frames(120);
+		Assert.NotEqual(x, platform.x);
+		Assert.Equal(offset, c.x - platform.x, 0);
+		specialTile chest = area.getSpecialTiles().Single(t => t.explodesCoins);
+		Do(s, "rclick " + Bring(s, chest), "frames 900");
+		Assert.True(c.y > 160f, "the crewman stands at " + c.GetPosition());
+		Do(s, "rclick " + Bring(s, chest), "frames 60");
+		Assert.DoesNotContain(chest, area.getSpecialTiles());
+		Assert.NotEmpty(area.coins);
+		Assert.Empty(s.exceptions);
 	}
 
 	// Rules

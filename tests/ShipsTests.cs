@@ -16,32 +16,29 @@ public class ShipsTests
 	// Title menu, LOAD GAME, the first save, LOAD.
 	private const string LoadFirstSave = "seed 5\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";
 
-	// Exceptions printed by the game, but the one the space map throws on a loaded game
-	// (SaveDataManager.GetSavedPlanets: its list of game ids is never filled; not the ships' part).
-	private static IEnumerable<string> Exceptions(string errors) =>
-		errors.Split("exception in ").Skip(1).Where(e => !e.Contains("SaveDataManager.GetSavedPlanets"));
-
 	[Fact]
 	public void ABattleIsFoughtWonAndLeft()
 	{
 		using GameRun run = new GameRun();
-		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
-		// target the enemy, switch the first gun on (key 1), send the idle crewman to the tactical station and
-		// fight, looking at the screen every 500 frames
-		string fight = LoadFirstSave + "click 634 272\nkey Alpha1\nclick 338 340\nframes 10\nrclick 218 356\n";
-		string before = run.Play(LoadFirstSave + "frames 90\nscreen\nquit\n");
+		string unpowered = SavedBattle.Replace("<usedEN>1</usedEN>", "<usedEN>3</usedEN>").Replace("<eqEN>2</eqEN>", "<eqEN>0</eqEN>");
+		File.WriteAllText(run.Resource("SaveData/save1.xml"), unpowered);
+		// give the weapons two energy (the HUD's WEAPONS +), target the enemy, switch the first gun on (key 1), send
+		// the idle crewman to the tactical station and fight, looking at the screen every 500 frames
+		string fight = LoadFirstSave + "click 258 42\nframes 5\nclick 258 42\nframes 5\nclick 634 272\nkey Alpha1\nclick 338 340\nframes 10\nrclick 218 356\n";
+		string before = run.Play(LoadFirstSave + "frames 90\nscreen\nclick 258 42\nframes 5\nclick 258 42\nframes 5\nscreen\nquit\n");
 		Assert.Contains("\"SHIP ENCOUNTER\"", before);
-		Assert.Contains("label 528 89 48 16 \"OFF\"", before);
+		Assert.Contains("label 528 149 48 16 \"OFF\"", before);
+		Assert.Contains("\"NO POWER\"", before);
 		Assert.Contains("\"NO TACTICAL\"", before);
 		string battle = run.Play(fight + string.Concat(Enumerable.Repeat("frames 500\nscreen\n", 14)) + "quit\n");
 		// the gun is on only while the tactical station is manned (ShipGun.update)
-		Assert.Contains("label 528 89 32 16 \"ON\"", battle);
+		Assert.Contains("label 528 149 32 16 \"ON\"", battle);
 		Assert.Contains("\"Hit hostile Pirate Corvette for", battle);
 		Assert.Contains("tactdestroyed", battle);
-		Assert.Empty(Exceptions(run.errors));
+		Assert.Equal("", run.errors);
 		// the same battle won; the navigator, who has left his station for the fire aboard, sent back to it; then
 		// leave the field (X)
-		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle);
+		File.WriteAllText(run.Resource("SaveData/save1.xml"), unpowered);
 		string after = run.Play(fight + "frames 7500\nclick 218 340\nframes 10\nrclick 186 356\nframes 600\nkey X\nframes 2400\nscreen\nquit\n");
 		Assert.DoesNotContain("\"SHIP ENCOUNTER\"", after);
 	}
@@ -68,7 +65,7 @@ public class ShipsTests
 		Assert.DoesNotContain("sprite 24 260 32 32 20mmgat", screen);
 		Assert.Contains("sprite 322 461 32 32 icon_scanner1", screen);
 		Assert.DoesNotContain("sprite 300 360 32 32 station_scanner0_1", screen);
-		Assert.Empty(Exceptions(run.errors));
+		Assert.Equal("", run.errors);
 	}
 
 	// The centre of the first thing on the screen whose line contains `what`, in the pixels `Click` takes.

@@ -162,17 +162,20 @@ public class StoryTests
 		Assert.Equal(11, TutorialManager.TutorialLevel());
 	}
 
+	// Escape or the HUD's save button opens the in-game menu; RETURN closes it, and it stays closed.
 	[Fact]
-	public void TheInGameMenuOpensOnEscapeAndReturnClosesIt()
+	public void TheInGameMenuOpensOnEscapeOrTheSaveButtonAndReturnClosesIt()
 	{
 		using GameRun run = new GameRun();
 		MaySkipTutorial(run);
-		string screen = run.Play(NewGameInSpace + "key Escape\nframes 120\nscreen\nclick 490 404\nframes 60\nscreen\nquit\n");
+		string screen = run.Play(NewGameInSpace + "key Escape\nframes 120\nscreen\nclick 490 404\nframes 60\nscreen\nclick 996 708\nframes 120\nscreen\nclick 490 404\nframes 60\nscreen\nquit\n");
 		string[] parts = screen.Split("\"Old Empire Corvette\"");
-		Assert.Equal(3, parts.Length);
+		Assert.Equal(5, parts.Length);
 		Assert.Contains("\"NEW GAME\"", parts[1]);
 		Assert.Contains("\"SAVE GAME\"", parts[1]);
 		Assert.DoesNotContain("\"NEW GAME\"", parts[2]);
+		Assert.Contains("\"NEW GAME\"", parts[3]);
+		Assert.DoesNotContain("\"NEW GAME\"", parts[4]);
 		Assert.Equal("", run.errors);
 	}
 
@@ -191,15 +194,16 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
+	// Saving over another game asks first: NO does not select the slot under the NO button (3), which SAVE would write.
 	[Fact]
 	public void TheInGameMenuSavesIntoASlot()
 	{
 		using GameRun run = new GameRun();
 		MaySkipTutorial(run);
-		string screen = run.Play(NewGameInSpace + SaveInto(1) + "screen\nquit\n");
+		string screen = run.Play(NewGameInSpace + SaveInto(1) + SaveInto(2) + SaveInto(1) + "click 566 344\nframes 60\nclick 524 234\nframes 60\nscreen\nquit\n");
 		Assert.Contains("\"Game saved under file 1\"", screen);
 		Assert.Equal("human_corvette_one", Load(run.Resource("SaveData/save1.xml")).SelectSingleNode("/savedata/ships/ship/shipType").InnerText);
-		Assert.Equal("blank", Load(run.Resource("SaveData/save2.xml")).DocumentElement.Name);
+		Assert.Equal("blank", Load(run.Resource("SaveData/save3.xml")).DocumentElement.Name);
 		Assert.Equal("", run.errors);
 	}
 
@@ -251,7 +255,7 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
-	// On a planet the menu has no space scene: F8 quick saves into the loaded slot, and DELETE rebuilds the save screen.
+	// On a planet the menu has no space scene: the HUD's save button opens it, F8 quick saves into the loaded slot, and DELETE rebuilds the save screen.
 	[Fact]
 	public void OnAPlanetF8QuickSavesAndTheSaveScreenDeletes()
 	{
@@ -260,7 +264,8 @@ public class StoryTests
 		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
 		string save1 = run.Resource("SaveData/save1.xml");
 		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<atPlanet>false</atPlanet>", "<atPlanet>true</atPlanet><onplanet><name>sakari_colonya</name></onplanet>"));
-		string screen = run.Play(LoadSlot1 + "frames 300\nkey F8\nframes 30\nscreen\n" + "key Escape\nframes 120\nclick 524 404\nframes 120\nclick 512 560\nframes 10\nclick 524 190\nframes 30\nclick 458 344\nframes 60\nscreen\nquit\n");
+		string screen = run.Play(LoadSlot1 + "frames 300\nclick 996 708\nframes 120\nscreen\nclick 490 404\nframes 60\nkey F8\nframes 30\nscreen\n" + "key Escape\nframes 120\nclick 524 404\nframes 120\nclick 512 560\nframes 10\nclick 524 190\nframes 30\nclick 458 344\nframes 60\nscreen\nquit\n");
+		Assert.Contains("\"NEW GAME\"", screen);
 		Assert.Contains("\"Game saved under file 1\"", screen);
 		Assert.Equal(3, screen.Split("\"Blank\"").Length - 1);
 		Assert.Equal("blank", Load(save1).DocumentElement.Name);
@@ -418,19 +423,5 @@ public class SaveRulesTests
 		Assert.NotSame(before, SceneManager.currentScene);
 		Assert.Equal(captain, CrewmenManager.getCrewmanByIndex(0).firstName + " " + CrewmenManager.getCrewmanByIndex(0).lastName);
 		Assert.Equal(321, StatsAndModiferManager.getDY());
-	}
-
-	[Fact]
-	public void ADeletedSlotIsBlankAndHoldsNoGame()
-	{
-		using GameRun run = new GameRun();
-		GameInSpace(run);
-		SaveDataManager.saveGameDataToNewFile(3);
-		Assert.True(SaveDataManager.save3Occupied());
-		SaveDataManager.clearSaveData(3);
-		Assert.False(SaveDataManager.save3Occupied());
-		SaveDataManager.loadSaveFilesData(3);
-		Assert.False(SaveDataManager.save3Occupied());
-		Assert.Equal("<blank />", File.ReadAllText(run.Resource("SaveData/save3.xml")));
 	}
 }

@@ -1717,6 +1717,7 @@ public class PlanetManager : FContainer{
 					}
 				}
 
+				StatsAndModiferManager.UpdateTime();
 				CrewmenManager.update();
 				PlanetEnemyManager.update(level.area.map);
 				ShipManager.update();
@@ -1769,7 +1770,7 @@ public class PlanetManager : FContainer{
 				}
 			}
 		}
-		if(!isTakingOff()){
+		if(!isTakingOff() && !Pachinko.Active()){
 			UI_Planets.Update();
 		}
 		HandleHotkeys();
