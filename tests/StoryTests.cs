@@ -101,7 +101,7 @@ public class StoryTests
 	{
 		using GameRun run = new GameRun();
 		Session session = StartWithSave(run, "tutorial2.xml");
-		GameRun.Play(session, "seed 5\n" + LoadSlot1 + "rclick 746 88\nmouse 512 400\nframes 900\nkey Tab\nframes 5\nrclick 268 304\nmouse 400 600\nframes 200\n");
+		GameRun.Play(session, "seed 5\n" + LoadSlot1 + "rclick 746 148\nmouse 512 400\nframes 900\nkey Tab\nframes 5\nrclick 268 304\nmouse 400 600\nframes 200\n");
 		Crewmen player = CrewmenManager.getCrewmanByIndex(2);
 		Assert.Equal(3, TutorialManager.TutorialLevel());
 		GameRun.Play(session, $"click {GameRun.At(GameRun.Screen(session), " shipicon")}\nframes 2\nkey Alpha1\nframes 2\nkey Alpha2\nframes 2\n");
@@ -123,9 +123,9 @@ public class StoryTests
 		using GameRun back = new GameRun();
 		session = StartWithSave(back, "tutorial9.xml");
 		GameRun.Play(session, "seed 3\n" + LoadSlot1 + "click 562 328\nframes 30\nclick 418 328\nframes 30\nclick 506 328\nframes 30\nclick 266 328\nframes 30\nclick 512 400\nframes 60\n"
-			+ "click 258 78\nframes 3\nclick 258 78\nframes 3\nclick 258 78\nframes 3\nclick 258 30\nframes 3\nclick 258 30\nframes 3\nclick 346 336\nframes 5\nrclick 186 352\nmouse 400 600\nframes 5\nkey Space\nframes 600\n");
+			+ "click 258 138\nframes 3\nclick 258 138\nframes 3\nclick 258 138\nframes 3\nclick 258 90\nframes 3\nclick 258 90\nframes 3\nclick 346 336\nframes 5\nrclick 186 352\nmouse 400 600\nframes 5\nkey Space\nframes 600\n");
 		Until(session, () => UI_Comms.Active(), "key X\nframes 1200\n");
-		screen = GameRun.Play(session, "click 420 328\nframes 60\nrclick 786 148\nmouse 512 400\nframes 2000\nscreen\n");
+		screen = GameRun.Play(session, "click 420 328\nframes 60\nrclick 786 208\nmouse 512 400\nframes 2000\nscreen\n");
 		Assert.Equal(13, TutorialManager.TutorialLevel());
 		screen = GameRun.Play(session, $"click {GameRun.At(screen, "icon_planet")}\nframes 100\nscreen\n");
 		screen = GameRun.Play(session, $"click {GameRun.At(screen, "dropzone")}\nframes 60\nscreen\n");
