@@ -110,10 +110,9 @@ public class StoryTests
 		Assert.Equal(5, TutorialManager.TutorialLevel());
 		GameRun.Play(session, $"click 268 290\nframes 5\nrclick {GameRun.At(screen, "flame1")}\nmouse 400 600\nframes 1200\n");
 		Assert.Contains("\"1. Not without a fight.\"", GameRun.Screen(session));
-		// the hail answered, the abductors' hits as they leave the armour at its floor (a quarter): the crash
+		// the hail answered, the abductors' hits leave the armour at its floor (a quarter): the crash
 		GameRun.Play(session, "click 388 328\nframes 10\n");
-		ShipManager.getShipByIndex(0).armor = ShipManager.getShipByIndex(0).armorOrig / 4;
-		GameRun.Play(session, "frames 100\n");
+		Until(session, () => TutorialManager.TutorialLevel() == 8, "frames 300\n");
 		Assert.Equal(8, TutorialManager.TutorialLevel());
 		Assert.Same(player, CrewmenManager.getCrewmanByIndex(0));
 		Assert.True(player.isCaptain);

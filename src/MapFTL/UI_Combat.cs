@@ -416,7 +416,7 @@ public class UI_Combat : UIBox
 				tac.x = 0;
 				tac.y = 0;
             }
-			tac.y = UnityEngine.Random.Range(-field.height / 2, field.height / 2);
+			tac.y = UnityEngine.Random.Range(-field.height / 2 + tac.height / 2, field.height / 2 - tac.height / 2);
 			if (i == 0)
 			{
 				FSprite fsp = new FSprite("tactflagship");
