@@ -131,7 +131,7 @@ public class PlanetsTests
 	public void GatherHarvestsANodeIntoTheCargo()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains");
+		Session s = OnPlanet(run, "sakari_plains", 7);
 		int nodes = PlanetManager.getLevel().getAllResources().Count;
 		Disembark(s);
 		Do(s, "click " + At(s, "sel_gather"), "frames 1200");
@@ -208,7 +208,7 @@ public class PlanetsTests
 	public void TakingOffReturnsToSpaceWithWhatWasGathered()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains");
+		Session s = OnPlanet(run, "sakari_plains", 7);
 		Crewmen c = Disembark(s);
 		Do(s, "click " + At(s, "sel_gather"), "frames 1200", "click " + At(s, "sel_return"), "frames 600");
 		List<string> cargo = Cargo();

@@ -14,7 +14,7 @@ public class ShipsTests
 	private static string SavedBattle => File.ReadAllText(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", "battle.xml"));
 
 	// Title menu, LOAD GAME, the first save, LOAD.
-	private const string LoadFirstSave = "seed 5\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";
+	private const string LoadFirstSave = "seed 40\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";
 
 	// Exceptions printed by the game, but the one the space map throws on a loaded game
 	// (SaveDataManager.GetSavedPlanets: its list of game ids is never filled; not the ships' part).
@@ -107,7 +107,7 @@ public class ShipsTests
 		Session session = run.StartHere();
 		UI_Combat.Clear();
 		UI_Trade.Clear();
-		UnityEngine.Random.InitState(3);
+		UnityEngine.Random.InitState(2);
 		SceneManager.switchToNewScene(new SpaceManager(true));
 		session.Frames(300);
 		return session;

@@ -47,7 +47,7 @@ public class SpaceTests
 	{
 		using GameRun run = WithSave();
 		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "w=1024 h=768 s=20 m=20 f=0 l=0 i=0 e=1 p=1 t=1");
-		string screen = run.Play("seed 1\n" + Load + "key Escape\nframes 60\nclick 512 448\nframes 30\nclick 458 344\nframes 300\nscreen\nquit\n");
+		string screen = run.Play("seed 2\n" + Load + "key Escape\nframes 60\nclick 512 448\nframes 30\nclick 458 344\nframes 300\nscreen\nquit\n");
 		Assert.Contains("ship_human_corvette2", screen);
 		Assert.Contains("crewicon_captain", screen);
 		Assert.Contains("\"ENGINES: 0\"", screen);
@@ -81,13 +81,13 @@ public class SpaceTests
 		Assert.Equal("", run.errors);
 	}
 
-	// Travelling far, an unknown marker comes up on the map (seed 58); flying into it opens its event, whose
+	// Travelling far, an unknown marker comes up on the map (seed 22); flying into it opens its event, whose
 	// "Board" option lands the crew on the asteroid.
 	[Fact]
 	public void ASpaceEventOffersItsOptionsAndOneChosenHasItsEffect()
 	{
 		using GameRun run = WithSave();
-		string screen = run.Play("seed 58\n" + Load + NineEngines + ManNavigation + "rclick 1000 180\nframes 1500\nrclick 720 31\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
+		string screen = run.Play("seed 22\n" + Load + NineEngines + ManNavigation + "rclick 1000 180\nframes 1500\nrclick 721 79\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
 		Assert.Contains("\"Stray Asteroid\"", screen);
 		Assert.Contains("\"> Board\"", screen);
 		Assert.Contains("\"> leave\"", screen);

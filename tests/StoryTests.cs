@@ -210,10 +210,19 @@ public class StoryTests
 
 public class StoryFinaleTests
 {
-	// On the final planet, once the comms answer has made it the last level, the take-off (O) ends the game:
-	// the closing line, a click, the credits of the Starfox minigame (TextFiles/credits.txt), ESC back to space.
+	static string ScreenAt(FNode node)
+	{
+		UnityEngine.Vector2 g = node.LocalToGlobal(UnityEngine.Vector2.zero);
+		return (int)((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale) + " " + (int)((g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
+	}
+
+	// A game saved at map level 4 once the General's ship is beaten ("finale" event, the Zoo's second zone), at the
+	// Zoo, its crewman armed: the planet view lands on the General's zone (Zoo_end, final.tmx); the crewman walks
+	// to the General's NPC and talks (989: the last level), who turns into the General. Each form is brought down
+	// to 12 health for the crewman to finish (988 evolves him, 987 gives up); killed, he ends the game: the closing
+	// line, a click, the credits of the Starfox minigame (TextFiles/credits.txt), ESC back to space.
 	[Fact]
-	public void TheLastLevelsTakeOffLeadsToTheOutroAndTheCredits()
+	public void TheFinaleIsLandedOnFromTheStarmapAndTheGeneralBeatenLeadsToTheCredits()
 	{
 		using GameRun run = new GameRun();
 		Session session = run.StartHere();
@@ -221,19 +230,51 @@ public class StoryFinaleTests
 		session.Frames(120);
 		SaveDataManager.saveGameDataToNewFile(1);
 		string save1 = run.Resource("SaveData/save1.xml");
-		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<atPlanet>true</atPlanet>", "<atPlanet>false</atPlanet>").Replace("</crew>", "</crew><onplanet><name>finale</name></onplanet>"));
+		string saved = File.ReadAllText(save1);
+		foreach (string[] r in new[] { new[] { "events", "finale" }, new[] { "planetZones", "The Zoo=2*" }, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" }, new[] { "atPlanet", "true" }, new[] { "health", "200" }, new[] { "gun", "gun_boltgun" } })
+		{
+			saved = System.Text.RegularExpressions.Regex.Replace(saved, "<" + r[0] + ">[^<]*</" + r[0] + ">", "<" + r[0] + ">" + r[1] + "</" + r[0] + ">");
+		}
+		File.WriteAllText(save1, saved.Replace("<ammo />", "<ammo>9999</ammo>"));
 		SaveDataManager.loadAllSaveFiles();
 		SaveDataManager.aSaveFileWasSelected(1);
 		SaveFileScreen.pleaseInitializeNewGame = true;
 		session.Frames(600);
+		string screen = GameRun.Play(session, "click 512 218\nframes 100\nscreen");
+		screen = GameRun.Play(session, "click " + GameRun.At(screen, "dropzone", "592 548") + "\nframes 60\nscreen");
+		screen = GameRun.Play(session, "click " + GameRun.At(screen, "\"YES\"") + "\nframes 900\nscreen");
 		Assert.Equal("finale", PlanetManager.getLevel().area.saveString);
-		PlanetManager.getLevel().isLastLevel = true;
-		session.Key(UnityEngine.KeyCode.O);
+		NPC general = PlanetManager.getLevel().area.npcs.Single(n => n.canTalk && n.name == "finale");
+		GameRun.Play(session, "click " + GameRun.At(screen, "crewui_plate") + "\nframes 5\nrclick 800 384\nframes 600");
+		for (int i = 0; i < 20 && !UI_Comms.Active(); i++)
+		{
+			GameRun.Play(session, "hold RightArrow\nframes 20\nrelease RightArrow\nrclick " + ScreenAt(general) + "\nframes 200");
+		}
+		string talks = "";
+		for (int i = 0; i < 20 && SceneManager.currentScene is PlanetManager; i++)
+		{
+			if (UI_Comms.Active())
+			{
+				string answer = GameRun.Screen(session).Split('\n').First(l => l.StartsWith("label") && l.Contains("\"1. "));
+				talks += answer;
+				GameRun.Play(session, "click " + GameRun.At(answer) + "\nframes 60");
+			}
+			else if (PlanetEnemyManager.GetAllEnemies().Count > 0 && PlanetEnemyManager.GetAllEnemies()[0].getHealth() > 12)
+			{
+				PlanetEnemyManager.GetAllEnemies()[0].setHealth(12);
+			}
+			session.Frames(300);
+		}
+		Assert.Contains("\"1. It ends here.\"", talks);
+		Assert.Contains("\"1. Yes.\"", talks);
+		Assert.Contains("\"1. It is over.\"", talks);
+		Assert.IsType<Outro_load>(SceneManager.currentScene);
+		Assert.True(StatsAndModiferManager.isPlanetComplete("game"));
 		session.Frames(900);
-		string outro = string.Join("\n", session.Screen());
+		string outro = GameRun.Screen(session);
 		session.Click(500, 400, 0);
 		session.Frames(1200);
-		string credits = string.Join("\n", session.Screen());
+		string credits = GameRun.Screen(session);
 		Assert.Contains("\"The end.\\n(click to continue)\"", outro);
 		Assert.Contains("\"THE END\"", credits);
 		session.Key(UnityEngine.KeyCode.Escape);
