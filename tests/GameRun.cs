@@ -88,6 +88,23 @@ public class GameRun : IDisposable
 		return words[1] + " " + words[2];
 	}
 
+	// The game in play saved into slot 1 with these elements' values (element name, text), then loaded as the
+	// title's LOAD GAME does.
+	public void SaveAndLoad(Session session, params string[][] values)
+	{
+		SaveDataManager.saveGameDataToNewFile(1);
+		string saved = File.ReadAllText(Resource("SaveData/save1.xml"));
+		foreach (string[] v in values)
+		{
+			saved = System.Text.RegularExpressions.Regex.Replace(saved, "<" + v[0] + ">[^<]*</" + v[0] + ">", "<" + v[0] + ">" + v[1] + "</" + v[0] + ">");
+		}
+		File.WriteAllText(Resource("SaveData/save1.xml"), saved);
+		SaveDataManager.loadAllSaveFiles();
+		SaveDataManager.aSaveFileWasSelected(1);
+		SaveFileScreen.pleaseInitializeNewGame = true;
+		session.Frames(600);
+	}
+
 	public string errors = "";
 	public int exitCode;
 

@@ -185,11 +185,18 @@ public class PlanetsTests
 		Assert.Empty(s.exceptions);
 	}
 
+	// The casino (a map level 1 system, the ship saved there) landed on from the starmap's planet view.
 	[Fact]
-	public void ThePachinkoTilePlays()
+	public void TheCasinoIsLandedOnFromTheStarmapAndItsPachinkoPlays()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "station_casino");
+		Session s = InSpace(run);
+		run.SaveAndLoad(s, new[] { "maplevel", "1" }, new[] { "starmapX", "-60" }, new[] { "starmapY", "0" }, new[] { "atPlanet", "true" });
+		Do(s, "click " + At(s, "icon_planet"), "frames 100");
+		Click(s, "dropzone");
+		Click(s, "YES");
+		Do(s, "frames 900", "hold DownArrow", "frames 120", "release DownArrow", "frames 60");
+		Assert.Equal("station_casino", PlanetManager.getLevel().area.saveString);
 		Disembark(s);
 		specialTile machine = PlanetManager.getLevel().area.getSpecialTiles().Single(t => t.callsPanchinko);
 		Do(s, "rclick " + Bring(s, machine), "frames 300");

@@ -228,18 +228,8 @@ public class StoryFinaleTests
 		Session session = run.StartHere();
 		SceneManager.switchToNewScene(new SpaceManager(true));
 		session.Frames(120);
-		SaveDataManager.saveGameDataToNewFile(1);
-		string save1 = run.Resource("SaveData/save1.xml");
-		string saved = File.ReadAllText(save1);
-		foreach (string[] r in new[] { new[] { "events", "finale" }, new[] { "planetZones", "The Zoo=2*" }, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" }, new[] { "atPlanet", "true" }, new[] { "health", "200" }, new[] { "gun", "gun_boltgun" } })
-		{
-			saved = System.Text.RegularExpressions.Regex.Replace(saved, "<" + r[0] + ">[^<]*</" + r[0] + ">", "<" + r[0] + ">" + r[1] + "</" + r[0] + ">");
-		}
-		File.WriteAllText(save1, saved.Replace("<ammo />", "<ammo>9999</ammo>"));
-		SaveDataManager.loadAllSaveFiles();
-		SaveDataManager.aSaveFileWasSelected(1);
-		SaveFileScreen.pleaseInitializeNewGame = true;
-		session.Frames(600);
+		run.SaveAndLoad(session, new[] { "events", "finale" }, new[] { "planetZones", "The Zoo=2*" }, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" },
+			new[] { "atPlanet", "true" }, new[] { "health", "200" }, new[] { "healthOG", "200" }, new[] { "gun", "gun_boltgun" });
 		string screen = GameRun.Play(session, "click 512 218\nframes 100\nscreen");
 		screen = GameRun.Play(session, "click " + GameRun.At(screen, "dropzone", "592 548") + "\nframes 60\nscreen");
 		screen = GameRun.Play(session, "click " + GameRun.At(screen, "\"YES\"") + "\nframes 900\nscreen");
