@@ -14,7 +14,7 @@ public class ShipsTests
 	private static string SavedBattle => File.ReadAllText(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", "battle.xml"));
 
 	// Title menu, LOAD GAME, the first save, LOAD.
-	private const string LoadFirstSave = "seed 40\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";
+	private const string LoadFirstSave = "seed 5\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";
 
 	[Fact]
 	public void ABattleIsFoughtWonAndLeft()

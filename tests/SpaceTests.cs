@@ -100,7 +100,7 @@ public class SpaceTests
 		Assert.Contains("\"HEALTH: 41\"", screen);
 		Assert.Equal("", run.errors);
 		// reseeded on the frame that rolls the next event: a Damaged Pod that explodes, whose Rescue costs 20 armor
-		screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 1000 240\nframes 1201\nseed 1674\nframes 201\nrclick 745 140\nframes 600\nclick 258 328\nframes 60\nscreen\nquit\n");
+		screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 1000 240\nframes 1201\nseed 2325\nframes 201\nrclick 745 140\nframes 600\nclick 258 328\nframes 60\nscreen\nquit\n");
 		Assert.Contains("\"Exploded. 20 damage to ship. (Press \"", screen);
 		Assert.Contains("\"ARMOR: 80\"", screen);
 		Assert.Equal("", run.errors);

@@ -235,7 +235,7 @@ public class StoryFinaleTests
 		session.Frames(120);
 		run.SaveAndLoad(session, new[] { "events", "finale" }, new[] { "planetZones", "The Zoo=2*" }, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" },
 			new[] { "atPlanet", "true" }, new[] { "health", "200" }, new[] { "healthOG", "200" }, new[] { "gun", "gun_boltgun" });
-		string screen = GameRun.Play(session, "click 512 218\nframes 100\nscreen");
+		string screen = GameRun.Play(session, "click 512 278\nframes 100\nscreen");
 		screen = GameRun.Play(session, "click " + GameRun.At(screen, "dropzone", "592 548") + "\nframes 60\nscreen");
 		screen = GameRun.Play(session, "click " + GameRun.At(screen, "\"YES\"") + "\nframes 900\nscreen");
 		Assert.Equal("finale", PlanetManager.getLevel().area.saveString);
