@@ -52,7 +52,7 @@ public class SpaceTests
 	{
 		using GameRun run = WithSave();
 		File.WriteAllText(run.Resource("PlayerPrefs/settings.txt"), "w=1024 h=768 s=20 m=20 f=0 l=0 i=0 e=1 p=1 t=1");
-		string screen = run.Play("seed 1\n" + Load + "key Escape\nframes 60\nclick 512 448\nframes 30\nclick 458 344\nframes 300\nscreen\nquit\n");
+		string screen = run.Play("seed 2\n" + Load + "key Escape\nframes 60\nclick 512 448\nframes 30\nclick 458 344\nframes 300\nscreen\nquit\n");
 		Assert.Contains("ship_human_corvette2", screen);
 		Assert.Contains("crewicon_captain", screen);
 		Assert.Contains("\"ENGINES: 0\"", screen);
@@ -87,20 +87,20 @@ public class SpaceTests
 		Assert.Equal("", run.errors);
 	}
 
-	// Travelling far, an unknown marker comes up on the map (seed 58); flying into it opens its event, whose
+	// Travelling far, an unknown marker comes up on the map (seed 22); flying into it opens its event, whose
 	// "Board" option lands the crew on the asteroid.
 	[Fact]
 	public void ASpaceEventOffersItsOptionsAndOneChosenHasItsEffect()
 	{
 		using GameRun run = WithSave();
-		string screen = run.Play("seed 58\n" + Load + NineEngines + ManNavigation + "rclick 1000 240\nframes 1500\nrclick 720 91\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
+		string screen = run.Play("seed 22\n" + Load + NineEngines + ManNavigation + "rclick 1000 240\nframes 1500\nrclick 721 139\nframes 600\nscreen\nclick 258 328\nframes 600\nscreen\nquit\n");
 		Assert.Contains("\"Stray Asteroid\"", screen);
 		Assert.Contains("\"> Board\"", screen);
 		Assert.Contains("\"> leave\"", screen);
 		Assert.Contains("\"HEALTH: 41\"", screen);
 		Assert.Equal("", run.errors);
 		// reseeded on the frame that rolls the next event: a Damaged Pod that explodes, whose Rescue costs 20 armor
-		screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 1000 240\nframes 1201\nseed 1674\nframes 201\nrclick 745 140\nframes 600\nclick 258 328\nframes 60\nscreen\nquit\n");
+		screen = run.Play("seed 1\n" + Load + NineEngines + ManNavigation + "rclick 1000 240\nframes 1201\nseed 2325\nframes 201\nrclick 745 140\nframes 600\nclick 258 328\nframes 60\nscreen\nquit\n");
 		Assert.Contains("\"Exploded. 20 damage to ship. (Press \"", screen);
 		Assert.Contains("\"ARMOR: 80\"", screen);
 		Assert.Equal("", run.errors);
