@@ -131,7 +131,7 @@ public class PlanetsTests
 	public void GatherHarvestsANodeIntoTheCargo()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains");
+		Session s = OnPlanet(run, "sakari_plains", 7);
 		int nodes = PlanetManager.getLevel().getAllResources().Count;
 		Disembark(s);
 		Do(s, "click " + At(s, "sel_gather"), "frames 1200");
@@ -144,7 +144,7 @@ public class PlanetsTests
 	public void AnEnemyFightsTheCrewUntilOneDies()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains");
+		Session s = OnPlanet(run, "sakari_plains", 3);
 		Crewmen c = Disembark(s);
 		float hp = c.getHealth();
 		Enemy bot = PlanetEnemyManager.GetAllEnemies().Single();
@@ -191,11 +191,18 @@ public class PlanetsTests
 		Assert.Empty(s.exceptions);
 	}
 
+	// The casino (a map level 1 system, the ship saved there) landed on from the starmap's planet view.
 	[Fact]
-	public void ThePachinkoTilePlays()
+	public void TheCasinoIsLandedOnFromTheStarmapAndItsPachinkoPlays()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "station_casino");
+		Session s = InSpace(run);
+		run.SaveAndLoad(s, new[] { "maplevel", "1" }, new[] { "starmapX", "-60" }, new[] { "starmapY", "0" }, new[] { "atPlanet", "true" });
+		Do(s, "click " + At(s, "icon_planet"), "frames 100");
+		Click(s, "dropzone");
+		Click(s, "YES");
+		Do(s, "frames 900", "hold DownArrow", "frames 120", "release DownArrow", "frames 60");
+		Assert.Equal("station_casino", PlanetManager.getLevel().area.saveString);
 		Disembark(s);
 		specialTile machine = PlanetManager.getLevel().area.getSpecialTiles().Single(t => t.callsPanchinko);
 		Do(s, "rclick " + Bring(s, machine), "frames 300");
@@ -216,7 +223,7 @@ public class PlanetsTests
 	public void TakingOffReturnsToSpaceWithWhatWasGathered()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains");
+		Session s = OnPlanet(run, "sakari_plains", 7);
 		Crewmen c = Disembark(s);
 		Do(s, "click " + At(s, "sel_gather"), "frames 1200", "click " + At(s, "sel_return"), "frames 600");
 		List<string> cargo = Cargo();
@@ -251,12 +258,12 @@ public class PlanetsTests
 
 	// Sakari plains' relief at its left end: the crewman goes through the door to the moving platform's track, where he
 	// rides the platform once it comes under him, then up the ladder onto the ledge, where the chest (there one landing
-	// in ten: seed 4) opens into coins.
+	// in ten: seed 10) opens into coins.
 	[Fact]
 	public void ACrewmanGoesThroughTheDoorRidesThePlatformAndClimbsTheLadderToTheChest()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains", 4);
+		Session s = OnPlanet(run, "sakari_plains", 10);
 		Crewmen c = Disembark(s);
 		PlanetMap area = PlanetManager.getLevel().area;
 		specialTile platform = area.getSpecialTiles().Single(t => t.canMove);

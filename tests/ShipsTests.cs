@@ -104,7 +104,7 @@ public class ShipsTests
 		Session session = run.StartHere();
 		UI_Combat.Clear();
 		UI_Trade.Clear();
-		UnityEngine.Random.InitState(3);
+		UnityEngine.Random.InitState(2);
 		SceneManager.switchToNewScene(new SpaceManager(true));
 		session.Frames(300);
 		return session;

@@ -470,7 +470,7 @@ public class SpaceManager : FContainer{
 		if(level == 1 && crew[0].id != "tut2"){
 			crew[0].id = "tut2";
 			crew[0].GoAndUseAStation(ship.GetStationById("nav1"));
-		}else if(level == 1 && ship.hasNavigation || level == 2 && StarmapManager.CurrentStarSystem != null || level == 4){
+		}else if(level == 1 && ship.hasNavigation || level == 2 && StarmapManager.GetStars().Contains(StarmapManager.CurrentStarSystem) || level == 4){
 			TutorialManager.UpdateTutorialLevel(level + 1);
 		}else if(level == 2){
 			EventsManager.GenerateAndRunEventByString("tutorialmap");
