@@ -124,7 +124,7 @@ public class StoryTests
 		GameRun.Play(session, "seed 3\n" + LoadSlot1 + "click 562 328\nframes 30\nclick 418 328\nframes 30\nclick 506 328\nframes 30\nclick 266 328\nframes 30\nclick 512 400\nframes 60\n"
 			+ "click 258 138\nframes 3\nclick 258 138\nframes 3\nclick 258 138\nframes 3\nclick 258 90\nframes 3\nclick 258 90\nframes 3\nclick 346 336\nframes 5\nrclick 186 352\nmouse 400 600\nframes 5\nkey Space\nframes 600\n");
 		Until(session, () => UI_Comms.Active(), "key X\nframes 1200\n");
-		screen = GameRun.Play(session, "click 420 328\nframes 60\nrclick 786 208\nmouse 512 400\nframes 2000\nscreen\n");
+		screen = GameRun.Play(session, "click 420 328\nframes 60\nrclick 796 198\nmouse 512 400\nframes 2000\nscreen\n");
 		Assert.Equal(13, TutorialManager.TutorialLevel());
 		screen = GameRun.Play(session, $"click {GameRun.At(screen, "icon_planet")}\nframes 100\nscreen\n");
 		screen = GameRun.Play(session, $"click {GameRun.At(screen, "dropzone")}\nframes 60\nscreen\n");

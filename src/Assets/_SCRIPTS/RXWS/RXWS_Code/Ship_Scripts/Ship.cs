@@ -682,7 +682,8 @@ public class Ship : CRobject
         for (int i = 0; i < bgTiles.Count; i++)
         {
             Vector2 tpos = new Vector2(bgTiles[i].x, bgTiles[i].y);
-            if (room.boundingBox().Contains(tpos))
+            //on the floor, as a fire is, where the crew can reach it
+            if (room.boundingBox().Contains(tpos) && obstacles.tiles.Exists(t => t.boundingBox().Contains(new Vector2(tpos.x, tpos.y - 16))))
             {
                 bool isOK = true;
 
