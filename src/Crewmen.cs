@@ -2548,10 +2548,10 @@ public class Crewmen : CRactor {
 
 
             if(isSelected) {
+                handleSelectedOPtions();
                 if(options.active() == false) {
                     options.displayOption(this);
                 }
-                handleSelectedOPtions();
 
             } else if(options != null) {
                 if(options.active() == true) {

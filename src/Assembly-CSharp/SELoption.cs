@@ -50,7 +50,7 @@ public class SELoption : CRobject
 
 	public void Update()
 	{
-		if (boundingBox().Contains(container.GetLocalMousePosition()) && MouseManager.useLeft()) {
+		if (hoverSprite.boundingBox().Contains(GetLocalMousePosition()) && MouseManager.useLeft()) {
 			use = true;
 			CRSoundManager.playSoundEffect("select_option_b");
 		}
