@@ -93,7 +93,7 @@ public class StoryTests
 	// The space half of the tutorial played through, from a game saved after the take-off (level 2, the starmap shown):
 	// Trenzalore right-clicked on the map, a pirate fighter waits there (3); the crewman (Tab) mans tactical and the guns
 	// shoot it down, X leaves (4) and a fire breaks out (5); put out, the abductors hail and fight (6) and wreck the ship
-	// onto Trenzalore (7), the crewman its captain there (8). From a game saved back in space (9): the events of 9 to 12
+	// onto Trenzalore (7), the crewman its captain there (8), who repairs it and takes off (9). From a game saved back in space (9): the events of 9 to 12
 	// dismissed, the pirates' fight left with the engines and stations powered and navigation manned, the Trade Co hail
 	// (13), Sol flown to and Tradeco Base landed on (14, 15), its trader under the arrow, and the take-off completes it.
 	[Fact]
@@ -117,6 +117,10 @@ public class StoryTests
 		Assert.Same(player, CrewmenManager.getCrewmanByIndex(0));
 		Assert.True(player.isCaptain);
 		Assert.DoesNotContain(CrewmenManager.getAllCrewmen(), c => c.firstName == "CPT. Edward");
+		// the padd picked up (L closes its log), the crash ship scrolled to and boarded, its navigation and leak repaired, LAUNCH
+		GameRun.Play(session, "frames 300\nkey Tab\nframes 5\nrclick 394 160\nmouse 512 400\nframes 400\nkey L\nmouse 1023 400\nframes 60\nmouse 512 400\nrclick 890 196\nframes 900\nrclick 890 196\nframes 600\n"
+			+ "click 410 328\nframes 30\nrclick 858 196\nframes 1500\nrclick 954 180\nframes 1500\nclick 962 708\nframes 60\nclick 458 344\nframes 1500\n");
+		Assert.Equal(9, TutorialManager.TutorialLevel());
 		Assert.Empty(session.exceptions);
 
 		using GameRun back = new GameRun();
