@@ -95,7 +95,7 @@ public class StoryTests
 	// shoot it down, X leaves (4) and a fire breaks out (5); put out, the abductors hail and fight (6) and wreck the ship
 	// onto Trenzalore (7), the crewman its captain there (8), who repairs it and takes off (9). From a game saved back in space (9): the events of 9 to 12
 	// dismissed, the pirates' fight left with the engines and stations powered and navigation manned, the Trade Co hail
-	// (13), Sol flown to and Tradeco Base landed on (14, 15), its trader under the arrow, and the take-off completes it.
+	// (13), Trade Co flown to and Tradeco Base landed on (14, 15), its trader under the arrow, and the take-off completes it.
 	[Fact]
 	public void TheTutorialSpaceHalfEndsBackInSpaceWithTheTutorialComplete()
 	{
