@@ -374,9 +374,7 @@ public class UI_Space : UIBox
 			instance.main.RemoveFromContainer();
 			instance.main = null;
 			
-			instance.RemoveAllChildren();
-			instance.RemoveFromContainer();
-			instance = null;
+			ClearInstance();
 			
 			
 			

@@ -258,12 +258,12 @@ public class PlanetsTests
 
 	// Sakari plains' relief at its left end: the crewman goes through the door to the moving platform's track, where he
 	// rides the platform once it comes under him, then up the ladder onto the ledge, where the chest (there one landing
-	// in ten: seed 10) opens into coins.
+	// in ten: seed 14) opens into coins.
 	[Fact]
 	public void ACrewmanGoesThroughTheDoorRidesThePlatformAndClimbsTheLadderToTheChest()
 	{
 		using GameRun run = new GameRun();
-		Session s = OnPlanet(run, "sakari_plains", 10);
+		Session s = OnPlanet(run, "sakari_plains", 14);
 		Crewmen c = Disembark(s);
 		PlanetMap area = PlanetManager.getLevel().area;
 		specialTile platform = area.getSpecialTiles().Single(t => t.canMove);

@@ -46,7 +46,7 @@ public class SpaceTests
 	}
 
 	// A new game from the in-game menu, with the tutorial skipped (offered once settings say t=1): the corvette, a
-	// new captain, the HUD and the starmap. Seeded, as the new captain's random last name may be the saved one's.
+	// new captain, the HUD and the starmap, in orbit at Trade Co. Seeded, as the new captain's random last name may be the saved one's.
 	[Fact]
 	public void ANewGameWithTheTutorialSkippedStartsInSpace()
 	{
@@ -56,7 +56,8 @@ public class SpaceTests
 		Assert.Contains("ship_human_corvette2", screen);
 		Assert.Contains("crewicon_captain", screen);
 		Assert.Contains("\"ENGINES: 0\"", screen);
-		Assert.Contains("sprite 866 168 32 32 stars_red", screen);
+		Assert.Contains("sprite 856 178 32 32 stars_red", screen);
+		Assert.Contains("\"PLANET VIEW\"", screen);
 		Assert.DoesNotContain("\"Reyes\"", screen);
 		Assert.Equal("", run.errors);
 	}

@@ -146,6 +146,9 @@ public class StoryTests
 		Assert.True(TutorialManager.TutorialComplete());
 		Assert.Contains("\"ENGINES: 3\"", screen);
 		Assert.Contains("\"STATIONS: 3\"", screen);
+		// the planet's bar and top bar went with it
+		Assert.Single(screen.Split('\n'), l => l.EndsWith(" ui_screentop_new"));
+		Assert.DoesNotContain("icon_launch", screen);
 		Assert.Contains(" t=1 ", File.ReadAllText(back.Resource("PlayerPrefs/settings.txt")));
 		Assert.Contains("\"Skip tutorial? \"", GameRun.Play(session, "key Escape\nframes 120\nclick 512 448\nframes 120\nscreen\n"));
 		Assert.Empty(session.exceptions);
@@ -251,7 +254,7 @@ public class StoryTests
 		using GameRun run = new GameRun();
 		MaySkipTutorial(run);
 		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
-		string screen = run.Play("frames 300\nclick 512 324\nframes 120\nclick 512 580\nframes 10\nclick 524 190\nframes 30\nclick 458 344\nframes 60\nscreen\nquit\n");
+		string screen = run.Play("frames 300\nclick 512 324\nframes 120\nclick 512 580\nframes 10\nclick 524 190\nframes 30\nclick 566 344\nframes 60\nclick 524 190\nframes 30\nclick 458 344\nframes 60\nscreen\nquit\n");
 		Assert.DoesNotContain("\"Captain ", screen);
 		Assert.Equal(3, screen.Split("\"Blank\"").Length - 1);
 		Assert.Equal("blank", Load(run.Resource("SaveData/save1.xml")).DocumentElement.Name);
@@ -374,6 +377,29 @@ public class StoryFinaleTests
 		Assert.Contains("\"THE END\"", credits);
 		session.Key(UnityEngine.KeyCode.Escape);
 		Assert.IsType<SpaceManager>(SceneManager.currentScene);
+		Assert.Empty(session.exceptions);
+	}
+
+	// The General's ship fight lost: MISSION OVER starts again from the save made as the fight began, in that fight
+	// (the save holds it not yet hostile), and his ship brought down there sends his hail.
+	[Fact]
+	public void TheGeneralsFightLostStartsAgainInThatFight()
+	{
+		using GameRun run = new GameRun();
+		Session session = run.StartHere();
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(120);
+		run.SaveAndLoad(session, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" }, new[] { "atPlanet", "true" });
+		GameRun.Play(session, "click " + GameRun.At(GameRun.Screen(session), "\"1. We will see.\"") + "\nframes 60");
+		for (int i = 0; i < 20 && !ShipManager.getShipByIndex(0).dead; i++)
+		{
+			session.Frames(300);
+		}
+		GameRun.Play(session, "click 500 400\nframes 200\nclick 500 400\nframes 600");
+		Assert.True(UI_Combat.Active() && EnemyShipManager.isHostile);
+		EnemyShipManager.getEnemyByIndex(0).armor = 50;
+		session.Frames(60);
+		Assert.Contains("\"1. We are coming.\"", GameRun.Screen(session));
 		Assert.Empty(session.exceptions);
 	}
 }

@@ -141,6 +141,10 @@ public class SpaceManager : FContainer{
 		UI_Space ui = new UI_Space();
 		AddChild(ui);
 		ui.sortZ = 100;
+		if(skipTutorial){
+			// in orbit at Trade Co, the star the fleet starts on, as the tutorial leaves the player
+			UI_Space.Main().Map().loadAtPlanet = true;
+		}
 		FContainer suns = UI_Space.GetSunContainer();
 		AddChild(suns);
 		suns.sortZ = 1;
@@ -152,12 +156,11 @@ public class SpaceManager : FContainer{
 
 		loaded = true;
 
-		if(SaveDataManager.InCombat(SaveDataManager.currentFileNo)){
-			SaveDataManager.LoadAndGenerateEnemyShips();
-			if(UI_Combat.Active()){
-				ui.AddChild(UI_Combat.GetInstance());
-				UI_Combat.GetInstance().sortZ = 105;
-			}
+		// the encounter the save holds, hostile or not (UI_Combat.LoadedCombat makes the General's ship hostile again)
+		SaveDataManager.LoadAndGenerateEnemyShips();
+		if(UI_Combat.Active()){
+			ui.AddChild(UI_Combat.GetInstance());
+			UI_Combat.GetInstance().sortZ = 105;
 		}
 	}
 

@@ -102,9 +102,7 @@ public class UI_Planets : UIBox
             instance.main.RemoveFromContainer();
             instance.main = null;
 
-            instance.RemoveAllChildren();
-            instance.RemoveFromContainer();
-            instance = null;
+            ClearInstance();
         }
 
         ClearMenus();
@@ -329,6 +327,8 @@ public class UI_Planets : UIBox
         instance.fullFrame.RemoveAllChildren();
         instance.fullFrame.RemoveFromContainer();
         instance.fullFrame = null;
+
+        instance.topob.RemoveFromContainer();
     }
 
     private static void ClearInstance()

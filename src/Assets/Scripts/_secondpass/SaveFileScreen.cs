@@ -233,7 +233,7 @@ public class SaveFileScreen : FContainer
 			uiyesno.sortZ = 100f;
 			this.pleaseDelete = true;
 		}
-		else if (Input.GetMouseButtonUp(0))
+		else if (MouseManager.useLeft())
 		{
 			this.checkForClicks(localMousePosition);
 		}
