@@ -120,8 +120,8 @@ public class MapTests
 		Assert.NotEmpty(ship.obstacles.tiles);
 		Assert.NotEmpty(ship.getAllRooms());
 		Crewmen crewman = CrewmenManager.getCrewmanByIndex(0);
-		// the farthest spot of the floor he stands on
-		TMXTile target = ship.background.tiles.Where(t => t.y == crewman.y).OrderBy(t => -Vector2.Distance(t.GetPosition(), crewman.GetPosition())).First();
+		// the farthest spot of the floor he stands on (the row at his feet)
+		TMXTile target = ship.background.tiles.Where(t => t.y == crewman.y - crewman.height / 2 + 8).OrderBy(t => -Vector2.Distance(t.GetPosition(), crewman.GetPosition())).First();
 		Assert.True(Vector2.Distance(target.GetPosition(), crewman.GetPosition()) > 64);
 		int room = crewman.roomNumber();
 		Click(session, crewman.container.LocalToGlobal(crewman.GetPosition()), 0);
@@ -131,6 +131,18 @@ public class MapTests
 		Assert.True(Vector2.Distance(target.GetPosition(), crewman.GetPosition()) < 16, "the crewman stands at " + crewman.GetPosition() + ", sent to " + target.GetPosition());
 		// the corvette's rooms: he is now in another one
 		Assert.NotEqual(room, crewman.roomNumber());
+		// a ship of two decks (the save's ship type human_cruiser): sent to a spot of the other deck, he takes the lift up, then down
+		run.SaveAndLoad(session, new[] { "shipType", "human_cruiser" });
+		ship = ShipManager.getShipByIndex(0);
+		crewman = CrewmenManager.getCrewmanByIndex(0);
+		foreach (float deck in new[] { crewman.y + 80, crewman.y })
+		{
+			target = ship.background.tiles.First(t => t.y == deck - crewman.height / 2 + 8);
+			Click(session, crewman.container.LocalToGlobal(crewman.GetPosition()), 0);
+			Click(session, target.container.LocalToGlobal(target.GetPosition()), 1);
+			session.Frames(600);
+			Assert.Equal(deck, crewman.y);
+		}
 		Assert.Empty(session.exceptions);
 	}
 

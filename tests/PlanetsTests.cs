@@ -284,9 +284,11 @@ public class PlanetsTests
 		specialTile chest = area.getSpecialTiles().Single(t => t.explodesCoins);
 		Do(s, "rclick " + Bring(s, chest), "frames 900");
 		Assert.True(c.y > 160f, "the crewman stands at " + c.GetPosition());
+		int dy = StatsAndModiferManager.getDY();
 		Do(s, "rclick " + Bring(s, chest), "frames 60");
 		Assert.DoesNotContain(chest, area.getSpecialTiles());
-		Assert.NotEmpty(area.coins);
+		// coins, which the crewman standing there picks up
+		Assert.True(area.coins.Count > 0 || StatsAndModiferManager.getDY() > dy);
 		Assert.Empty(s.exceptions);
 	}
 

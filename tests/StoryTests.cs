@@ -59,7 +59,7 @@ public class StoryTests
 		Assert.Equal("dronecopter", CrewmenManager.getCrewmanByIndex(1).race);
 		GameRun.Play(session, "mouse 1023 400\nframes 10\nmouse 856 60\nhold Mouse0\nframes 5\nmouse 993 -70\nframes 5\nrelease Mouse0\nframes 10\n");
 		Assert.Contains("\"Place selected crewmen in \"", GameRun.Screen(session));
-		GameRun.Play(session, "mouse 1023 400\nframes 60\nrclick 816 2\nmouse 512 400\nframes 400\nrclick 816 40\nmouse 512 400\nframes 1000\n");
+		GameRun.Play(session, "mouse 1023 400\nframes 60\nrclick 816 2\nmouse 512 400\nframes 400\nrclick 816 68\nmouse 512 400\nframes 1000\n");
 		Assert.Equal(2, TutorialManager.TutorialLevel());
 		Assert.IsType<SpaceManager>(SceneManager.currentScene);
 		Assert.Equal(7, ShipManager.getShipByIndex(0).getAllStations().Count);
@@ -101,14 +101,14 @@ public class StoryTests
 	{
 		using GameRun run = new GameRun();
 		Session session = StartWithSave(run, "tutorial2.xml");
-		GameRun.Play(session, "seed 5\n" + LoadSlot1 + "rclick 746 148\nmouse 512 400\nframes 900\nkey Tab\nframes 5\nrclick 268 304\nmouse 400 600\nframes 200\n");
+		GameRun.Play(session, "seed 5\n" + LoadSlot1 + "rclick 746 148\nmouse 512 400\nframes 900\nkey Tab\nframes 5\nrclick 268 466\nmouse 400 600\nframes 200\n");
 		Crewmen player = CrewmenManager.getCrewmanByIndex(2);
 		Assert.Equal(3, TutorialManager.TutorialLevel());
 		GameRun.Play(session, $"click {GameRun.At(GameRun.Screen(session), " shipicon")}\nframes 2\nkey Alpha1\nframes 2\nkey Alpha2\nframes 2\n");
 		Until(session, () => GameRun.Screen(session).Contains("tactdestroyed"), "frames 1000\n");
 		string screen = GameRun.Play(session, "key X\nframes 2400\nclick 410 328\nframes 30\nscreen\n");
 		Assert.Equal(5, TutorialManager.TutorialLevel());
-		GameRun.Play(session, $"click 268 290\nframes 5\nrclick {GameRun.At(screen, "flame1")}\nmouse 400 600\nframes 1200\n");
+		GameRun.Play(session, $"click 268 440\nframes 5\nrclick {GameRun.At(screen, "flame1")}\nmouse 400 600\nframes 1200\n");
 		Assert.Contains("\"1. Not without a fight.\"", GameRun.Screen(session));
 		// the hail answered, the abductors' hits leave the armour at its floor (a quarter): the crash
 		GameRun.Play(session, "click 388 328\nframes 10\n");
@@ -119,7 +119,8 @@ public class StoryTests
 		Assert.DoesNotContain(CrewmenManager.getAllCrewmen(), c => c.firstName == "CPT. Edward");
 		// the padd picked up (L closes its log), the crash ship scrolled to and boarded, its navigation and leak repaired, LAUNCH
 		GameRun.Play(session, "frames 300\nkey Tab\nframes 5\nrclick 394 160\nmouse 512 400\nframes 400\nkey L\nmouse 1023 400\nframes 60\nmouse 512 400\nrclick 890 196\nframes 900\nrclick 890 196\nframes 600\n"
-			+ "click 410 328\nframes 30\nrclick 858 196\nframes 1500\nrclick 954 180\nframes 1500\nclick 962 708\nframes 60\nclick 458 344\nframes 1500\n");
+			+ "click 410 328\nframes 30\nrclick 858 196\nframes 1500\n");
+		GameRun.Play(session, $"rclick {StoryFinaleTests.ScreenAt(ShipManager.getShipByIndex(0).getLeaks()[0])}\nframes 1500\nclick 962 708\nframes 60\nclick 458 344\nframes 1500\n");
 		Assert.Equal(9, TutorialManager.TutorialLevel());
 		Assert.Empty(session.exceptions);
 
@@ -315,7 +316,7 @@ public class StoryTests
 
 public class StoryFinaleTests
 {
-	static string ScreenAt(FNode node)
+	internal static string ScreenAt(FNode node)
 	{
 		UnityEngine.Vector2 g = node.LocalToGlobal(UnityEngine.Vector2.zero);
 		return (int)((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale) + " " + (int)((g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);

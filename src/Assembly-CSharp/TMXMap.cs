@@ -7,7 +7,9 @@ using UnityEngine;
 //a Tiled (.tmx) map read from Assets/Resources/: its layers of tiles (TMXLayer, TMXTile), the collision grid (TileData)
 //and the objects of its object groups (TMXobject).
 //Tile grid: column c from the left, row r from the top; a tile's centre is at (c * tileWidth + tileWidth / 2, mapHeight - r * tileHeight),
-//so the bottom row stands at y = tileHeight, as the fog of war squares do. Object spots keep Tiled's pixels (y down).
+//so a ship's bottom row stands at y = tileHeight, as the fog of war squares do. A level's map (noTiles) has mapHeight half a tile short:
+//its tiles stand in their Tiled cells, on the rows CRAstar walks (y / tileHeight), so that a path point is at a walker's feet, and the
+//level's readers (mapHeight - y) find them where they did. Object spots keep Tiled's pixels (y down).
 //tiles (the collision grid that CRAstar walks) counts its rows from the bottom: the tile of row r is tiles[c, columnLength - 1 - r].
 public class TMXMap : FContainer
 {
@@ -68,7 +70,7 @@ public class TMXMap : FContainer
 		tileWidth = ReadInt(root, "tilewidth");
 		tileHeight = ReadInt(root, "tileheight");
 		mapWidth = rowLength * tileWidth;
-		mapHeight = columnLength * tileHeight;
+		mapHeight = columnLength * tileHeight - (noTiles ? tileHeight / 2 : 0);
 		tiles = new TileData[rowLength, columnLength];
 		Layers = new List<TMXLayer>();
 		layerGids = new List<int[]>();

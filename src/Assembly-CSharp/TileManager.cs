@@ -51,10 +51,10 @@ public class TileManager
 		return TMXMap.tileSize;
 	}
 
-	//where a walker stands in the cell [x, y] of TMXMap.tiles, as CRAstar places its path points
+	//the centre of the tile in the cell [x, y] of TMXMap.tiles
 	public static Vector2 GetVectForTilePosition(int x, int y)
 	{
-		return new Vector2(x * TileWidth() + TileWidth() / 2, y * TileHeight());
+		return new Vector2(x * TileWidth() + TileWidth() / 2, y * TileHeight() + TileHeight() / 2);
 	}
 
 	//camera: the map point at the centre of the screen

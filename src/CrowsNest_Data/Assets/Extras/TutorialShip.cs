@@ -28,7 +28,7 @@ public class TutorialShip : ship_kaidun_frigate
 		systemEnergy  += 1;
 		medstation.powerCost = 1;
 		medstation.x = 280f;
-		medstation.y = 40f;
+		medstation.y = 64f;
 		this.addStationToList(medstation);
 		STATIONsleep1_human sleepStation1 = new STATIONsleep1_human();
 		sleepStation1.id = "slp2";
@@ -38,7 +38,7 @@ public class TutorialShip : ship_kaidun_frigate
 		currentEnergy -= 1;
 		systemEnergy  += 1;
 		sleepStation1.x = 216f;
-		sleepStation1.y = 40f;
+		sleepStation1.y = 56f;
 		this.addStationToList(sleepStation1);
 		STATIONtactical1_human tactStation_1 = new STATIONtactical1_human();
 		tactStation_1.id = "tact1";
@@ -49,7 +49,7 @@ public class TutorialShip : ship_kaidun_frigate
 		systemEnergy  += 1;
 		
 		tactStation_1.x = 40f;
-		tactStation_1.y = 40f;
+		tactStation_1.y = 120f;
 		this.addStationToList(tactStation_1);
 		STATIONengineering2_human engStation_1 = new STATIONengineering2_human();
 		engStation_1.id = "eng1";
@@ -60,7 +60,7 @@ public class TutorialShip : ship_kaidun_frigate
 		systemEnergy  += 1;
 		
 		engStation_1.x = 232f;
-		engStation_1.y = 40f;
+		engStation_1.y = 120f;
 		this.addStationToList(engStation_1);
 		STATIONtactical2_human tact2_Station_1 = new STATIONtactical2_human();
 		tact2_Station_1.id = "tact2";
@@ -71,7 +71,7 @@ public class TutorialShip : ship_kaidun_frigate
 		systemEnergy  += 1;
 		
 		tact2_Station_1.x = 24f;
-		tact2_Station_1.y = 40f;
+		tact2_Station_1.y = 120f;
 		this.addStationToList(tact2_Station_1);
 		STATIONscanner2_human scan_Station_1 = new STATIONscanner2_human();
 		scan_Station_1.id = "scn1";
@@ -82,7 +82,7 @@ public class TutorialShip : ship_kaidun_frigate
 		systemEnergy  += 1;
 		
 		scan_Station_1.x = 56f;
-		scan_Station_1.y = 40f;
+		scan_Station_1.y = 120f;
 		this.addStationToList(scan_Station_1);
 		STATIONnavigation2_human  nav_station = new STATIONnavigation2_human ();
 		nav_station.id = "nav1";
@@ -92,7 +92,7 @@ public class TutorialShip : ship_kaidun_frigate
 		currentEnergy -= 1;
 		systemEnergy  += 1;
 		nav_station.x = 88f;
-		nav_station.y = 40f;
+		nav_station.y = 120f;
 		this.addStationToList(nav_station);
 		systemEnergy = 12;
 	}
