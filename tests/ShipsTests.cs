@@ -43,29 +43,70 @@ public class ShipsTests
 		Assert.DoesNotContain("\"SHIP ENCOUNTER\"", after);
 	}
 
+	// A new game's corvette armed at Wiegre Station's trader (Yunqi, map level 1): a Particle 1 and a Fridge bought and
+	// dragged in the fleet window (F) from the inventory (I) onto the first weapon slot and the blueprint's deck; the ship
+	// renamed, the gun moved to the second of three slots and the free scanner station along the deck.
 	[Fact]
 	public void TheFleetWindowRenamesTheShipAndMovesItsGunAndAStation()
 	{
 		using GameRun run = new GameRun();
-		File.WriteAllText(run.Resource("SaveData/save1.xml"), SavedBattle.Replace("<hostile>true</hostile>", "<hostile>false</hostile>"));
-		// F opens the window with the gun in the first of three weapon slots; click the ship's name and type
-		string commands = LoadFirstSave + "key F\nframes 60\nmouse 328 676\nframes 2\nclick 328 676\nframes 5\n";
+		Session session = NewGameInSpace(run);
+		PlanetManager.landOnPlanet(ShipManager.getShipByIndex(0), MasterItemGenerator.generatePlanetLevelByString("wiegre"));
+		SceneManager.switchToNewScene(PlanetManager.getInstance());
+		session.Frames(900);
+		StatsAndModiferManager.clearDY();
+		StatsAndModiferManager.addDy(2750);
+		// down to the ground, the crewman out of the ship; the view scrolled to the trader, and the crewman to his market
+		Do(session, "hold DownArrow", "frames 120", "release DownArrow", "frames 60", "click 84 48", "frames 5", "rclick 800 384", "frames 600");
+		RightClickOn(session, PlanetManager.getLevel().area.npcs.Single(n => n.isTrader));
+		Click(session, "\"> Particle 1 - 2000\"");
+		Click(session, "buyBTN");
+		Click(session, "\"> Fridge - 750\"");
+		Click(session, "buyBTN");
+		Assert.Equal(0, StatsAndModiferManager.getDY());
+		// the market closed, the crewman back aboard, LAUNCH; in space the fleet and inventory windows
+		Do(session, "click 202 574", "frames 30", "click 110 128", "frames 900");
+		Ship ship = ShipManager.getShipByIndex(0);
+		RightClickOn(session, ship.background.tiles[ship.background.tiles.Count / 2]);
+		Do(session, "click 962 708", "frames 1500", "key F", "frames 60", "key I", "frames 30");
+		Drag(session, Find(session, "particleone"), new Vector2(24, 260));
+		Drag(session, Find(session, "inv_fridge"), new Vector2(372, 469));
+		// click the ship's name and type
+		Do(session, "mouse 328 676", "frames 2", "click 328 676", "frames 5");
 		foreach (char c in "ROCI")
 		{
-			commands += "key " + c + "\n";
+			Do(session, "key " + c);
 		}
-		// drag the gun from the first weapon slot to the second
-		commands += "key Return\nframes 5\nmouse 24 260\nframes 2\nhold Mouse0\nframes 3\nmouse 141 260\nframes 3\nrelease Mouse0\nframes 10\n";
-		// and the free scanner station along the blueprint's deck
-		commands += "mouse 228 469\nframes 2\nhold Mouse0\nframes 3\nmouse 324 469\nframes 3\nrelease Mouse0\nframes 10\nscreen\nquit\n";
-		string screen = run.Play(commands);
+		Do(session, "key Return", "frames 5");
+		Drag(session, new Vector2(24, 260), new Vector2(141, 260));
+		Drag(session, new Vector2(228, 469), new Vector2(324, 469));
+		string screen = string.Join("\n", session.Screen());
 		Assert.Contains("\"SHIP LOADOUT\"", screen);
 		Assert.Contains("label 328 676 64 16 \"roci\"", screen);
-		Assert.Contains("sprite 141 260 32 32 20mmgat", screen);
-		Assert.DoesNotContain("sprite 24 260 32 32 20mmgat", screen);
+		Assert.Contains("sprite 141 260 32 32 particleone", screen);
+		Assert.DoesNotContain("sprite 24 260 32 32 particleone", screen);
+		Assert.Contains("sprite 370 461 32 32 icon_food1", screen);
 		Assert.Contains("sprite 322 461 32 32 icon_scanner1", screen);
-		Assert.DoesNotContain("sprite 300 360 32 32 station_scanner0_1", screen);
-		Assert.Equal("", run.errors);
+		Assert.Empty(session.exceptions);
+	}
+
+	// The planet's view scrolled until the node (an NPC, a tile of the ship) is near the middle of the screen, then
+	// a right click on it.
+	private static void RightClickOn(Session session, FNode npc)
+	{
+		for (int i = 0; i < 400 && Mathf.Abs(OnScreen(npc).x - 512f) > 150f; i++)
+		{
+			string key = OnScreen(npc).x > 512f ? "RightArrow" : "LeftArrow";
+			Do(session, "hold " + key, "frames 1", "release " + key);
+		}
+		session.Frames(60);
+		session.Click(OnScreen(npc).x, OnScreen(npc).y, 1);
+		session.Frames(600);
+	}
+
+	private static void Drag(Session session, Vector2 from, Vector2 to)
+	{
+		Do(session, $"mouse {from.x} {from.y}", "frames 2", "hold Mouse0", "frames 3", $"mouse {to.x} {to.y}", "frames 3", "release Mouse0", "frames 10");
 	}
 
 	// The centre of the first thing on the screen whose line contains `what`, in the pixels `Click` takes.
@@ -124,15 +165,7 @@ public class ShipsTests
 		session.Frames(900);
 		// down to the ground, the crewman out of the ship; the view scrolled to the shipyard NPC, and the crewman to him
 		Do(session, "hold DownArrow", "frames 120", "release DownArrow", "frames 60", "click 84 48", "frames 5", "rclick 800 384", "frames 600");
-		NPC yard = PlanetManager.getLevel().area.npcs.Single(n => n.isShipyard);
-		for (int i = 0; i < 400 && Mathf.Abs(OnScreen(yard).x - 512f) > 150f; i++)
-		{
-			string key = OnScreen(yard).x > 512f ? "RightArrow" : "LeftArrow";
-			Do(session, "hold " + key, "frames 1", "release " + key);
-		}
-		session.Frames(60);
-		session.Click(OnScreen(yard).x, OnScreen(yard).y, 1);
-		session.Frames(600);
+		RightClickOn(session, PlanetManager.getLevel().area.npcs.Single(n => n.isShipyard));
 		Assert.Contains("\"SHIPYARD\"", string.Join("\n", session.Screen()));
 		Click(session, "\"> Human Corvette MKII - 20000\"");
 		Click(session, "buyBTN");
