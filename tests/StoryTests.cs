@@ -82,7 +82,7 @@ public class StoryTests
 	}
 
 	// These commands, run again until the condition holds (at most 20 times).
-	private static void Until(Session session, System.Func<bool> done, string commands)
+	internal static void Until(Session session, System.Func<bool> done, string commands)
 	{
 		for (int i = 0; i < 20 && !done(); i++)
 		{
@@ -325,6 +325,16 @@ public class StoryFinaleTests
 		return (int)((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale) + " " + (int)((g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
 	}
 
+	// A new game in space (the tutorial skipped), saved with these elements' values and loaded.
+	private static Session SavedInSpace(GameRun run, params string[][] values)
+	{
+		Session session = run.StartHere();
+		SceneManager.switchToNewScene(new SpaceManager(true));
+		session.Frames(120);
+		run.SaveAndLoad(session, values);
+		return session;
+	}
+
 	// A game saved at map level 4 once the General's ship is beaten ("finale" event, the Zoo's second zone), at the
 	// Zoo, its crewman armed: the planet view lands on the General's zone (Zoo_end, final.tmx); the crewman walks
 	// to the General's NPC and talks (989: the last level), who turns into the General. Each form is brought down
@@ -334,10 +344,7 @@ public class StoryFinaleTests
 	public void TheFinaleIsLandedOnFromTheStarmapAndTheGeneralBeatenLeadsToTheCredits()
 	{
 		using GameRun run = new GameRun();
-		Session session = run.StartHere();
-		SceneManager.switchToNewScene(new SpaceManager(true));
-		session.Frames(120);
-		run.SaveAndLoad(session, new[] { "events", "finale" }, new[] { "planetZones", "The Zoo=2*" }, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" },
+		Session session = SavedInSpace(run, new[] { "events", "finale" }, new[] { "planetZones", "The Zoo=2*" }, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" },
 			new[] { "atPlanet", "true" }, new[] { "health", "200" }, new[] { "healthOG", "200" }, new[] { "gun", "gun_boltgun" });
 		string screen = GameRun.Play(session, "click 512 278\nframes 100\nscreen");
 		screen = GameRun.Play(session, "click " + GameRun.At(screen, "dropzone", "592 548") + "\nframes 60\nscreen");
@@ -387,15 +394,9 @@ public class StoryFinaleTests
 	public void TheGeneralsFightLostStartsAgainInThatFight()
 	{
 		using GameRun run = new GameRun();
-		Session session = run.StartHere();
-		SceneManager.switchToNewScene(new SpaceManager(true));
-		session.Frames(120);
-		run.SaveAndLoad(session, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" }, new[] { "atPlanet", "true" });
+		Session session = SavedInSpace(run, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" }, new[] { "atPlanet", "true" });
 		GameRun.Play(session, "click " + GameRun.At(GameRun.Screen(session), "\"1. We will see.\"") + "\nframes 60");
-		for (int i = 0; i < 20 && !ShipManager.getShipByIndex(0).dead; i++)
-		{
-			session.Frames(300);
-		}
+		StoryTests.Until(session, () => ShipManager.getShipByIndex(0).dead, "frames 300\n");
 		GameRun.Play(session, "click 500 400\nframes 200\nclick 500 400\nframes 600");
 		Assert.True(UI_Combat.Active() && EnemyShipManager.isHostile);
 		EnemyShipManager.getEnemyByIndex(0).armor = 50;
