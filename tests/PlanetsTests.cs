@@ -69,7 +69,7 @@ public class PlanetsTests
 	}
 
 	// Scrolls with the arrow keys until the node is in the middle of the screen; its position in click pixels.
-	private static string Bring(Session s, FNode n)
+	internal static string Bring(Session s, FNode n)
 	{
 		for (int i = 0; i < 400 && Mathf.Abs(OnScreen(n).x - 512f) > 150f; i++)
 		{

@@ -94,14 +94,7 @@ public class ShipsTests
 	// a right click on it.
 	private static void RightClickOn(Session session, FNode npc)
 	{
-		for (int i = 0; i < 400 && Mathf.Abs(OnScreen(npc).x - 512f) > 150f; i++)
-		{
-			string key = OnScreen(npc).x > 512f ? "RightArrow" : "LeftArrow";
-			Do(session, "hold " + key, "frames 1", "release " + key);
-		}
-		session.Frames(60);
-		session.Click(OnScreen(npc).x, OnScreen(npc).y, 1);
-		session.Frames(600);
+		Do(session, "rclick " + PlanetsTests.Bring(session, npc), "frames 600");
 	}
 
 	private static void Drag(Session session, Vector2 from, Vector2 to)
@@ -122,13 +115,6 @@ public class ShipsTests
 		{
 			session.Execute(command, TextWriter.Null);
 		}
-	}
-
-	// Where a node of the map is on the screen, in the pixels `Click` takes.
-	private static Vector2 OnScreen(FNode node)
-	{
-		Vector2 g = node.LocalToGlobal(Vector2.zero);
-		return new Vector2((g.x + Futile.screen.halfWidth) * Futile.screen.displayScale, (g.y + Futile.screen.halfHeight) * Futile.screen.displayScale);
 	}
 
 	private static void Click(Session session, string what)
