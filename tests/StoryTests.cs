@@ -279,22 +279,24 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
-	// A crew wiped out on a planet (here all dead as the saved game loads on Trenzalore): the dead crew's notice, the
-	// game over screen with its skeleton, whose click starts again from the last save.
-	[Fact]
-	public void ACrewWipedOutShowsTheGameOverScreenWhoseClickStartsAgain()
+	// A crew wiped out on a planet (here all dead as the saved game loads on Trenzalore) or in space: the dead crew's
+	// notice, the game over screen with its skeleton or its galaxy, whose click starts again from the last save.
+	[Theory]
+	[InlineData("<onplanet><name>tutorialLevel</name></onplanet>", "gameover_skeleton")]
+	[InlineData("", "galaxy")]
+	public void ACrewWipedOutShowsTheGameOverScreenWhoseClickStartsAgain(string onplanet, string ending)
 	{
 		using GameRun run = new GameRun();
 		MaySkipTutorial(run);
 		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
 		string save1 = run.Resource("SaveData/save1.xml");
 		File.WriteAllText(save1, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(save1), "<health>\\d+</health>", "<health>0</health>")
-			.Replace("</crew>", "</crew><onplanet><name>tutorialLevel</name></onplanet>"));
+			.Replace("</crew>", "</crew>" + onplanet));
 		string screen = run.Play("seed 1\n" + LoadSlot1 + "frames 300\nscreen\nclick 306 328\nframes 200\nscreen\nclick 500 400\nframes 300\nscreen\nquit\n");
 		string[] parts = screen.Split("\"MISSION OVER\"");
 		Assert.Equal(2, parts.Length);
 		Assert.Contains("\"Dead Crew\"", parts[0]);
-		Assert.Contains("gameover_skeleton", parts[0]);
+		Assert.Contains(ending, parts[0]);
 		Assert.Contains("\"Dead Crew\"", parts[1]);
 		Assert.Equal("", run.errors);
 	}

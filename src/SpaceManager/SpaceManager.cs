@@ -11,6 +11,7 @@ public class SpaceManager : FContainer{
 	public bool returningFromPlanet;
 	private bool skipTutorial;
 	private bool menuWasOpen;
+	private bool crewDead;
 	private FSprite statics;
 	private List<BGStar> stars;
 
@@ -535,9 +536,14 @@ public class SpaceManager : FContainer{
 		}
 	}
 
-	// the whole fleet destroyed: game over
+	// the whole fleet destroyed, or the whole crew dead (a dead crewman leaves CrewmenManager's list in space): game over
 	public void handleDeaths(){
 		if(!dead){
+			if(CrewmenManager.getAllCrewmen().Count <= 0){
+				dead = crewDead = true;
+				TextAlertManager.newHUDdetailstring("All crewmen have died");
+				return;
+			}
 			foreach(Ship s in ShipManager.getAllShips()){
 				if(!s.dead){
 					return;
@@ -548,7 +554,7 @@ public class SpaceManager : FContainer{
 		}else if(Input.GetMouseButtonUp(0)){
 			clearCurrentGame();
 			RemoveFromContainer();
-			SceneManager.switchToNewScene(new GameOverScreen(true, false));
+			SceneManager.switchToNewScene(new GameOverScreen(!crewDead, crewDead));
 		}
 	}
 }
