@@ -301,19 +301,21 @@ public class StoryTests
 		Assert.Equal("", run.errors);
 	}
 
-	// A fleet lost: the alert, a click to the game over screen, whose click starts again from the last save.
+	// A fleet lost in a fight whose crew dies first (tests/Saves/battle.xml, its crew at health 0, its armour at 2: a
+	// crewman who dies in a fight raises no notice, the pirate shoots the ship down): the alert, a click to the fleet's
+	// game over screen, whose click starts again from the last save.
 	[Fact]
 	public void AFleetLostShowsTheGameOverScreenWhoseClickStartsAgain()
 	{
 		using GameRun run = new GameRun();
-		MaySkipTutorial(run);
-		run.Play(NewGameInSpace + SaveInto(1) + "quit\n");
-		string save1 = run.Resource("SaveData/save1.xml");
-		File.WriteAllText(save1, File.ReadAllText(save1).Replace("<armor>100</armor>", "<armor>0</armor>"));
-		string screen = run.Play(LoadSlot1 + "screen\nclick 500 400\nframes 200\nscreen\nclick 500 400\nframes 100\nscreen\nquit\n");
+		string battle = File.ReadAllText(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", "battle.xml"));
+		File.WriteAllText(run.Resource("SaveData/save1.xml"), System.Text.RegularExpressions.Regex.Replace(battle, "<health>\\d+</health>", "<health>0</health>")
+			.Replace("<armor>100</armor>", "<armor>2</armor>"));
+		string screen = run.Play("seed 5\n" + LoadSlot1 + "frames 900\nscreen\nclick 500 400\nframes 200\nscreen\nclick 500 400\nframes 100\nscreen\nquit\n");
 		string[] parts = screen.Split("\"MISSION OVER\"");
 		Assert.Equal(2, parts.Length);
 		Assert.Contains("\"Fleet Lost\"", parts[0]);
+		Assert.Contains("\"Your fleet has been destroyed.", parts[1]);
 		Assert.Contains("\"Old Empire Corvette\"", parts[1]);
 		Assert.Equal("", run.errors);
 	}

@@ -536,10 +536,11 @@ public class SpaceManager : FContainer{
 		}
 	}
 
-	// the whole fleet destroyed, or the whole crew dead (a dead crewman leaves CrewmenManager's list in space): game over
+	// the whole fleet destroyed, or the whole crew dead (a dead crewman leaves CrewmenManager's list in space) out of a
+	// fight: game over; in a fight an uncrewed fleet is shot down, and ends as a fleet lost
 	public void handleDeaths(){
 		if(!dead){
-			if(CrewmenManager.getAllCrewmen().Count <= 0){
+			if(CrewmenManager.getAllCrewmen().Count <= 0 && !UI_Combat.Active()){
 				dead = crewDead = true;
 				TextAlertManager.newHUDdetailstring("All crewmen have died");
 				return;
