@@ -11,7 +11,7 @@ public class ShipsTests
 	// tests/Saves/battle.xml: a game saved in a battle with a pirate corvette, the ship with a 20mm Gatling in its
 	// first slot, energy given to stations, weapons and engines, one crewman at the navigation station and one
 	// idle in the corridor.
-	private static string SavedBattle => File.ReadAllText(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", "battle.xml"));
+	internal static string SavedBattle => File.ReadAllText(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", "battle.xml"));
 
 	// Title menu, LOAD GAME, the first save, LOAD.
 	private const string LoadFirstSave = "seed 5\nframes 300\nclick 512 324\nframes 60\nclick 348 604\nframes 10\nclick 524 234\nframes 30\n";

@@ -308,8 +308,7 @@ public class StoryTests
 	public void AFleetLostShowsTheGameOverScreenWhoseClickStartsAgain()
 	{
 		using GameRun run = new GameRun();
-		string battle = File.ReadAllText(Path.Combine(GameRun.RepositoryRoot(), "tests", "Saves", "battle.xml"));
-		File.WriteAllText(run.Resource("SaveData/save1.xml"), System.Text.RegularExpressions.Regex.Replace(battle, "<health>\\d+</health>", "<health>0</health>")
+		File.WriteAllText(run.Resource("SaveData/save1.xml"), System.Text.RegularExpressions.Regex.Replace(ShipsTests.SavedBattle, "<health>\\d+</health>", "<health>0</health>")
 			.Replace("<armor>100</armor>", "<armor>2</armor>"));
 		string screen = run.Play("seed 5\n" + LoadSlot1 + "frames 900\nscreen\nclick 500 400\nframes 200\nscreen\nclick 500 400\nframes 100\nscreen\nquit\n");
 		string[] parts = screen.Split("\"MISSION OVER\"");
