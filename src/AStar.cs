@@ -43,7 +43,7 @@ public class AStar : FNode
             yield return null;
         }
 
-        while (star.finished == false)
+        while (star.finished == false && currentPaths != null && currentPaths.Contains(star))
         {
             star.update();
             yield return true;
@@ -122,7 +122,7 @@ public class AStar : FNode
         {
             for (var i = 0; i < a.crewman.Count; i++)
             {
-                var selected = a.crewman[0];
+                var selected = a.crewman[i];
 
                 if (selected == c)
                 {
@@ -531,8 +531,8 @@ public class AStar : FNode
                 break;
             }
 
-        Futile.instance.StartCoroutine(PathFinding(star));
         currentPaths.Add(star);
+        Futile.instance.StartCoroutine(PathFinding(star));
     }
 
     public bool hasLadder(Vector2 v)
