@@ -22,6 +22,9 @@ public class CRTextEntry : FNode {
     }
 
     public void AddMoreTexts(CRText[] newTexts) {
+        if (texts == null) {
+            texts = new CRText[0];
+        }
         if (texts.Length >= maxLines) {
             CRText[] newTexts2 = new CRText[this.maxLines];
             int num = texts.Length - 1;
@@ -40,7 +43,7 @@ public class CRTextEntry : FNode {
         CRText[] newTexts3 = new CRText[newTexts.Length + texts.Length];
 
         int index = 0;
-        bool goTonewTExts = false;
+        bool goTonewTExts = texts.Length == 0;
         for (int i = 0; i < newTexts3.Length; i++) {
             if (!goTonewTExts) {
                 newTexts3[i] = texts[index];
