@@ -37,6 +37,7 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Time.timeSinceLevelLoad += deltaTime;
+			Time.realtimeSinceStartup += deltaTime;
 			update();
 			foreach (MonoBehaviour behaviour in behaviours)
 			{
