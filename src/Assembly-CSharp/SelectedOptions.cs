@@ -43,6 +43,7 @@ public class SelectedOptions : FContainer {
          float posX = -((Options.Count * 16)/ 4);
          foreach (SELoption option in Options) {
             option.x = posX;
+            posX += 16;
             AddChild(option);
          }
 
