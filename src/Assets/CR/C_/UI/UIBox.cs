@@ -26,6 +26,7 @@ protected WTPolygonSprite title;
 
 protected WTPolygonSprite xButton;
 protected CRobject xOut;
+private FDrawingSprite xDivider;
 FSprite[] dots;
 
 
@@ -626,6 +627,14 @@ public void SwapBoxColor(Color color)
 		{
 			xButton.RemoveFromContainer();
 			xButton = null;
+			if(xDivider != null)
+			{
+				xDivider.RemoveFromContainer();
+			}
+			if(xOut != null)
+			{
+				xOut.RemoveFromContainer();
+			}
 			FDrawingSprite draw = new FDrawingSprite("ui_whiteblock");
 			draw.MoveTo(three[0].x + 8.5f, three[0].y);
 			draw.SetLineColor(HexToColor(DBblack()));
@@ -634,6 +643,7 @@ public void SwapBoxColor(Color color)
 			draw.LineTo(three[0].x + 8.5f, three[0].y - 9);
 			AddChild(draw);
 			draw.sortZ = 1.35f;
+			xDivider = draw;
 
 			three = new Vector2[] {
 			new Vector2(-w/2 + 1, h/2 - 1),
@@ -806,6 +816,7 @@ public void SetupUIBox(float setwidth, float setheight, bool transparent, bool a
 			drawbar.LineTo(two[0].x + 8.5f, two[0].y - 9);
 			AddChild(drawbar);
 			drawbar.sortZ = 1.35f;
+			xDivider = drawbar;
 
 			two = new Vector2[] {
 			new Vector2(-w/2 + 1, h/2 - 1),
