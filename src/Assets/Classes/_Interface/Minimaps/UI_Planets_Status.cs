@@ -158,6 +158,7 @@ public class UI_Planets_Status: UIBox {
 			//weapon stats
 			if (weaponLabel.text != "WEAPON: N/A") {
 				weaponLabel.text = "WEAPON: N/A";
+				gunString = "N/A";
 			}
 		}
 	}
