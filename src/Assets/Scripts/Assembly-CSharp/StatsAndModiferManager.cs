@@ -368,7 +368,7 @@ public class StatsAndModiferManager : FNode
 				planetZoneData = planetZoneData + array[j] + "*";
 			}
 		}
-		else if (!(text == "") && !(text == " "))
+		else if (!(text == "") && !(text == " ") && !Array.Exists(array, (string e) => e.Split('=')[0] == str))
 		{
 			planetZoneData = planetZoneData + text + "*";
 		}
