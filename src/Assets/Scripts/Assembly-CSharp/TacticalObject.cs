@@ -141,7 +141,7 @@ public class TacticalObject : CRInfoObject
 		if (hpMeter == null)
 		{
 			hpMeter = new UI_Meter(16f, 6f, 4, HexToColor(DBred()), false);
-			hpMeter.y = 0f - up.sourceRect.height / 2f - hpMeter.height / 2f;
+			hpMeter.y = 0f - ((up != null) ? up.sourceRect.height : height) / 2f - hpMeter.height / 2f;
 			hpMeter.x = hpMeter.width / 2f;
 			AddChild(hpMeter);
 		}
