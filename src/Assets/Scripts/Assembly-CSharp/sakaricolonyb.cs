@@ -63,5 +63,6 @@ public class sakaricolonyb : Level
         PL12.followIndex = 0;
         Area area7 = new Area();
         area7.getDataForLater("Levels/", "sakari_colonyb_7.tmx", "sky2", true, true);
+        this.addAnArea(area7);
     }
 }
