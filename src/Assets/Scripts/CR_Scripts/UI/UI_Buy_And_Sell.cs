@@ -185,7 +185,7 @@ public class BuySellobject : FContainer {
             details.Add (item.detailString);
 		} else if (this.ship != null) {
 			details.Add (ship.shipName);
-			details.Add ("$"+ (ship.cost - ship.cost/100*25));
+			details.Add ("$"+ getSellPrice(percentModifier, wantedMod));
 			details.Add (ship.description);
 		} else if (crewman != null) {
 			return getCrewmenStringToDisplay();
