@@ -76,6 +76,7 @@ public class UI_Space_Main_Weapons_Slot : CRobject {
         if (!shipsGun.isPowered) {
             if (hasPower) {
                 hasPower = false;
+                autoFire = 99;
                 nameLabel.text = "NO POWER";
                 onofffbutton.AddLabel("OFF");
                 onofffbutton.SetOriginalColor(HexToColor(DBred()));
