@@ -239,7 +239,7 @@ public class UI_Space_Planetary : UIBox
             }
             else
             {
-                shipImage.element = Futile.atlasManager.GetElementWithName(ShipManager.getCurrentlyVisibleShip().iconString + "_up");
+                shipImage.element = Futile.atlasManager.GetElementWithName(ShipManager.getShipByIndex(0).iconString + "_up");
             }
         }
         else
