@@ -470,7 +470,8 @@ public class CRText : FNode
     {
         if (this.label.color != color)
         {
-			this.label.richText = ColorizeText(DBblack(), this.ogString);
+			this.label.color = color;
+			this.label.richText = this.ogString;
         }
 
     }     
