@@ -20,6 +20,7 @@ namespace UnityEngine
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+		public static int Max(int a, int b) => Math.Max(a, b);
 		public static int Clamp(int value, int min, int max) => value < min ? min : (value > max ? max : value);
 		public static float Clamp(float value, float min, float max) => value < min ? min : (value > max ? max : value);
 	}

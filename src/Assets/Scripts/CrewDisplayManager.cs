@@ -77,7 +77,7 @@ public class CrewDisplayManager : FContainer
         }
         else if (this.displayIndex >= this.plates.Count)
         {
-            this.displayIndex = this.plates.Count - 1;
+            this.displayIndex = Mathf.Max(0, this.plates.Count - 1);
         }
         this.SortEntries();
         if (this.displayIndex == 0)
