@@ -89,7 +89,7 @@ public class DroppableItem:CRactor
 					val = 5;
 				}
 				this.explodeVector.x-=this.explodeVector.x/val;
-				if(this.explodeVector.x <= 0f)
+				if(this.explodeVector.x <= 1f)
 				{
 					this.finishedXExplode = true;
 				}
@@ -97,7 +97,7 @@ public class DroppableItem:CRactor
 			else if(this.explodeVector.x < 0f)
 			{
 				this.explodeVector.x-=this.explodeVector.x/10f;
-				if(this.explodeVector.x >= 0f)
+				if(this.explodeVector.x >= -1f)
 				{
 					this.finishedXExplode = true;
 					this.xspeed = 0f;
