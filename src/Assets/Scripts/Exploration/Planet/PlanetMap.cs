@@ -1014,8 +1014,8 @@ public class PlanetMap : FNode
 					specialTile7.tmxobject = @object;
 					specialTile7.x = vector9.x;
 					specialTile7.y = vector9.y;
-					@object.spot.y = specialTile7.x;
-					@object.spot.x = specialTile7.y;
+					@object.spot.x = specialTile7.x;
+					@object.spot.y = specialTile7.y;
 					specialTiles.Add(specialTile7);
 				}
 			}
