@@ -129,8 +129,8 @@ public class InputManager : FNode
             }
             if(UnityEngine.Input.GetMouseButtonUp(0))
             {
-                this.rightMouseDown = true;
-                this.rightMouseUp = false;
+                this.rightMouseUp = true;
+                this.rightMouseDown = false;
             }
             if(UnityEngine.Input.GetMouseButton(0))
             {
