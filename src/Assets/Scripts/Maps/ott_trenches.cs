@@ -112,5 +112,6 @@ public class ott_trenches : PlanetMap
         war2.amountToDamage = 100;
         war2.afterText1 = "I don't know why we decided to try and disarm it, no one is an explosives expert. The missile as a precision missle dealing 100 damage to our ship.(Press anywhere to continue).";
         war2.afterText2 = "The webs holding the bomb up seem a bit flimsy (Press anywhere to continue).";
+        this.events.Add(war2);
     }
 }
