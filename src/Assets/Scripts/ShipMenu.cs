@@ -300,7 +300,7 @@ public class ShipMenu : CRobject {
                     crew.y = 32;
                     crew.stopAll();
                     crew.clearUsing();
-                    ships[crew.getCurrentShipIndex()].AddChild(crew);
+                    ships[crew.getCurrentShipIndex()].map.AddChild(crew);
             }
 
         }
