@@ -553,7 +553,7 @@ public class UI_Events : UIBoxEventComm
                         }
                         else
                         {
-                            if(c.hairOrAccessory != null && c.hairColor[0] == 'm')
+                            if(c.hairOrAccessory != null && !string.IsNullOrEmpty(c.hairColor) && c.hairColor[0] == 'm')
                             {
                                 c.RemoveChild(c.hairOrAccessory);
                                 string hairCOl = "f";
@@ -576,7 +576,7 @@ public class UI_Events : UIBoxEventComm
                     c.firstName += "son";
                     if (c.race == "Human" || c.race == "human" || c.race == "Anoa" || c.race == "anoa")
                     {
-                        if (c.hairOrAccessory != null && c.hairColor[0] == 'f')
+                        if (c.hairOrAccessory != null && !string.IsNullOrEmpty(c.hairColor) && c.hairColor[0] == 'f')
                         {
                             c.RemoveChild(c.hairOrAccessory);
                             string hairCOl = "";
