@@ -22,6 +22,7 @@ public class UI_Inventory:UIBox
 
     public static void SetItems(List<CRInventoryItem> newItems)
     {
+        full = -99;
         items = newItems;
     }
 
@@ -277,7 +278,7 @@ public class UI_Inventory:UIBox
 
     public static bool InventoryFull()
     {
-        if (full < 0)
+        if (full < 0 || instance != null)
         {
             bool istemp = false;
 
@@ -336,6 +337,7 @@ public class UI_Inventory:UIBox
 
     public static void AddItem(CRInventoryItem item)
     {
+        full = -99;
         if (instance != null)
         {
             instance.AddItemToAnySpot(item);
@@ -348,6 +350,7 @@ public class UI_Inventory:UIBox
 
     public static void AddItemButCheckStack(CRInventoryItem item)
     {
+        full = -99;
         for (int i = 0; i < items.Count; i++)
         {
             if(items[i].saveName == item.saveName && items[i].numberInStack + item.numberInStack <= items[i].maxStack)
@@ -405,6 +408,7 @@ public class UI_Inventory:UIBox
 
     public static void RemoveItemFromInventory(CRInventoryItem item)
     {
+        full = -99;
         for (int i = 0; i < items.Count; i++)
         {
             if (items[i] == item)
