@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -496,63 +497,63 @@ public class MasterItemGenerator : FNode
 
             if (enemyData.ChildNodes[i].Name == "helprange")
             {
-                helpRange = float.Parse(enemyData.ChildNodes[i].InnerText);
+                helpRange = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "hp")
             {
-                healthgen = float.Parse(enemyData.ChildNodes[i].InnerText);
+                healthgen = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "speed")
             {
-                speed = float.Parse(enemyData.ChildNodes[i].InnerText);
+                speed = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "attackstandcool")
             {
-                attackStandCooldown = float.Parse(enemyData.ChildNodes[i].InnerText);
+                attackStandCooldown = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "quality")
             {
-                quality = float.Parse(enemyData.ChildNodes[i].InnerText);
+                quality = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "awareness")
             {
-                awareness = float.Parse(enemyData.ChildNodes[i].InnerText);
+                awareness = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
 
             if (enemyData.ChildNodes[i].Name == "misccooldown")
             {
-                miscCooldown = float.Parse(enemyData.ChildNodes[i].InnerText);
+                miscCooldown = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
 			 if (enemyData.ChildNodes[i].Name == "adjguncool")
             {
-                adjustCooldown = float.Parse(enemyData.ChildNodes[i].InnerText);
+                adjustCooldown = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
 			if (enemyData.ChildNodes[i].Name == "adjgunknock")
             {
-                adjustknockback = float.Parse(enemyData.ChildNodes[i].InnerText);
+                adjustknockback = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
 			if (enemyData.ChildNodes[i].Name == "adjgunpower")
             {
-                adjustPower = float.Parse(enemyData.ChildNodes[i].InnerText);
+                adjustPower = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
 			if (enemyData.ChildNodes[i].Name == "adjgunyknock")
             {
-                adjustYKnock = float.Parse(enemyData.ChildNodes[i].InnerText);
+                adjustYKnock = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
 			if (enemyData.ChildNodes[i].Name == "adjgunrechargerate")
             {
-                adjustRechargeRate = float.Parse(enemyData.ChildNodes[i].InnerText);
+                adjustRechargeRate = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
 
             if (enemyData.ChildNodes[i].Name == "debris")
             {
-                debrisAmount = (int)float.Parse(enemyData.ChildNodes[i].InnerText);
+                debrisAmount = (int)float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "shootpoint")
             {
                 string[] split = enemyData.ChildNodes[i].InnerText.Split(',');
-                shootingPoint.x = float.Parse(split[0]);
-                shootingPoint.y = float.Parse(split[1]);
+                shootingPoint.x = float.Parse(split[0], CultureInfo.InvariantCulture);
+                shootingPoint.y = float.Parse(split[1], CultureInfo.InvariantCulture);
 
             }
 
@@ -808,7 +809,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "modifier")
             {
-                modifier = float.Parse(enemyData.ChildNodes[i].InnerText);
+                modifier = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "permhp")
             {
@@ -2522,11 +2523,11 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "addx")
             {
-                adjX = float.Parse(enemyData.ChildNodes[i].InnerText);
+                adjX = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "accuracy")
             {
-                float acc = float.Parse(enemyData.ChildNodes[i].InnerText);
+                float acc = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "sprite")
             {
@@ -2548,16 +2549,16 @@ public class MasterItemGenerator : FNode
             if (enemyData.ChildNodes[i].Name == "spritepos")
             {
                 string[] split = enemyData.ChildNodes[i].InnerText.Split(',');
-                spritePosContainer.x = float.Parse(split[0]);
-                spritePosContainer.y = float.Parse(split[1]);
+                spritePosContainer.x = float.Parse(split[0], CultureInfo.InvariantCulture);
+                spritePosContainer.y = float.Parse(split[1], CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "shields")
             {
-                shields = float.Parse(enemyData.ChildNodes[i].InnerText);
+                shields = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "armor")
             {
-                armor = float.Parse(enemyData.ChildNodes[i].InnerText);
+                armor = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
 
             }
             if (enemyData.ChildNodes[i].Name == "energy")
@@ -2571,7 +2572,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "speed")
             {
-                speed = float.Parse(enemyData.ChildNodes[i].InnerText);
+                speed = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
 
             if (enemyData.ChildNodes[i].Name == "slots")
@@ -2588,7 +2589,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "scantime")
             {
-                ST = float.Parse(enemyData.ChildNodes[i].InnerText);
+                ST = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "outline")
             {
@@ -2619,8 +2620,8 @@ public class MasterItemGenerator : FNode
                 string[] split = enemyData.ChildNodes[i].InnerText.Split(',');
                 Vector2 pos = UnityEngine.Vector2.zero;
                 destGfx.Add(split[0]);
-                pos[0] = float.Parse(split[1]);
-                pos[1] = float.Parse(split[2]);
+                pos[0] = float.Parse(split[1], CultureInfo.InvariantCulture);
+                pos[1] = float.Parse(split[2], CultureInfo.InvariantCulture);
                 destPos.Add(pos);
             }
 
@@ -2652,12 +2653,12 @@ public class MasterItemGenerator : FNode
                     else
                     if (xn.Name == "enginex")
                     {
-                        s1.x = spritePosContainer.x + float.Parse(xn.InnerText);
+                        s1.x = spritePosContainer.x + float.Parse(xn.InnerText, CultureInfo.InvariantCulture);
                     }
                     else
                     if (xn.Name == "enginey")
                     {
-                        s1.y = spritePosContainer.y + float.Parse(xn.InnerText);
+                        s1.y = spritePosContainer.y + float.Parse(xn.InnerText, CultureInfo.InvariantCulture);
                     }
 
                 }
@@ -2855,20 +2856,20 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "sleep")
             {
-                sl = float.Parse(enemyData.ChildNodes[i].InnerText);
+                sl = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "hunger")
             {
-                hunger = float.Parse(enemyData.ChildNodes[i].InnerText);
+                hunger = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
 
             }
             if (enemyData.ChildNodes[i].Name == "bored")
             {
-                bore = float.Parse(enemyData.ChildNodes[i].InnerText);
+                bore = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "runspeed")
             {
-                runsp = float.Parse(enemyData.ChildNodes[i].InnerText);
+                runsp = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "cost")
             {
@@ -2877,8 +2878,8 @@ public class MasterItemGenerator : FNode
             if (enemyData.ChildNodes[i].Name == "faceposition")
             {
                 string[] split = enemyData.ChildNodes[i].InnerText.Split(',');
-                facePosition.x = float.Parse(split[0]);
-                facePosition.y = float.Parse(split[1]);
+                facePosition.x = float.Parse(split[0], CultureInfo.InvariantCulture);
+                facePosition.y = float.Parse(split[1], CultureInfo.InvariantCulture);
 
             }
 
@@ -3014,15 +3015,15 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "power")
             {
-                power = float.Parse(enemyData.ChildNodes[i].InnerText);
+                power = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "cooldown")
             {
-                cool = float.Parse(enemyData.ChildNodes[i].InnerText);
+                cool = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "traveltime")
             {
-                travel = float.Parse(enemyData.ChildNodes[i].InnerText);
+                travel = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "useenergymod")
             {
@@ -3030,7 +3031,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "energymode")
             {
-                n3 = float.Parse(enemyData.ChildNodes[i].InnerText);
+                n3 = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "fx")
             {
@@ -3046,7 +3047,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "speed")
             {
-                speed = float.Parse(enemyData.ChildNodes[i].InnerText);
+                speed = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "screenspr")
             {
@@ -3074,12 +3075,12 @@ public class MasterItemGenerator : FNode
                     if (enemyData.ChildNodes[i].ChildNodes[gg].Name == "ccool")
                     {
 
-                        sc.cooldown = float.Parse(enemyData.ChildNodes[i].ChildNodes[gg].InnerText);
+                        sc.cooldown = float.Parse(enemyData.ChildNodes[i].ChildNodes[gg].InnerText, CultureInfo.InvariantCulture);
                     }
                     if (enemyData.ChildNodes[i].ChildNodes[gg].Name == "camt")
                     {
 
-                        sc.amount = float.Parse(enemyData.ChildNodes[i].ChildNodes[gg].InnerText);
+                        sc.amount = float.Parse(enemyData.ChildNodes[i].ChildNodes[gg].InnerText, CultureInfo.InvariantCulture);
                     }
                     if (enemyData.ChildNodes[i].ChildNodes[gg].Name == "cdot")
                     {
@@ -3319,7 +3320,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "accuracy")
             {
-                acc = float.Parse(enemyData.ChildNodes[i].InnerText);
+                acc = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "onsprite")
             {
@@ -3331,7 +3332,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "speed")
             {
-                speed = float.Parse(enemyData.ChildNodes[i].InnerText);
+                speed = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "maxammo")
             {
@@ -3343,7 +3344,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "range")
             {
-                range = float.Parse(enemyData.ChildNodes[i].InnerText);
+                range = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "sound")
             {
@@ -3372,11 +3373,11 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "cooldown")
             {
-                cooldown = float.Parse(enemyData.ChildNodes[i].InnerText);
+                cooldown = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "power")
             {
-                power = float.Parse(enemyData.ChildNodes[i].InnerText);
+                power = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "punchanim")
             {
@@ -3392,7 +3393,7 @@ public class MasterItemGenerator : FNode
                     if (enemyData.ChildNodes[i].ChildNodes[gg].Name == "ccool")
                     {
 
-                        condition.conditionCooldown = float.Parse(enemyData.ChildNodes[i].ChildNodes[gg].InnerText);
+                        condition.conditionCooldown = float.Parse(enemyData.ChildNodes[i].ChildNodes[gg].InnerText, CultureInfo.InvariantCulture);
                         condition.conditionCooldownOG = condition.conditionCooldown;
                     }
                     if (enemyData.ChildNodes[i].ChildNodes[gg].Name == "cpoison")
@@ -3408,7 +3409,7 @@ public class MasterItemGenerator : FNode
                     if (enemyData.ChildNodes[i].ChildNodes[gg].Name == "camt")
                     {
 
-                        condition.amount= float.Parse(enemyData.ChildNodes[i].ChildNodes[gg].InnerText);
+                        condition.amount= float.Parse(enemyData.ChildNodes[i].ChildNodes[gg].InnerText, CultureInfo.InvariantCulture);
                     }
                     if (enemyData.ChildNodes[i].ChildNodes[gg].Name == "bottom")
                     {
@@ -3461,7 +3462,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "recharge")
             {
-                recharges = float.Parse(enemyData.ChildNodes[i].InnerText);
+                recharges = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "bulletsmokes")
             {
@@ -3495,7 +3496,7 @@ public class MasterItemGenerator : FNode
             }
             if (enemyData.ChildNodes[i].Name == "dishcharge")
             {
-                dischargerate = float.Parse(enemyData.ChildNodes[i].InnerText);
+                dischargerate = float.Parse(enemyData.ChildNodes[i].InnerText, CultureInfo.InvariantCulture);
             }
             if (enemyData.ChildNodes[i].Name == "generateexplosion")
             {
