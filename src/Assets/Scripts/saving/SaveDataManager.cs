@@ -2406,16 +2406,19 @@ public class SaveDataManager : FNode
         {
             newDoc.Save("Assets/Resources/SaveData/save1.xml");
             saveFile1 = newDoc;
+            save1HasData = true;
         }
         else if (currentFileNo == 2)
         {
             newDoc.Save("Assets/Resources/SaveData/save2.xml");
             saveFile2 = newDoc;
+            save2HasData = true;
         }
         else if (currentFileNo == 3)
         {
             newDoc.Save("Assets/Resources/SaveData/save3.xml");
             saveFile3 = newDoc;
+            save3HasData = true;
         }
         SettingsManager.saveUserPrefs();
         //write the planets of this game to their files
@@ -3370,7 +3373,7 @@ public class SaveDataManager : FNode
     }
     public static void changeMapLevel(int level)
     {
-        foreach (XmlNode node in currentSelectedSaveFile().GetElementsByTagName("mapLevel"))
+        foreach (XmlNode node in currentSelectedSaveFile().GetElementsByTagName("maplevel"))
         {
             node.InnerText = level.ToString();
         }
@@ -3599,7 +3602,7 @@ public class SaveDataManager : FNode
                 removedOne = false;
                 for (int i = 0; i < savedPlanets.Count; i++)
                 {
-                    if (savedPlanets[i].filepath == fileEnding)
+                    if (savedPlanets[i].filepath == "Assets/Resources/SaveData/" + StatsAndModiferManager.id + fileEnding)
                     {
                         savedPlanets.RemoveAt(i);
                         removedOne = true;
