@@ -308,7 +308,7 @@ public class Enemy : CRactor
 			if(fliesIdle){
 				miscCooldown -= (.1f * SettingsManager.modspeed) * Time.deltaTime;
 				desiredPosition.y += this.miscFloat;
-				if(idleCooldown < 0){
+				if(miscCooldown < 0){
 					miscCooldown = idleCooldown + UnityEngine.Random.Range(0,idleCooldown);
 					miscFloat *= -1;
 				}
