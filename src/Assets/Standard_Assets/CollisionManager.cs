@@ -32,10 +32,10 @@ public class CollisionManager
                 }
                 else if(distanceAmounttoCheck > 8)
                 {
-                    startPosition = lastPosition;
-                    intemRect = new Rect(startPosition.x - (myObject.width / 2), startPosition.y - (myObject.height / 2), myObject.width, myObject.height);
+                    intemRect = new Rect(lastPosition.x - (myObject.width / 2), lastPosition.y - (myObject.height / 2), myObject.width, myObject.height);
                     if (intemRect.CheckIntersect(otherObject.boundingBox()) == true)
                     {
+                        startPosition = lastPosition;
                         needToBlock = true;
                         break;
                     }
