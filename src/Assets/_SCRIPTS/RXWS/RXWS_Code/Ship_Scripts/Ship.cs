@@ -1335,7 +1335,10 @@ public class Ship : CRobject
                     //Get my room
                     for (int i = 0; i < rooms.Count; i++)
                     {
-                        e.roomNo = rooms[i].roomNo;
+                        if (rooms[i].boundingBox().Contains(e.GetPosition()))
+                        {
+                            e.roomNo = rooms[i].roomNo;
+                        }
                     }
                 }
             }
