@@ -83,6 +83,7 @@ public class UI_Log : UIBox
         current.y = -(height / 2) + 11;
         imageBox.AddChild (current);
         current.isVisible = false;
+        items.Clear ();
         LoadItems ();
         DisplayCurrentSelection ();
         SetAsCurrentBox ();
