@@ -115,6 +115,9 @@ public class HoverInfoManager : FContainer
 	public static void update() {
 		if (currentObject != null)
 		{ if (objectBounds == null || objectBounds.container == null) {
+			if (instance != null && instance.container != Futile.stage) {
+				Futile.stage.AddChild(instance);
+			}
 			if (instance != null && instance.container != null) {
 				instance.x = instance.container.GetLocalMousePosition().x + backgroundImage.width/2 + 5;
 				instance.y = instance.container.GetLocalMousePosition().y - backgroundImage.height/2 - 5;
