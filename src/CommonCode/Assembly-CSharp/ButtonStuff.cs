@@ -70,10 +70,11 @@ public class UIButton : CRInfoObject{
 				
 				if (UIItemSlot.HasEntry() || UIItemSlot.GetHeldItem() != null){
 					return;}
-				SpecialFX.FlashObject(this, HexToColor(DBwhite()), 0.1f);
+				if (!clicked){
+					SpecialFX.FlashObject(this, HexToColor(DBwhite()), 0.1f);
+					CRSoundManager.playSoundEffect("blip");}
 				
 				clicked = true;
-				CRSoundManager.playSoundEffect("blip");
 				return;
 			}else{
 				//if we're hovering but not clicking, and we're not highlighted
