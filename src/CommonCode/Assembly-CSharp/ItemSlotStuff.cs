@@ -139,7 +139,7 @@ public class UIItemSlot : UIBox {
 		
 				if (boundingBox().Contains(container.GetLocalMousePosition())){
 					if (item == null){
-						if (snaggedSlot.item.numberInStack > 1){
+						if (snaggedSlot.item.numberInStack > 1 && CanEquipItem(snaggedSlot.item)){
 							CRInventoryItem i = MasterItemGenerator.GenerateInventoryItemByString(snaggedSlot.item.saveName);
 							SetItem(i);
 							snaggedSlot.item.updateStacks(-1);
@@ -159,7 +159,7 @@ public class UIItemSlot : UIBox {
 		
 			if (Input.GetMouseButtonUp(0)){
 				
-				if (snaggedSlot != null && snaggedSlot.item != null && entry == null && UI_Space_Ship.Active() && UI_Space_Ship.HOveringTechView() && snaggedSlot.item == item && snaggedSlot.item.isaStation() && entry.foundSpot && UI_Space_Ship.CanAdjust()){
+				if (snaggedSlot != null && snaggedSlot.item != null && entry == null && UI_Space_Ship.Active() && UI_Space_Ship.HOveringTechView() && snaggedSlot.item == item && snaggedSlot.item.isaStation() && entry != null && entry.foundSpot && UI_Space_Ship.CanAdjust()){
 				//*******
 				//*******
 				//*******
@@ -281,6 +281,9 @@ public class UIItemSlot : UIBox {
 					
 				}else{
 					ClearEntry();
+					if (entry != null){
+						entry.RemoveAllChildren();
+						entry.RemoveFromContainer();}
 					if (snaggedSlot != null && snaggedSlot.item != null){
 					snaggedSlot.item.isVisible = true;
 					snaggedSlot.item.SetPosition(Vector2.zero);
