@@ -579,8 +579,9 @@ public class CrewmenManager : FNode {
                     if (!hasWallBetweenTWoPoints(crewman.GetPosition(), t.GetPosition(), s)) {
                         crewman.needsPath = false;
                         Vector2 pos = t.GetPosition();
-                        if (getSelectedCrewmen().Count > 1 && crewman != getSelectedCrewmen()[0] && crewman.itemToUse == "") {
-                            float amt = 3 * getSelectedCrewmen().Count;
+                        List<Crewmen> selectedCrew = getSelectedCrewmen();
+                        if (selectedCrew != null && selectedCrew.Count > 1 && crewman != selectedCrew[0] && crewman.itemToUse == "") {
+                            float amt = 3 * selectedCrew.Count;
                             pos.x += Random.Range(-amt, amt);
                         }
                         crewman.addPathPoint(pos);
@@ -1197,6 +1198,7 @@ public class CrewmenManager : FNode {
                 int currentIndex = currentToggle;
                 clearSelections();
                 if (currentIndex < crew.Count) {
+                    int startIndex = currentIndex;
                     while (currentToggle == currentIndex) {
                         if (crew[currentToggle].getCurrentShipIndex() != ShipManager.getCurrentIndex()) {
                             currentToggle++;
@@ -1204,6 +1206,9 @@ public class CrewmenManager : FNode {
                                 currentToggle = 0;
                             }
                             currentIndex = currentToggle;
+                            if (currentToggle == startIndex) {
+                                break;
+                            }
                         }
                         else {
                             crew[currentToggle].isSelected = true;
