@@ -122,7 +122,7 @@ public class CRDebris : CRinteractable
 			this.rx -= stepX * SettingsManager.modspeed * UnityEngine.Time.deltaTime;
 			this.ry -= stepY * SettingsManager.modspeed * UnityEngine.Time.deltaTime;
 
-			if (this.rx <= 0.0f && this.ry <= 0.0f)
+			if (Mathf.Abs (this.rx) < 1.0f && Mathf.Abs (this.ry) < 1.0f)
 				this.finishedExplode = true;
 		}
 	}
