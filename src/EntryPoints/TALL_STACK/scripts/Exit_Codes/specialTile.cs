@@ -429,7 +429,7 @@ public class specialTile : TMXTile {
 	{
 		if ((this.selectSprite != null) && (this.selectSprite.isVisible))
 		{
-			this.selectSprite.isVisible = true;
+			return true;
 		}
 
 		return false;
