@@ -1803,6 +1803,10 @@ public class Area : FContainer
 								obstacles = l;
 						}
 				
+						if (l.name == "background") {
+								backgroundTiles = l;
+						}
+				
 						if (l.name == "hidden") {
 								hiddenWalls = l;
 								foreach (TMXTile t in l.tiles) {
