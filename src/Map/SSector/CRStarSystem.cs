@@ -197,9 +197,9 @@ public class CRStarSystem : CRinteractable
 			} else if (childNode3.Name == "planetimage") {
 				planetImageString = childNode3.InnerText;
 			} else if (childNode3.Name == "x") {
-				x = float.Parse (childNode3.InnerText);
+				x = float.Parse (childNode3.InnerText, System.Globalization.CultureInfo.InvariantCulture);
 			} else if (childNode3.Name == "y") {
-				y = float.Parse (childNode3.InnerText);
+				y = float.Parse (childNode3.InnerText, System.Globalization.CultureInfo.InvariantCulture);
 			} else if (childNode3.Name == "details") {
 				detailString = childNode3.InnerText;
 			} else if (childNode3.Name == "startingZones") {
@@ -229,11 +229,11 @@ public class CRStarSystem : CRinteractable
 					}
 					else if(childNode4.Name == "x")
 					{
-						dz.x = float.Parse (childNode4.InnerText);
+						dz.x = float.Parse (childNode4.InnerText, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					else if(childNode4.Name == "y")
 					{
-						dz.y = float.Parse (childNode4.InnerText);
+						dz.y = float.Parse (childNode4.InnerText, System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
