@@ -316,7 +316,7 @@ public class PlanetEnemyManager : FNode
 					else
 					{
 						bot.y = 64;
-						bot.y = PlanetManager.getLevel().area.map.mapWidth/2; 
+						bot.x = PlanetManager.getLevel().area.map.mapWidth/2; 
 						bot.desiredPosition = bot.GetPosition(); 
 					}
 
@@ -1317,9 +1317,9 @@ public class PlanetEnemyManager : FNode
 
 
 
-						if(bot.shield != null && container != null)
+						if(bot.shield != null && bot.container != null)
 						{
-							bot.shield.Update(container);
+							bot.shield.Update(bot);
 						}
 
 
