@@ -1362,7 +1362,7 @@ public class PlanetManager : FContainer{
 			if(landspeed < 0.5f){
 				landspeed = 0.5f;
 			}
-			foreach(TMXTile t in ship.obstacles.tiles){
+			foreach(TMXTile t in newship.obstacles.tiles){
 				float d = Mathf.Abs(level.area.map.OtherToLocal (newship.map,t.GetPosition()).y - level.area.dropPoint.y);
 				if(d <= 4){
 					if(!level.area.noCrash){
