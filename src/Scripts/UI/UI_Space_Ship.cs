@@ -693,7 +693,7 @@ public class UI_Space_Ship : UIBox
 
     public static void ToggleDataRecieved()
     {
-        instance.HandleToggle(ShipManager.getAllShips().Count);
+        instance.dataReceived = false;
     }
 
     public void CheckForCrewSwap()
