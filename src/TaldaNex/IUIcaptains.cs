@@ -110,6 +110,17 @@ public class IUIcaptains : INVUIelement
     {
         for (int index1 = 0; index1 < this.slotsTaken.Length; ++index1)
             this.slotsTaken[index1] = false;
+        foreach (CRInventoryItem crInventoryItem in this.items)
+        {
+            if (crInventoryItem.container == null)
+                continue;
+            for (int index2 = 0; index2 < this.slots.Length; ++index2)
+            {
+                Vector2 vector2 = this.LocalToOther(this.slots[index2], crInventoryItem.container);
+                if (crInventoryItem.boundingBox().Contains(vector2))
+                    this.slotsTaken[index2] = true;
+            }
+        }
     }
 
     private void findASpotforItem(CRInventoryItem item)
