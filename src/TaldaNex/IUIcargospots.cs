@@ -25,6 +25,7 @@ public class IUICargoHold : INVUIelement
     pods[i].RemoveAllChildren();
     pods[i].RemoveFromContainer();
     pods.RemoveAt(i);
+    --cargoPods;
   }
 
   public int inventorySpace()
@@ -263,6 +264,7 @@ public class IUICargoHold : INVUIelement
     pod.RemoveAllChildren();
     pod.RemoveFromContainer();
     pods.RemoveAt(pods.Count - 1);
+    --cargoPods;
   }
 
   public void addACargoPod()
