@@ -698,6 +698,8 @@ public class UI_Trade : UIBox{
 				
 				stationsItems.RemoveAt(itemToWorkWith);
 				item.RemoveFromContainer();
+				itemToWorkWith = 999;
+				buyOrSellBTN.isVisible = false;
 			
 				string newStock = "";
 				seller.crewmen = new List<Crewmen>();
