@@ -62,6 +62,7 @@ public class Xiwang_overworld : PlanetMap
 		event2.eventAnimation = "letter";
 		event2.afterText1 = "Dearest Henry, I hope this letter makes it to your post and will find the letter without problem. I have found loves in the arm of a beautiful Kursha male. He treats me well, and I am lost in his giant giant eyes. I am sure you will understand. - Lacy";
 		event2.afterText2 = "You've sent off the letter, and a response of 'Thank You' returns quickly. We've also received $500 dy  (Press Anywhere to Continue).";
+		this.events.Add(event2);
 		this.lootList.Add("ammo");
 		this.lootList.Add("ammo");
 		this.lootList.Add("ammo");
