@@ -171,7 +171,7 @@ public class PlanetEnemyManager : FNode
 
 				if(roborch.FullyADJboundingBox().Contains(roborch.container.GetLocalMousePosition()) && playa.isSelected == true)
 				{  
-					for(int x = 0;x < CrewmenManager.getSelectedCrewmen().Count; x++)
+					for(int x = 0;CrewmenManager.getSelectedCrewmen() != null && x < CrewmenManager.getSelectedCrewmen().Count; x++)
 					{
 						Crewmen csc=CrewmenManager.getSelectedCrewmen()[x];
 						if(csc.isVectorWithinGunRadius(roborch.GetPosition()))

@@ -259,7 +259,7 @@ public class UI_Space_Crew : UIBox {
 
 
 
-        if (CrewmenManager.hasSelectedACrewman() == true && CrewmenManager.getSelectedCrewmen().Count == 1) {
+        if (CrewmenManager.hasSelectedACrewman() == true && CrewmenManager.getSelectedCrewmen() != null && CrewmenManager.getSelectedCrewmen().Count == 1) {
             currentIndex = CrewmenManager.getCrewmansIndex(CrewmenManager.getSelectedCrewmen()[0]);
         }
 

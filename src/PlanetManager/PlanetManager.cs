@@ -1177,7 +1177,7 @@ public class PlanetManager : FContainer{
 						UI_Objective.newMessages("Go see if some of the locals have chores that need to be done. Your crewmen needs work!");
 					}
 				}else if(!tutorialControl){
-					if(CrewmenManager.getSelectedCrewmen().Count > 1){
+					if(CrewmenManager.getSelectedCrewmen() != null && CrewmenManager.getSelectedCrewmen().Count > 1){
 						tutorialControl = true;
 						UI_Objective.Clear();
 						TutorialManager.ClearArrows();
@@ -1421,7 +1421,7 @@ public class PlanetManager : FContainer{
 			}
 		}
 		if(manualControl){
-			if(CrewmenManager.hasSelectedACrewman() && CrewmenManager.getSelectedCrewmen().Count == 1){
+			if(CrewmenManager.hasSelectedACrewman() && CrewmenManager.getSelectedCrewmen() != null && CrewmenManager.getSelectedCrewmen().Count == 1){
 				playerControls(CrewmenManager.getSelectedCrewmen()[0]);
 			}
 		}

@@ -22,7 +22,7 @@ public class UI_Planets_Commands : UIBox
     }
     public void Update()
     {
-        if (CrewmenManager.getSelectedCrewmen().Count > 0)
+        if (CrewmenManager.getSelectedCrewmen() != null && CrewmenManager.getSelectedCrewmen().Count > 0)
         {
             if (currentCrewman != CrewmenManager.getSelectedCrewmen()[0])
             {

@@ -470,7 +470,7 @@ public class CrewDisplayManager : FContainer
                         PlanetManager.getLevel().avoidDefollow = 60;
             return;
         }
-        if (((CrewmenManager.getSelectedCrewmen().Count == 1) && (ShipManager.getShipByIndex(CrewmenManager.getCrewmanByIndex(i).getCurrentShipIndex())
+        if ((CrewmenManager.getSelectedCrewmen() != null && (CrewmenManager.getSelectedCrewmen().Count == 1) && (ShipManager.getShipByIndex(CrewmenManager.getCrewmanByIndex(i).getCurrentShipIndex())
              != ShipManager.getCurrentlyVisibleShip())))
         {
             ShipManager.changeCurrentShip(CrewmenManager.getCrewmanByIndex(i).getCurrentShipIndex(), false, false);
@@ -609,7 +609,7 @@ public class CrewDisplayManager : FContainer
                             }
                             else
                             {
-                                if (CrewmenManager.getSelectedCrewmen().Count != 1 || ShipManager.getShipByIndex(CrewmenManager.getCrewmanByIndex(i).getCurrentShipIndex()) == ShipManager.getCurrentlyVisibleShip())
+                                if (CrewmenManager.getSelectedCrewmen() == null || CrewmenManager.getSelectedCrewmen().Count != 1 || ShipManager.getShipByIndex(CrewmenManager.getCrewmanByIndex(i).getCurrentShipIndex()) == ShipManager.getCurrentlyVisibleShip())
                                 {
                                     break;
                                 }

@@ -3690,7 +3690,7 @@ public class PlanetLevel : FContainer
 
         if (CrewmenManager.hasSelectedACrewman())
         {
-            if (CrewmenManager.getSelectedCrewmen().Count > 0)
+            if (CrewmenManager.getSelectedCrewmen() != null && CrewmenManager.getSelectedCrewmen().Count > 0)
             {
                 numberToMake += UnityEngine.Random.Range(0, CrewmenManager.getSelectedCrewmen()[0].getExtraCoins());
             }
