@@ -365,7 +365,7 @@ public class NPC : Crewmen
 					}
 					else if (array5[0] == "hp")
 					{
-						SetHpOriginal(float.Parse(array5[1]));
+						SetHpOriginal(float.Parse(array5[1], System.Globalization.CultureInfo.InvariantCulture));
 						this.setHealth(GetHpOriginal());
 					}
 				}

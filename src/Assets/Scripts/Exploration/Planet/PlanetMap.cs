@@ -417,7 +417,7 @@ public class PlanetMap : FNode
 						}
 						if (text != "" && text[0] == 'h' && text[1] == 'p')
 						{
-							num2 = float.Parse(text.Split('=')[1]);
+							num2 = float.Parse(text.Split('=')[1], System.Globalization.CultureInfo.InvariantCulture);
 						}
 					}
 				}
@@ -555,7 +555,7 @@ public class PlanetMap : FNode
 					specialTile specialTile2 = new specialTile();
 					specialTile2.tmxobject = @object;
 					specialTile2.amount = 10;
-					specialTile2.cooldownog = float.Parse(@object.property1);
+					specialTile2.cooldownog = float.Parse(@object.property1, System.Globalization.CultureInfo.InvariantCulture);
 					specialTile2.isAirEmitter = true;
 					specialTile2.x = vector.x;
 					specialTile2.y = vector.y;
@@ -678,7 +678,7 @@ public class PlanetMap : FNode
 								}
 								if (text3 == "cexp")
 								{
-									specialTile3.setAsChargeExplode(float.Parse(@object.property2));
+									specialTile3.setAsChargeExplode(float.Parse(@object.property2, System.Globalization.CultureInfo.InvariantCulture));
 									continue;
 								}
 								if (text3 == "door")
@@ -919,7 +919,7 @@ public class PlanetMap : FNode
 			{
 				if (@object.name == "movingPlatform")
 				{
-					movingPlatform movingPlatform = new movingPlatform(vector, float.Parse(@object.property1), float.Parse(@object.property2));
+					movingPlatform movingPlatform = new movingPlatform(vector, float.Parse(@object.property1, System.Globalization.CultureInfo.InvariantCulture), float.Parse(@object.property2, System.Globalization.CultureInfo.InvariantCulture));
 					movingPlatform.tmxobject = @object;
 					movingPlatform.sortZ = 4f;
 					map.AddChild(movingPlatform);
@@ -938,7 +938,7 @@ public class PlanetMap : FNode
 					map.AddChild(specialTile4);
 					specialTile4.descriptor = "this doesn't seem safe";
 					specialTiles.Add(specialTile4);
-					specialTile4.cooldown = float.Parse(@object.property2);
+					specialTile4.cooldown = float.Parse(@object.property2, System.Globalization.CultureInfo.InvariantCulture);
 				}
 				else if (@object.name == "crumbleRoof")
 				{
@@ -963,7 +963,7 @@ public class PlanetMap : FNode
 					specialTile6.x = vector7.x;
 					specialTile6.y = vector7.y;
 					specialTile6.setAsDripper(@object.property1);
-					specialTile6.cooldownog = float.Parse(@object.property2) + UnityEngine.Random.Range(0f, specialTile6.cooldownog);
+					specialTile6.cooldownog = float.Parse(@object.property2, System.Globalization.CultureInfo.InvariantCulture) + UnityEngine.Random.Range(0f, specialTile6.cooldownog);
 					specialTile6.cooldown = specialTile6.cooldownog;
 					specialTile6.sortZ = 4f;
 					map.AddChild(specialTile6);
@@ -1242,7 +1242,7 @@ public class PlanetMap : FNode
 					specialTile9.x = vector10.x;
 					specialTile9.y = vector10.y;
 					specialTile9.setAsSmoker();
-					specialTile9.cooldownog = float.Parse(@object.property1);
+					specialTile9.cooldownog = float.Parse(@object.property1, System.Globalization.CultureInfo.InvariantCulture);
 					map.AddChild(specialTile9);
 					specialTiles.Add(specialTile9);
 				}

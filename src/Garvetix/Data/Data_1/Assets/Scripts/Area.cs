@@ -669,7 +669,7 @@ public class Area : FContainer
 					
 										if (t.name == "movingPlatform") {
 						
-												movingPlatform d = new movingPlatform (new Vector2 (t.spot.x, (t.spot.y * -1) + map.mapHeight), float.Parse (t.property1), float.Parse (t.property2));
+												movingPlatform d = new movingPlatform (new Vector2 (t.spot.x, (t.spot.y * -1) + map.mapHeight), float.Parse (t.property1, System.Globalization.CultureInfo.InvariantCulture), float.Parse (t.property2, System.Globalization.CultureInfo.InvariantCulture));
 												d.sortZ = 4;
 												map.AddChild (d);
 												specialTiles.Add ((specialTile)d);
@@ -687,7 +687,7 @@ public class Area : FContainer
 												dd.sortZ = 4;
 												map.AddChild (dd);
 												specialTiles.Add (dd);
-												dd.cooldown = float.Parse (t.property2);
+												dd.cooldown = float.Parse (t.property2, System.Globalization.CultureInfo.InvariantCulture);
 												Debug.Log (dd.cooldown);
 										} else if (t.name == "crumbleRoof") {
 						
@@ -838,7 +838,7 @@ public class Area : FContainer
 												} else if (s == "exp") {
 														dd.setAsExplode ();
 												} else if (s == "cexp") {
-														dd.setAsChargeExplode (float.Parse (t.property2));
+														dd.setAsChargeExplode (float.Parse (t.property2, System.Globalization.CultureInfo.InvariantCulture));
 												} else if (s == "door") {
 														string toOpen = t.property2;
 														dd.setAsEffectsDoor (toOpen);
