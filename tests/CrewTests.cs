@@ -58,6 +58,13 @@ public class CrewTests
 		Play(session, $"rclick {At(Play(session, "screen"), "sprite", "flame")}\nframes 1500");
 		Assert.Empty(ship.fires);
 		Assert.False(c.inUse);
+
+		// Tab pressed twice with a ship in view that nobody is aboard selects nobody, and the game goes on
+		ShipManager.boughtShips.Add(ShipGenerator.generateShipByString("human_corvette_one"));
+		session.Frames(5);
+		ShipManager.changeCurrentShip(1, false, false);
+		Assert.True(System.Threading.Tasks.Task.Run(() => Play(session, "key Tab\nframes 5\nkey Tab\nframes 5")).Wait(TimeSpan.FromSeconds(60)));
+		Assert.False(CrewmenManager.hasSelectedACrewman());
 		Assert.Empty(session.exceptions);
 	}
 
@@ -126,7 +133,10 @@ public class CrewTests
 		int price = int.Parse(offer.Split('"')[1].Split(" - ")[1]);
 
 		screen = Play(session, $"click {At(offer)}\nframes 10\nscreen");
-		Play(session, $"click {At(screen, "buyBTN")}\nframes 60");
+		string buy = At(screen, "buyBTN");
+		Play(session, $"click {buy}\nframes 60");
+		// the hired crewman's offer gone, a click where its HIRE button was hires nobody else
+		Play(session, $"click {buy}\nframes 60");
 		Assert.Equal(2, CrewmenManager.getAllCrewmen().Count);
 		Crewmen hired = CrewmenManager.getCrewmanByIndex(1);
 		Assert.Equal(name, hired.firstName + " " + hired.lastName);

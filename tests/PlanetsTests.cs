@@ -188,6 +188,14 @@ public class PlanetsTests
 		Assert.Equal(75, StatsAndModiferManager.getDY());
 		Assert.Contains("Health Pack", Cargo());
 		Assert.Contains("\"DY: $75\"", Screen(s));
+		// the inventory's ten slots filled, an item that stacks on none of them is refused
+		foreach (string helmet in new[] { "bounty", "freeze" })
+			UI_Inventory.AddItemButCheckStack(MasterItemGenerator.GenerateInventoryItemByString("inventory_armor_" + helmet + "_helmet"));
+		StatsAndModiferManager.addDy(600);
+		Click(s, "> Standard Armor - 600");
+		Click(s, "buyBTN");
+		Assert.Equal(675, StatsAndModiferManager.getDY());
+		Assert.DoesNotContain("Standard Armor", Cargo());
 		Assert.Empty(s.exceptions);
 	}
 
@@ -250,9 +258,13 @@ public class PlanetsTests
 		bool before = Restored();
 		s.Frames(3700);
 		bool after = Restored();
+		// left at once (saved as taking off saves it), the next landing finds the planet as that visit left it
+		SaveDataManager.SavePlanetDataToFile("sakari_plains");
+		bool again = Restored();
 		SettingsManager.maxRespawnLimit = 20;
 		Assert.True(before);
 		Assert.False(after);
+		Assert.True(again);
 		Assert.Empty(s.exceptions);
 	}
 
