@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-// Issue 12: comms and NPC dialogue (J18), the mission log (J31), and the dialogue rules: goto, requirements, rewards.
+// Comms and NPC dialogue, the mission log, and the dialogue rules: goto, requirements, rewards.
 // These start a game in space in-process, as a NEW GAME with the tutorial skipped does, then hail, land and
 // answer with the mouse as a user does.
 public class CommsTests : IDisposable

@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 using static GameRun;
 
-// Issue 7: the crew aboard (J15), the crew window (J24), hiring at an agency (J29), and the crew rules.
+// The crew aboard, the crew window, hiring at an agency, and the crew rules.
 public class CrewTests
 {
 	// A new game with the tutorial skipped, as the in-game menu's NEW GAME starts it, then the commands.

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The status, selection and effect rules of issue 5, driven by the game in space (as InventoryTests starts it).
+// The status, selection and effect rules, driven by the game in space (as InventoryTests starts it).
 public class EffectTests
 {
 	private static Session StartInSpace(GameRun run, StringWriter errors)

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Loot, the inventory and cargo windows and equipment (issue 6, J23 and J26), played in-process: the game starts as
+// Loot, the inventory and cargo windows and equipment, played in-process: the game starts as
 // the in-game menu's "Skip tutorial? Yes" starts it.
 public class InventoryTests
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Xunit;
 
-// Items (issue 6): the inventory's stacking, the factories of MasterItemGenerator and Items.xml.
+// Items: the inventory's stacking, the factories of MasterItemGenerator and Items.xml.
 public class ItemTests
 {
 	private static IEnumerable<Type> Subclasses<T>() =>

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: the Tiled map reader (TMXMap) on a small map the test writes, the crew's path-finding on planets
+// The Tiled map reader (TMXMap) on a small map the test writes, the crew's path-finding on planets
 // (CRAstar), and a ship interior loaded from its .tmx that a crewman walks.
 public class MapTests
 {

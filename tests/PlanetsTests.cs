@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-// Issue 11: landing, exploring, harvesting, fighting, trading, pachinko and taking off, played in-process: a new game
+// Landing, exploring, harvesting, fighting, trading, pachinko and taking off, played in-process: a new game
 // without the tutorial starts in space (the in-game menu's "Skip tutorial? YES"), then the player's own input.
 public class PlanetsTests
 {

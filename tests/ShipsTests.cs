@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: the ship battle, the fleet window, the shipyard and its repairs, and the battle rules.
+// The ship battle, the fleet window, the shipyard and its repairs, and the battle rules.
 public class ShipsTests
 {
 	// tests/Saves/battle.xml: a game saved in a battle with a pirate corvette, the ship with a 20mm Gatling in its

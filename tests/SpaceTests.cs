@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// The space scene (issue 9), reached by loading a saved game (tests/SpaceSave.xml: one corvette at Sol, its
+// The space scene, reached by loading a saved game (tests/SpaceSave.xml: one corvette at Sol, its
 // captain, no energy allotted) through the title's LOAD GAME. On the HUD (screen pixels): the energy buttons
 // ENGINES -/+ at (34|258, 138), STATIONS -/+ at (34|258, 90), WEAPONS -/+ at (34|258, 42); the captain at
 // (698, 340), the navigation station at (186, 356); on the starmap Sol under the ship at (786, 128), Sakari at

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Xml;
 using Xunit;
 
-// Issue 13: new game and intro, tutorial, in-game menu, save, load and delete, game over, finale and credits.
+// New game and intro, tutorial, in-game menu, save, load and delete, game over, finale and credits.
 public class StoryTests
 {
 	// Title NEW GAME, the intro's first line, ESC to its last scene, a click into the tutorial planet.
