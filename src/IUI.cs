@@ -42,7 +42,7 @@ public class IUI : FContainer
         grabbedItem = new List<CRInventoryItem>();
         shouldSortByZ = true;
         FSprite bg = new FSprite("SUIinventory_frame");
-        AddChild((FNode) bg);
+        AddChild(bg);
         bg.sortZ = 5f;
         height = bg.height;
         width = bg.width;
@@ -50,44 +50,44 @@ public class IUI : FContainer
         label.x = label.textRect.width + 14f;
         label.y = height / 2f - 10.5f;
         label.sortZ = 7f;
-        AddChild((FNode)label);
-        if ((double)width / 2.0 < (double)Futile.screen.width || (double)height / 2.0 < (double)Futile.screen.height)
+        AddChild(label);
+        if (width / 2f < Futile.screen.width || height / 2f < Futile.screen.height)
         {
             FSprite flourish1 = new FSprite("IUI_flourish_right");
             flourish1.x = width / 2f - 1f;
-            flourish1.y -= (float)((double)flourish1.height / 2.0 + 38.0);
-            AddChild((FNode)flourish1);
+            flourish1.y -= flourish1.height / 2f + 38f;
+            AddChild(flourish1);
             flourish1.MoveToBack();
             FSprite flourish2 = new FSprite("IUI_flourish_left");
             flourish2.x = -(width / 2f) + 1f;
-            flourish2.y -= (float)((double)flourish2.height / 2.0 + 38.0);
-            AddChild((FNode)flourish2);
+            flourish2.y -= flourish2.height / 2f + 38f;
+            AddChild(flourish2);
             flourish2.MoveToBack();
         }
         captainsCargo = new IUIcaptains();
-        captainsCargo.y = -(float)((double)captainsCargo.height / 2.0);
-        captainsCargo.x = (float)(-(double)captainsCargo.width / 2.0) + 1f;
-        AddChild((FNode)captainsCargo);
+        captainsCargo.y = -(captainsCargo.height / 2f);
+        captainsCargo.x = -captainsCargo.width / 2f + 1f;
+        AddChild(captainsCargo);
         captainsCargo.sortZ = 4f;
         details = new IUIdetails();
-        details.y = (float)((double)details.height / 2.0) + 20f;
-        details.x = (float)(-(double)details.width / 2.0) - 4f;
-        AddChild((FNode)details);
+        details.y = details.height / 2f + 20f;
+        details.x = -details.width / 2f - 4f;
+        AddChild(details);
         details.sortZ = 6f;
         cargoHold = new IUICargoHold();
-        cargoHold.x = (float)(-(double)bg.width / 2.0 + (double)bg.width / 4.0) + 4f;
-        cargoHold.y = (float)(-(double)bg.height / 4.0) + 10f;
-        AddChild((FNode)cargoHold);
+        cargoHold.x = -bg.width / 2f + bg.width / 4f + 4f;
+        cargoHold.y = -bg.height / 4f + 10f;
+        AddChild(cargoHold);
         cargoHold.sortZ = 4f;
         FSprite bg2 = new FSprite("SUIinventory_bg");
-        AddChild((FNode)bg2);
+        AddChild(bg2);
         bg2.sortZ = 0f;
         bg2.MoveToBack();
         BackButton back = new BackButton();
         back.y = -(height / 2f) + back.height / 2f;
         back.y += 1f;
         back.x = width / 2f + back.width / 2f;
-        AddChild((FNode)back);
+        AddChild(back);
         cargoHold.addACargoPod();
         if (SaveDataManager.hasSaveData())
         {
@@ -111,10 +111,10 @@ public class IUI : FContainer
         dylabel.alignment = FLabelAlignment.Right;
         dylabel.x = captainsCargo.width / 2f - 6f;
         dylabel.y = captainsCargo.height / 2f - 30f;
-        captainsCargo.AddChild((FNode)dylabel);
+        captainsCargo.AddChild(dylabel);
         details.jettisonButton.x = -(width / 2f) + details.jettisonButton.width - 6f;
         details.jettisonButton.y = captainsCargo.y + 51f;
-        AddChild((FNode)details.jettisonButton);
+        AddChild(details.jettisonButton);
         details.jettisonButton.sortZ = 6f;
     }
 

@@ -23,7 +23,7 @@ public class IUIcaptains : INVUIelement
         this.captains = new FLabel("emulogic", "Away Mission Cargo");
         this.captains.x = -(this.width / 2f) + 56f;
         this.captains.y = 19.5f;
-        this.AddChild((FNode)this.captains);
+        this.AddChild(this.captains);
     }
 
     public void clear()
@@ -42,7 +42,7 @@ public class IUIcaptains : INVUIelement
     {
         for (int index = 0; index < 10; ++index)
             this.slotsTaken[index] = false;
-        this.slots[0] = new Vector2((float)(-(double)this.width / 2.0) + 25f, this.height / 2f - 37f - 46f);
+        this.slots[0] = new Vector2(-this.width / 2f + 25f, this.height / 2f - 37f - 46f);
         this.slots[1] = new Vector2(this.slots[0].x + 36f, this.slots[0].y);
         this.slots[2] = new Vector2(this.slots[1].x + 36f, this.slots[0].y);
         this.slots[3] = new Vector2(this.slots[2].x + 36f, this.slots[0].y);
@@ -133,7 +133,7 @@ public class IUIcaptains : INVUIelement
         {
             CRInventoryItem child = this.items[index];
             child.RemoveFromContainer();
-            this.AddChild((FNode) child);
+            this.AddChild(child);
             child.isVisible = true;
             this.snapItemToPos(this.items[index]);
         }
@@ -152,7 +152,7 @@ public class IUIcaptains : INVUIelement
         if (item.container != this)
         {
             item.RemoveFromContainer();
-            this.AddChild((FNode) item);
+            this.AddChild(item);
         }
     }
 
@@ -236,7 +236,7 @@ public class IUIcaptains : INVUIelement
 
     public void addItemAsChild(CRInventoryItem item)
     {
-        this.AddChild((FNode) item);
+        this.AddChild(item);
         this.sortZ = 5f;
     }
 }

@@ -204,52 +204,52 @@ public class IUICargoHold : INVUIelement
         this.tempPods.Add(crObject2);
         crObject2.x = x;
         crObject2.y = y;
-        this.AddChild((FNode) crObject2);
+        this.AddChild(crObject2);
       }
       else if (i == 1)
       {
         this.tempPods.Add(crObject2);
         crObject2.x = x + crObject2.width + 2f;
         crObject2.y = y;
-        this.AddChild((FNode) crObject2);
+        this.AddChild(crObject2);
       }
       else if (i == 2)
       {
         this.tempPods.Add(crObject2);
         crObject2.x = x;
         crObject2.y = y - 2f - crObject2.height;
-        this.AddChild((FNode) crObject2);
+        this.AddChild(crObject2);
       }
       else if (i == 3)
       {
         this.tempPods.Add(crObject2);
         crObject2.x = x + crObject2.width + 2f;
         crObject2.y = y - 2f - crObject2.height;
-        this.AddChild((FNode) crObject2);
+        this.AddChild(crObject2);
       }
       else if (i == 4)
       {
         this.tempPods.Add(crObject2);
         crObject2.x = x;
         crObject2.y = y - 4f - crObject2.height * 2f;
-        this.AddChild((FNode) crObject2);
+        this.AddChild(crObject2);
       }
       else if (i == 5)
       {
         this.tempPods.Add(crObject2);
         crObject2.x = x + crObject2.width + 2f;
         crObject2.y = y - 4f - crObject2.height * 2f;
-        this.AddChild((FNode) crObject2);
+        this.AddChild(crObject2);
       }
       crObject2.MoveToBack();
-      this.AddChild((FNode) crObject1);
+      this.AddChild(crObject1);
       crObject1.SetPosition(crObject2.GetPosition());
       crObject1.MoveToBack();
       crObject1.setShader(FShader.SolidColored);
       crObject1.setColor(Color.black);
       FLabel fLabel = new FLabel("emulogic", "Ship " + i + "\nCargo Slot");
       fLabel.color = Color.black;
-      this.tempPods[i].AddChild((FNode) fLabel);
+      this.tempPods[i].AddChild(fLabel);
     }
   }
 
@@ -277,7 +277,7 @@ public class IUICargoHold : INVUIelement
       this.pods.Add(pod);
       pod.x = x;
       pod.y = y;
-      this.AddChild((FNode) pod);
+      this.AddChild(pod);
       ++cargoPods;
     }
     else if (cargoPods == 1)
@@ -285,7 +285,7 @@ public class IUICargoHold : INVUIelement
       this.pods.Add(pod);
       pod.x = x + pod.width + 2f;
       pod.y = y;
-      this.AddChild((FNode) pod);
+      this.AddChild(pod);
       ++cargoPods;
     }
     else if (cargoPods == 2)
@@ -293,7 +293,7 @@ public class IUICargoHold : INVUIelement
       this.pods.Add(pod);
       pod.x = x;
       pod.y = y - 2f - pod.height;
-      this.AddChild((FNode) pod);
+      this.AddChild(pod);
       ++cargoPods;
     }
     else if (cargoPods == 3)
@@ -301,7 +301,7 @@ public class IUICargoHold : INVUIelement
       this.pods.Add(pod);
       pod.x = x + pod.width + 2f;
       pod.y = y - 2f - pod.height;
-      this.AddChild((FNode) pod);
+      this.AddChild(pod);
       ++cargoPods;
     }
     else if (cargoPods == 4)
@@ -309,7 +309,7 @@ public class IUICargoHold : INVUIelement
       this.pods.Add(pod);
       pod.x = pods[0].x;
       pod.y = pods[1].y - 4f - pods[1].height * 2f;
-      this.AddChild((FNode) pod);
+      this.AddChild(pod);
       ++cargoPods;
     }
     else
@@ -319,7 +319,7 @@ public class IUICargoHold : INVUIelement
       this.pods.Add(pod);
       pod.x = x + pod.width + 2f;
       pod.y = y - 4f - pod.height * 2f;
-      this.AddChild((FNode) pod);
+      this.AddChild(pod);
       ++cargoPods;
     }
   }

@@ -9,9 +9,9 @@ public class IUIdetails : INVUIelement
 	{
         setSprite("SUIinventory_status");
         textbox = new CRTextBox(1, 8, 29, 0.5f, FLabelAlignment.Left, false);
-        textbox.top = (float)((double)this.height / 2.0 - 6.0);
-        textbox.middle = (float) -((double) width / 2.0) + 7f;
-        this.AddChild((FNode) this.textbox);
+        textbox.top = this.height / 2f - 6f;
+        textbox.middle = -(width / 2f) + 7f;
+        this.AddChild(this.textbox);
         this.jettisonButton = new CRInfoObject();
         this.jettisonButton.setSprite ("jettison");
         this.jettisonButton.hoverInfo = "Jettison";
