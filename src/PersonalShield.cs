@@ -35,8 +35,7 @@ public class PersonalShield : CRobject {
 			return;
 		}
 
-		if (((( object ) tofollow.container) !=
-					( ( object ) this.container )))
+		if (tofollow.container != this.container)
 		{
 			tofollow.container.AddChild(this);
 			this.sortZ = 0.1f;

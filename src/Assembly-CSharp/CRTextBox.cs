@@ -258,7 +258,7 @@ public class CRTextBox : FContainer {
             this.entries[this.currentEntry].Update(currentColor);
          }
 
-         if (this.entries != null && (this.toShow == null || (object)this.entries[this.currentEntry].GetCurrentVisibleEntries()[0] != (object)this.toShow[0])) {
+         if (this.entries != null && (this.toShow == null || this.entries[this.currentEntry].GetCurrentVisibleEntries()[0] != this.toShow[0])) {
             this.RemovEntry();
             this.toShow = this.entries[this.currentEntry].GetCurrentVisibleEntries();
             this.ShowEntries();

@@ -172,7 +172,7 @@ public class UIManager : FContainer {
             Crewmen player = CrewmenManager.getCrewmanByIndex(0);
             
             
-		      if ((object)ShipManager.getShipByIndex(0).map != (object)player.container) {
+		      if (ShipManager.getShipByIndex(0).map != player.container) {
                foreach(Ship sheep in ShipManager.getAllShips()){
                   sheep.isVisible = false;
                }

@@ -1449,7 +1449,7 @@ public class PlanetLevel : FContainer
 
                                 player.desiredPosition.x = t.x;
                             }
-                            if ((object)player.getPath() != null)
+                            if (player.getPath() != null)
                             {
                                 if (player.getPath()[0].y > player.y && player.yspeed < 0f)
                                 {

@@ -74,7 +74,7 @@ public class UI_Inventory_Cargo : UIBox
     }
     public void RemoveItem(CRInventoryItem item){
         foreach (UIItemSlot slot in slots) {
-            if (slot.item != null && (object)slot.item == (object)item) {
+            if (slot.item != null && slot.item == item) {
                 item.RemoveFromContainer ();
                 slot.ClearItem ();
             }
