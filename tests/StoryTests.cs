@@ -347,6 +347,7 @@ public class StoryFinaleTests
 	public void TheFinaleIsLandedOnFromTheStarmapAndTheGeneralBeatenLeadsToTheCredits()
 	{
 		using GameRun run = new GameRun();
+		UnityEngine.Random.InitState(1);
 		Session session = SavedInSpace(run, new[] { "events", "finale" }, new[] { "planetZones", "The Zoo=2*" }, new[] { "maplevel", "4" }, new[] { "starmapX", "200" }, new[] { "starmapY", "330" },
 			new[] { "atPlanet", "true" }, new[] { "health", "200" }, new[] { "healthOG", "200" }, new[] { "gun", "gun_boltgun" });
 		string screen = GameRun.Play(session, "click 512 278\nframes 100\nscreen");
