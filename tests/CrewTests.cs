@@ -63,7 +63,9 @@ public class CrewTests
 		ShipManager.boughtShips.Add(ShipGenerator.generateShipByString("human_corvette_one"));
 		session.Frames(5);
 		ShipManager.changeCurrentShip(1, false, false);
-		Assert.True(System.Threading.Tasks.Task.Run(() => Play(session, "key Tab\nframes 5\nkey Tab\nframes 5")).Wait(TimeSpan.FromSeconds(60)));
+		System.Threading.Thread tabs = new System.Threading.Thread(() => Play(session, "key Tab\nframes 5\nkey Tab\nframes 5")) { IsBackground = true };
+		tabs.Start();
+		Assert.True(tabs.Join(TimeSpan.FromSeconds(60)));
 		Assert.False(CrewmenManager.hasSelectedACrewman());
 		Assert.Empty(session.exceptions);
 	}
