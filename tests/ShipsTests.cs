@@ -204,6 +204,8 @@ public class ShipsTests
 		using GameRun run = new GameRun();
 		Session session = NewGameInSpace(run);
 		Ship pirate = MeetAPirate(session);
+		// the combat music, swapped in after the encounter's sound, is the one the sound manager names
+		Assert.Equal(FSoundManager.getMusicAudioSource().clip.name, CRSoundManager.getCurrentMusicString());
 		pirate.shields = 2;
 		ShootTheEnemy(session, "projectile_one");
 		// a 20mm Gatling shot does 3: 2 taken by the shields, 1 by the armor (45)

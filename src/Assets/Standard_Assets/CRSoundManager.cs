@@ -148,8 +148,8 @@ public class CRSoundManager : FNode
 
             if (musicToPlay != null)
                 musicToPlay.Clear();
-            currentSongString = sound;
             ALLstopMusic();
+            currentSongString = sound;
             FSoundManager.PlayMusic(sound, SettingsManager.getMusicVolume());
             if (randomizeIt)
                 Randomize();
