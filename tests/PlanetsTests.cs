@@ -262,6 +262,17 @@ public class PlanetsTests
 		SaveDataManager.SavePlanetDataToFile("sakari_plains");
 		bool again = Restored();
 		SettingsManager.maxRespawnLimit = 20;
+		// the 20 minutes run on across the hour: left at 12:50 and landed on at 13:05, the planet is as it was left, and
+		// its starmap timer still runs
+		StatsAndModiferManager.timeHOURS = 12;
+		StatsAndModiferManager.timeMINUTES = 50;
+		SaveDataManager.SavePlanetDataToFile("sakari_plains");
+		PlanetCooldown timer = new PlanetCooldown { timerDays = StatsAndModiferManager.timeDAYS, timerHours = 12, timerMins = 50 };
+		StatsAndModiferManager.timeHOURS = 13;
+		StatsAndModiferManager.timeMINUTES = 5;
+		timer.Update();
+		Assert.False(timer.complete);
+		Assert.True(Restored());
 		Assert.True(before);
 		Assert.False(after);
 		Assert.True(again);

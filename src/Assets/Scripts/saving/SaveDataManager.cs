@@ -117,8 +117,7 @@ public class SaveDataManager : FNode
                                 tempDataMinutes = int.Parse(savedGameTime[2]);
                                 tempDateDays = int.Parse(savedGameTime[0]);
 
-                                if ((cooldownMinutes + SettingsManager.maxRespawnLimit) <= tempDataMinutes
-                                   || (tempDataHours) > cooldownHours || (tempDateDays) > cooldownDays)
+                                if (((tempDateDays - cooldownDays) * 24 + tempDataHours - cooldownHours) * 60 + tempDataMinutes - cooldownMinutes >= SettingsManager.maxRespawnLimit)
                                 {
                                     if (File.Exists(path))
                                     {
@@ -684,8 +683,7 @@ public class SaveDataManager : FNode
                             int cooldownDays = int.Parse(cooldowns[0]);
                             int cooldownHours = int.Parse(cooldowns[1]);
                             int cooldownMinutes = int.Parse(cooldowns[2]);
-                            if (cooldownHours < StatsAndModiferManager.timeHOURS || cooldownDays < StatsAndModiferManager.timeDAYS
-                                || cooldownMinutes + SettingsManager.maxRespawnLimit < StatsAndModiferManager.timeMINUTES)
+                            if (((StatsAndModiferManager.timeDAYS - cooldownDays) * 24 + StatsAndModiferManager.timeHOURS - cooldownHours) * 60 + StatsAndModiferManager.timeMINUTES - cooldownMinutes > SettingsManager.maxRespawnLimit)
                             {
                                 //cooldown ran out so the planet starts fresh
                                 if (loadedFromFile)

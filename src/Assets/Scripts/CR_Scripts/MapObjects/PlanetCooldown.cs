@@ -15,21 +15,21 @@ public class PlanetCooldown : CRInfoObject {
     public void Update() {
         if (container != null) {
             if (boundingBox().Contains(container.GetLocalMousePosition())) {
-                int newS = timerMins + SettingsManager.maxRespawnLimit - StatsAndModiferManager.timeMINUTES;
+                int newS = SettingsManager.maxRespawnLimit - MinutesPassed();
                 if (newS != lastAMTT) {
                     lastAMTT = newS;
                     hoverInfo =  "Respawn: " + newS + " mins";
                 }
             }
         }
-        if (complete || StatsAndModiferManager.timeHOURS > timerHours || StatsAndModiferManager.timeDAYS > timerDays || StatsAndModiferManager.timeMINUTES >= timerMins + SettingsManager.maxRespawnLimit) {
+        if (complete || MinutesPassed() >= SettingsManager.maxRespawnLimit) {
             complete = true;
             Debug.Log("done");
             return;
         }
         int amt = 0;
         float oneStep = SettingsManager.maxRespawnLimit / 5;
-        float timesDif = StatsAndModiferManager.timeMINUTES - timerMins;
+        float timesDif = MinutesPassed();
 
         if (timesDif < oneStep) {
             amt = 0;
@@ -47,5 +47,10 @@ public class PlanetCooldown : CRInfoObject {
             lastAMT = amt;
             setSprite("timer" + amt);
         }
+    }
+
+    // game minutes since the cooldown started
+    private int MinutesPassed() {
+        return ((StatsAndModiferManager.timeDAYS - timerDays) * 24 + StatsAndModiferManager.timeHOURS - timerHours) * 60 + StatsAndModiferManager.timeMINUTES - timerMins;
     }
 }
