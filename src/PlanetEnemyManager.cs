@@ -1446,7 +1446,7 @@ public class PlanetEnemyManager : FNode
 
 				}
 				else
-					if(bot.width*bot.height == 512)
+					if(bot.width*bot.height <= 1024)
 				{
 					offe.CallMediumDeadExplode();   
 

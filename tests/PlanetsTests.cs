@@ -354,7 +354,12 @@ public class PlanetsTests
 		s.Frames(1);
 		Assert.Equal(1f, bot.getHealth(), 3);
 		Assert.Contains(bot, PlanetEnemyManager.GetAllEnemies());
+		// one 32 by 32 (its art's size; the placeholder is 16 by 16) dies in the medium explosion
+		bot.width = bot.height = 32f;
+		FContainer map = bot.container;
 		bot.gotHit(1f, bot.GetPosition());
+		s.Frames(2);
+		Assert.Contains(Enumerable.Range(0, map.GetChildCount()), i => map.GetChildAt(i) is FXObject fx && fx.GetChildCount() > 0 && fx.GetChildAt(0) is FSprite sprite && sprite.element.name == "deadexplode_med1");
 		s.Frames(120);
 		Assert.DoesNotContain(bot, PlanetEnemyManager.GetAllEnemies());
 	}
