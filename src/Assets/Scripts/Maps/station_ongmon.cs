@@ -8,7 +8,7 @@ public class station_ongmon : PlanetMap
         this.backgroundstring = "title_stars1";
         mapToGenerate = "station_ongmon.tmx";
         musicString = "planet_soundscape 4";
-        this.level = "cyla";
+        this.level = "ongmon";
         setAtlasesToUse("Atlases/", "tileset_kurshaship");
         setAtlasesToUse("Atlases/", "titlegfx");
         setAtlasesToUse("Atlases/", "images_planetItems");
