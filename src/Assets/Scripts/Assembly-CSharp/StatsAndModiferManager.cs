@@ -72,6 +72,12 @@ public class StatsAndModiferManager : FNode
 		return timeDAYS + "-" + timeHOURS + "-" + timeMINUTES + "-" + timeSECONDS;
 	}
 
+	// game minutes from one time of the game's clock (days, hours, minutes) to a later one
+	public static int MinutesBetween(int days, int hours, int minutes, int toDays, int toHours, int toMinutes)
+	{
+		return ((toDays - days) * 24 + toHours - hours) * 60 + toMinutes - minutes;
+	}
+
 	public static bool MouseOnScreen()
 	{
 		Vector2 localMousePosition = Futile.stage.GetLocalMousePosition();

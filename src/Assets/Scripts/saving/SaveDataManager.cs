@@ -117,7 +117,7 @@ public class SaveDataManager : FNode
                                 tempDataMinutes = int.Parse(savedGameTime[2]);
                                 tempDateDays = int.Parse(savedGameTime[0]);
 
-                                if (((tempDateDays - cooldownDays) * 24 + tempDataHours - cooldownHours) * 60 + tempDataMinutes - cooldownMinutes >= SettingsManager.maxRespawnLimit)
+                                if (StatsAndModiferManager.MinutesBetween(cooldownDays, cooldownHours, cooldownMinutes, tempDateDays, tempDataHours, tempDataMinutes) >= SettingsManager.maxRespawnLimit)
                                 {
                                     if (File.Exists(path))
                                     {
@@ -683,7 +683,7 @@ public class SaveDataManager : FNode
                             int cooldownDays = int.Parse(cooldowns[0]);
                             int cooldownHours = int.Parse(cooldowns[1]);
                             int cooldownMinutes = int.Parse(cooldowns[2]);
-                            if (((StatsAndModiferManager.timeDAYS - cooldownDays) * 24 + StatsAndModiferManager.timeHOURS - cooldownHours) * 60 + StatsAndModiferManager.timeMINUTES - cooldownMinutes > SettingsManager.maxRespawnLimit)
+                            if (StatsAndModiferManager.MinutesBetween(cooldownDays, cooldownHours, cooldownMinutes, StatsAndModiferManager.timeDAYS, StatsAndModiferManager.timeHOURS, StatsAndModiferManager.timeMINUTES) > SettingsManager.maxRespawnLimit)
                             {
                                 //cooldown ran out so the planet starts fresh
                                 if (loadedFromFile)

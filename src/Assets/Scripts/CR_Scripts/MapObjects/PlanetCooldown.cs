@@ -51,6 +51,6 @@ public class PlanetCooldown : CRInfoObject {
 
     // game minutes since the cooldown started
     private int MinutesPassed() {
-        return ((StatsAndModiferManager.timeDAYS - timerDays) * 24 + StatsAndModiferManager.timeHOURS - timerHours) * 60 + StatsAndModiferManager.timeMINUTES - timerMins;
+        return StatsAndModiferManager.MinutesBetween(timerDays, timerHours, timerMins, StatsAndModiferManager.timeDAYS, StatsAndModiferManager.timeHOURS, StatsAndModiferManager.timeMINUTES);
     }
 }
